@@ -1,0 +1,2 @@
+namespace WMR100WxStation {
+}

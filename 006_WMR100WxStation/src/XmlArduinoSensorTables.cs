@@ -1,0 +1,11 @@
+using System.Collections.Specialized;
+
+namespace WMR100WxStation {
+    /// <summary>
+    /// Both collections are null until assigned.
+    /// </summary>
+    public struct XmlArduinoSensorTables {
+        public StringCollection RfCodeTable;
+        public StringCollection SensorChannelTable;
+    }
+}
