@@ -1,5 +1,4 @@
 using System;
-using SOFA;
 namespace DalleRo
 {
 	/// <summary>

@@ -84,8 +84,8 @@ namespace DalleRo
 
         public JplEphemeris()
         {
-            mCachedFlags = new bool[(int)EphemerisRecordType.ER_LunarLibration + 1];
-            mCachedStates = new BodyState[(int)EphemerisRecordType.ER_Nutation];
+            mCachedFlags = new bool[(int)EphemerisRecordType.LunarLibrations + 1];
+            mCachedStates = new BodyState[(int)EphemerisRecordType.Nutations];
         }
 
         public string BinaryEphemerisPath
@@ -168,7 +168,7 @@ namespace DalleRo
                 mConstants.Add(name.Trim(), value);
             }
 
-            mCoeffBlockInfo = new CoeffBlockInfo[(int)EphemerisRecordType.ER_LunarLibration + 1];
+            mCoeffBlockInfo = new CoeffBlockInfo[(int)EphemerisRecordType.LunarLibrations + 1];
             for (ii = 0; ii < mCoeffBlockInfo.Length; ii++)
             {
                 mCoeffBlockInfo[ii].BlockStartIndex = fpBinaryFile.ReadInt16();
@@ -182,16 +182,16 @@ namespace DalleRo
             // three components per body, two for nutation, and three for libration, each
             // multiplied by coefficients and subintervals.
             DoublesPerBlock = 2;
-            for (ii = (int)EphemerisRecordType.ER_Mercury;
-                ii < (int)EphemerisRecordType.ER_Nutation; ii++)
+            for (ii = (int)EphemerisRecordType.Mercury;
+                ii < (int)EphemerisRecordType.Nutations; ii++)
             {
                 DoublesPerBlock += (3 * mCoeffBlockInfo[ii].NumCoefficients *
                     mCoeffBlockInfo[ii].SubIntervals);
             }
-            DoublesPerBlock += (2 * mCoeffBlockInfo[(int)EphemerisRecordType.ER_Nutation].NumCoefficients *
-                mCoeffBlockInfo[(int)EphemerisRecordType.ER_Nutation].SubIntervals);
-            DoublesPerBlock += (3 * mCoeffBlockInfo[(int)EphemerisRecordType.ER_LunarLibration].NumCoefficients *
-                mCoeffBlockInfo[(int)EphemerisRecordType.ER_LunarLibration].SubIntervals);
+            DoublesPerBlock += (2 * mCoeffBlockInfo[(int)EphemerisRecordType.Nutations].NumCoefficients *
+                mCoeffBlockInfo[(int)EphemerisRecordType.Nutations].SubIntervals);
+            DoublesPerBlock += (3 * mCoeffBlockInfo[(int)EphemerisRecordType.LunarLibrations].NumCoefficients *
+                mCoeffBlockInfo[(int)EphemerisRecordType.LunarLibrations].SubIntervals);
 
             // The count computed from the coefficient table must equal the count stored in the
             // header. Otherwise block offsets would drift.
@@ -280,12 +280,12 @@ namespace DalleRo
                 "header." + EphemerisDeNumber.ToString();
             if (BodyOutputMask == null)
             {
-                BodyOutputMask = new bool[(int)EphemerisRecordType.ER_LunarLibration + 1];
+                BodyOutputMask = new bool[(int)EphemerisRecordType.LunarLibrations + 1];
                 ii = 0;
                 while (ii < BodyOutputMask.Length)
                     BodyOutputMask[ii++] = true;
             }
-            else if (BodyOutputMask.Length != ((int)EphemerisRecordType.ER_LunarLibration + 1))
+            else if (BodyOutputMask.Length != ((int)EphemerisRecordType.LunarLibrations + 1))
             {
                 Messages += "Invalid array length for BodyOutputMask\n";
                 return false;
@@ -404,7 +404,7 @@ namespace DalleRo
                                             CoefficientsPerBlock = ParseShorts(NextNonBlankLine(ref sr, 13));
                                             SubIntervals = ParseShorts(NextNonBlankLine(ref sr, 13));
 
-                                            mCoeffBlockInfo = new CoeffBlockInfo[(int)EphemerisRecordType.ER_LunarLibration + 1];
+                                            mCoeffBlockInfo = new CoeffBlockInfo[(int)EphemerisRecordType.LunarLibrations + 1];
                                             for (ii = 0; ii < mCoeffBlockInfo.Length; ii++)
                                             {
                                                 mCoeffBlockInfo[ii].BlockStartIndex = BlockStartIndex[ii];
@@ -473,12 +473,12 @@ namespace DalleRo
                 "header." + EphemerisDeNumber.ToString();
             if (BodyOutputMask == null)
             {
-                BodyOutputMask = new bool[(int)EphemerisRecordType.ER_LunarLibration + 1];
+                BodyOutputMask = new bool[(int)EphemerisRecordType.LunarLibrations + 1];
                 BlockIndex = 0;
                 while (BlockIndex < BodyOutputMask.Length)
                     BodyOutputMask[BlockIndex++] = true;
             }
-            else if (BodyOutputMask.Length != ((int)EphemerisRecordType.ER_LunarLibration + 1))
+            else if (BodyOutputMask.Length != ((int)EphemerisRecordType.LunarLibrations + 1))
             {
                 Messages += "Invalid array length for BodyOutputMask\n";
                 return false;
@@ -758,7 +758,7 @@ namespace DalleRo
                                                             // Write double start and end times for all bodies in ascii ephemris block
                                                             bw.Write(CoefficientBlock[0]);
                                                             bw.Write(CoefficientBlock[1]);
-                                                            for (l = 0; l <= (int)EphemerisRecordType.ER_LunarLibration; l++)
+                                                            for (l = 0; l <= (int)EphemerisRecordType.LunarLibrations; l++)
                                                             {
                                                                 if (BlockStartIndex[l] > 0)
                                                                 {
@@ -1263,8 +1263,8 @@ namespace DalleRo
 
                 // First deal with Chebyshev fitted data 
 
-                for (ii = (int)EphemerisRecordType.ER_Mercury;
-                    ii < (int)EphemerisRecordType.ER_Nutation; ii++)
+                for (ii = (int)EphemerisRecordType.Mercury;
+                    ii < (int)EphemerisRecordType.Nutations; ii++)
                 {
                     if (WhichRecords[ii] && !mCachedFlags[ii])
                     {
@@ -1295,7 +1295,7 @@ namespace DalleRo
                         }
                     }
                 }
-                ii = (int)EphemerisRecordType.ER_Nutation;
+                ii = (int)EphemerisRecordType.Nutations;
                 if (WhichRecords[ii] && !mCachedFlags[ii])
                 {
                     if (mCoeffBlockInfo[ii].NumCoefficients <= 0)
@@ -1323,7 +1323,7 @@ namespace DalleRo
                         mCachedFlags[ii] = true;
                     }
                 }
-                ii = (int)EphemerisRecordType.ER_LunarLibration;
+                ii = (int)EphemerisRecordType.LunarLibrations;
                 if (WhichRecords[ii] && !mCachedFlags[ii])
                 {
                     if (mCoeffBlockInfo[ii].NumCoefficients <= 0)
@@ -1354,7 +1354,7 @@ namespace DalleRo
             LoadEphemeris();
 
             bool retVal = false;
-            bool[] mask = new bool[(int)EphemerisRecordType.ER_LunarLibration + 1];
+            bool[] mask = new bool[(int)EphemerisRecordType.LunarLibrations + 1];
             Nutations = mCachedNutation;
             LoadEphemeris();
             // The end date is included here, but interpolation rejects dates at or after the end,
@@ -1364,11 +1364,11 @@ namespace DalleRo
                 Messages = "Ephemeris does not contain the requested date\n";
                 return false;
             }
-            for (int ii = 0; ii < (int)EphemerisRecordType.ER_Nutation; ii++)
+            for (int ii = 0; ii < (int)EphemerisRecordType.Nutations; ii++)
             {
                 mask[ii] = false;
             }
-            mask[(int)EphemerisRecordType.ER_Nutation] = true;
+            mask[(int)EphemerisRecordType.Nutations] = true;
             retVal = InterpolateEphemeris(JulianDate, mask, out Messages);
             if (retVal)
             {
@@ -1383,15 +1383,15 @@ namespace DalleRo
         {
             LoadEphemeris();
 
-            bool[] mask = new bool[(int)EphemerisRecordType.ER_LunarLibration + 1];
+            bool[] mask = new bool[(int)EphemerisRecordType.LunarLibrations + 1];
             // The cached librations are returned even on failure, so callers must check the
             // result.
             Librations = mCachedLunarLibration;
-            for (int ii = 0; ii < (int)EphemerisRecordType.ER_Nutation; ii++)
+            for (int ii = 0; ii < (int)EphemerisRecordType.Nutations; ii++)
             {
                 mask[ii] = false;
             }
-            mask[(int)EphemerisRecordType.ER_LunarLibration] = true;
+            mask[(int)EphemerisRecordType.LunarLibrations] = true;
             bool retVal = InterpolateEphemeris(JulianDate, mask, out Messages);
             if (retVal)
             {
@@ -1415,7 +1415,7 @@ namespace DalleRo
             // Consts for computing earth/moon barycenter
             double[] BarycenterConsts = new double[2];
             // Ephemeris record mask
-            bool[] mask = new bool[(int)EphemerisRecordType.ER_LunarLibration + 1];
+            bool[] mask = new bool[(int)EphemerisRecordType.LunarLibrations + 1];
             TargetState = new BodyState(3);
             Messages = "";
 
@@ -1428,7 +1428,7 @@ namespace DalleRo
 
             // Check input date against ephemeris time span
             int ii;
-            for (ii = 0; ii < (int)EphemerisRecordType.ER_LunarLibration; ii++)
+            for (ii = 0; ii < (int)EphemerisRecordType.LunarLibrations; ii++)
             {
                 mask[ii] = false;
             }
@@ -1457,8 +1457,8 @@ namespace DalleRo
                         case CelestialBody.Earth:
                             // Earth and Moon positions are both derived from the barycenter record
                             // and the geocentric Moon record, so both must be loaded.
-                            mask[(int)EphemerisRecordType.ER_EarthMoonBarycenter] = true;
-                            mask[(int)EphemerisRecordType.ER_Moon] = true;
+                            mask[(int)EphemerisRecordType.EMB] = true;
+                            mask[(int)EphemerisRecordType.Moon] = true;
                             continue;
                         default:
                             mask[(int)body] = true;
@@ -1490,20 +1490,20 @@ namespace DalleRo
                         case CelestialBody.Earth:
                             // Earth is the barycenter minus the Moon's share of the geocentric
                             // Moon vector, and the Moon is the barycenter plus Earth's share.
-                            BodyStates[kk].Position = mCachedStates[(int)EphemerisRecordType.ER_EarthMoonBarycenter].Position -
+                            BodyStates[kk].Position = mCachedStates[(int)EphemerisRecordType.EMB].Position -
                                 BarycenterConsts[0] *
-                                    mCachedStates[(int)EphemerisRecordType.ER_Moon].Position;
-                            BodyStates[kk].Velocity = mCachedStates[(int)EphemerisRecordType.ER_EarthMoonBarycenter].Velocity -
+                                    mCachedStates[(int)EphemerisRecordType.Moon].Position;
+                            BodyStates[kk].Velocity = mCachedStates[(int)EphemerisRecordType.EMB].Velocity -
                                 BarycenterConsts[0] *
-                                    mCachedStates[(int)EphemerisRecordType.ER_Moon].Velocity;
+                                    mCachedStates[(int)EphemerisRecordType.Moon].Velocity;
                             break;
                         case CelestialBody.Moon:
-                            BodyStates[kk].Position = mCachedStates[(int)EphemerisRecordType.ER_EarthMoonBarycenter].Position +
+                            BodyStates[kk].Position = mCachedStates[(int)EphemerisRecordType.EMB].Position +
                                 BarycenterConsts[1] *
-                                    mCachedStates[(int)EphemerisRecordType.ER_Moon].Position;
-                            BodyStates[kk].Velocity = mCachedStates[(int)EphemerisRecordType.ER_EarthMoonBarycenter].Velocity +
+                                    mCachedStates[(int)EphemerisRecordType.Moon].Position;
+                            BodyStates[kk].Velocity = mCachedStates[(int)EphemerisRecordType.EMB].Velocity +
                                 BarycenterConsts[1] *
-                                    mCachedStates[(int)EphemerisRecordType.ER_Moon].Velocity;
+                                    mCachedStates[(int)EphemerisRecordType.Moon].Velocity;
                             break;
                         default:
                             BodyStates[kk] = mCachedStates[(int)Orders[kk]];

@@ -4,8 +4,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using WxStationLibrary;
-using WxStationSettings;
 using DalleRo;
 
 namespace WMR100WxStation

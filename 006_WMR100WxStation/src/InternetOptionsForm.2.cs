@@ -668,7 +668,7 @@ namespace WMR100WxStation
 				}
 				if (mDialup == null)
 				{
-					mDialup = new WMR100WxStation.DialupInternetConnection(mAutodialName);
+					mDialup = new global::WMR100WxStation.DialupInternetConnection(mAutodialName);
 				}
 			}
 			else
@@ -720,7 +720,7 @@ namespace WMR100WxStation
 			SetupDialup();
 			if (mCwopTester == null)
 			{
-				mCwopTester = new WMR100WxStation.Cwop(ref mDialup);
+				mCwopTester = new global::WMR100WxStation.Cwop(ref mDialup);
 				mCwopTester.UploadResponseEvent += new WxUgndDelegate(chkcb); 
 			}
 			else

@@ -534,7 +534,7 @@ namespace WMR100WxStation
 				return;
 			// The radius is always stored in km whatever the display unit. With metric off, 100
 			// entered means 100 miles, stored as about 160.9 km.
-			mEclipseSearchRadiusKm = WxLengthUnit.Convert((double) nudEclipseSearchRadius.Value, mUseMetricLength ? LengthUnit.km: LengthUnit.miles, LengthUnit.km);
+			mEclipseSearchRadiusKm = WxLengthUnit.Convert((double) nudEclipseSearchRadius.Value, mUseMetricLength ? LengthUnit.km: LengthUnit.mi, LengthUnit.km);
 		}
 
 		private void tbFtpPassword_Enter(object sender, EventArgs e)

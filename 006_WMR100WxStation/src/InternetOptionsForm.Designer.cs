@@ -667,7 +667,7 @@ namespace WMR100WxStation
             this.tbWuUrl.Name = "tbWuUrl";
             this.tbWuUrl.Size = new System.Drawing.Size(540, 21);
             this.tbWuUrl.TabIndex = 3;
-            this.tbWuUrl.Text = WMR100WxStation.InternetOptionsForm.mDefaultWuUrl;
+            this.tbWuUrl.Text = global::WMR100WxStation.InternetOptionsForm.mDefaultWuUrl;
             this.tbWuUrl.TextChanged += new System.EventHandler(this.tbWuUrl_TextChanged);
             // 
             // tbWuPwd
@@ -1000,7 +1000,7 @@ namespace WMR100WxStation
             this.nudCwopPort.TabIndex = 10;
             this.nudCwopPort.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.nudCwopPort.Value = new decimal(new int[] {
-            WMR100WxStation.InternetOptionsForm.mDefaultCwopPort,
+            global::WMR100WxStation.InternetOptionsForm.mDefaultCwopPort,
             0,
             0,
             0});

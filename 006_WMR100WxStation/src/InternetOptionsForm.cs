@@ -398,7 +398,7 @@ namespace WMR100WxStation
             WsdlGraphicsSettings.Default.Migrated = true;
 
             //Primary (legacy) settings.
-            WMR100WxStation.Properties.Settings.Default.Save();
+            global::WMR100WxStation.Properties.Settings.Default.Save();
             WsdlClientSettings.Default.Save();
             WsdlGraphicsSettings.Default.Save();
         }
@@ -450,12 +450,12 @@ namespace WMR100WxStation
 
             // A saved tab index outside 0..TabCount-1 (for example after tabs were removed) falls
             // back to the first tab, and the corrected value is saved at once.
-            int tabIndex = WMR100WxStation.Properties.Settings.Default.InternetOptionTabIndex;
+            int tabIndex = global::WMR100WxStation.Properties.Settings.Default.InternetOptionTabIndex;
             if (tabIndex < 0 || tabIndex >= this.tcOptions.TabCount)
             {
                 tabIndex = 0;//First tab.
-                WMR100WxStation.Properties.Settings.Default.InternetOptionTabIndex = 0;
-                WMR100WxStation.Properties.Settings.Default.Save();
+                global::WMR100WxStation.Properties.Settings.Default.InternetOptionTabIndex = 0;
+                global::WMR100WxStation.Properties.Settings.Default.Save();
             }
             this.tcOptions.SelectedIndex = tabIndex;
 

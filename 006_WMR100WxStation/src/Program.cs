@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using WixConstants;
-using WeatherStations;
 
 namespace WMR100WxStation
 {

@@ -1,5 +1,3 @@
-using WxConfig;
-using WMR100WxLoggerService.Properties;
 using WMR100WxStation.Properties;
 
 using System;

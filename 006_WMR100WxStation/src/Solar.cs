@@ -1,4 +1,5 @@
 using System;
+using DalleRo;
 
 namespace WMR100WxStation
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using ClientServerInterface;
 
 namespace WMR100WxStation
 {

@@ -5,7 +5,7 @@ namespace WMR100WxStation
   using System.IO;
   using System.Windows.Forms;
   using System.Configuration;
-  using WMR100WxStation.Properties;
+  using global::WMR100WxStation.Properties;
 
   internal class UpgradeV2p5Settings
 

@@ -7,8 +7,6 @@ using System.Net.Sockets;
 using ZedGraph;
 //-----------------------------
 using UsbLibrary;
-using Astronomy;
-using ClientServerInterface;
 using System.Media;
 
 namespace WMR100WxStation

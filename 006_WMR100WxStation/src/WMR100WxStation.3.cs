@@ -5,10 +5,7 @@ using System.ComponentModel.Design.Serialization;
 using System.Threading;
 using System.Xml.Serialization;
 using System.Timers;
-using WixConstants;
 using ZedGraph;
-using WeatherStations;
-using USBStation;
 using WMR100WxStation.Properties;
 using System.Security.Permissions;
 

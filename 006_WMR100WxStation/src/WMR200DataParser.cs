@@ -583,11 +583,11 @@ namespace WMR100WxStation
                 // values and any other code is cast to the enum directly.
                 int digit = usbRecord[8] >> 4;
                 if (digit == 6)
-                    digit = (int)WxForecast.Clear;
+                    digit = (int)WxForecast.Sunny;
                 if (digit == 4)
                     digit = (int)WxForecast.PartlyCloudy;
                 if (digit == 5)
-                    digit = (int)WxForecast.Rain;
+                    digit = (int)WxForecast.Rainy;
                 WxForecast StationForecast = (WxForecast)digit;
 
                 double StationAltitudePressure = (((usbRecord[10] & 0x0F) << 8) + usbRecord[9]);
@@ -595,11 +595,11 @@ namespace WMR100WxStation
 
                 digit = usbRecord[10] >> 4;
                 if (digit == 6)
-                    digit = (int)WxForecast.Clear;
+                    digit = (int)WxForecast.Sunny;
                 if (digit == 4)
                     digit = (int)WxForecast.PartlyCloudy;
                 if (digit == 5)
-                    digit = (int)WxForecast.Rain;
+                    digit = (int)WxForecast.Rainy;
                 WxForecast AltitudeForecast = (WxForecast)digit;
 
                 // With the barometer disabled only the forecast is stored and no pressure is

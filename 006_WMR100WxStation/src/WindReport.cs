@@ -29,7 +29,7 @@ namespace WMR100WxStation
             string str = WxSpeedUnit.ToString(DisplayUnits);
             // Below this speed a variable wind is reported as "VRB": 6 in most units, 3 for kph.
             int num = 6;
-            if (DisplayUnits == SpeedUnit.kph)
+            if (DisplayUnits == SpeedUnit.km_per_hr)
             {
                 num = 3;
             }

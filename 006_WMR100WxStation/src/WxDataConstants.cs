@@ -22,7 +22,7 @@ namespace WMR100WxStation
 				units.Wind = SpeedUnit.m_per_sec;
 				units.Rain = LengthUnit.ins;
 				units.RainRate = SpeedUnit.in_per_hr;
-				units.UtcOffset = 0.0;
+				units.UtcOffset = 0;
 				units.UseLocalTime = false;
 				return units;
 			}

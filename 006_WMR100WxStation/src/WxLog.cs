@@ -2973,8 +2973,8 @@ namespace WMR100WxStation {
 			// The thresholds are in inHg per hour: below 0.005 is steady, below 0.03 is slow, and
 			// anything else is rapid.
 			if (Math.Abs(rslope) < 0.005) BarometerTrend = SagerPressureTrend.Normal;
-			else if (Math.Abs(rslope) < 0.03) BarometerTrend = (rslope < 0 ? SagerPressureTrend.Falling_Slowly : SagerPressureTrend.Rising_Slowly);
-			else BarometerTrend = (rslope < 0 ? SagerPressureTrend.Falling_Rapidly : SagerPressureTrend.Rising_Rapidly);
+			else if (Math.Abs(rslope) < 0.03) BarometerTrend = (rslope < 0 ? SagerPressureTrend.FallingSlowly : SagerPressureTrend.RisingSlowly);
+			else BarometerTrend = (rslope < 0 ? SagerPressureTrend.FallingRapidly : SagerPressureTrend.RisingRapidly);
 
 			return true;
 		}

@@ -13,7 +13,6 @@ using System.Data.Common;
 using Microsoft.Win32;
 
 using WMR100WxStation;
-using Astronomy;
 using ZedGraph;
 
 namespace WMR100WxStation {

@@ -6,10 +6,8 @@ using System.Globalization;
 using System.IO.Ports;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using GraphBuilder;
 using UsbLibrary;
 using WxLoggerClientServerInterface;
-using WxLogger;
 
 namespace WMR100WxStation
 {
@@ -367,8 +365,8 @@ namespace WMR100WxStation
 			cbComPort.SelectedIndex = selectedItem;
 			cbWeatherJackEnabled.Checked = mWeatherJackEnabled;
 			SafelySetNudValue(ref nudWeatherJackOffsetMb, ref mWeatherJackOffsetMb);
-			nudWeatherJackOffsetInHg.Value = (decimal)UnitsSupport.WxPressureUnit.Convert(
-										mWeatherJackOffsetMb, UnitsSupport.PressureUnit.mb, UnitsSupport.PressureUnit.inHg);
+			nudWeatherJackOffsetInHg.Value = (decimal)WxPressureUnit.Convert(
+										mWeatherJackOffsetMb, PressureUnit.mb, PressureUnit.inHg);
 			SafelySetNudValue(ref nudWeatherJackTc, ref mWeatherJackTc);
 			cbWjFallback.Checked = mWeatherJackFallback;
 
@@ -411,8 +409,8 @@ namespace WMR100WxStation
 
 			// Barometer Offset
 			SafelySetNudValue(ref nudBaroOffsetMb, ref mBaroOffsetMb);
-			nudBaroOffsetInHg.Value = (decimal)UnitsSupport.WxPressureUnit.Convert(
-										mBaroOffsetMb, UnitsSupport.PressureUnit.mb, UnitsSupport.PressureUnit.inHg);
+			nudBaroOffsetInHg.Value = (decimal)WxPressureUnit.Convert(
+										mBaroOffsetMb, PressureUnit.mb, PressureUnit.inHg);
 
 			// Temperature/Humidity Sensor settings
 			nudSensorCount.Maximum = mMaxSensorCount;
@@ -501,7 +499,7 @@ namespace WMR100WxStation
 			}
 
 			lbCalTempUnits.Text = "(Temp offsets are in deg"+
-				((usDisplay.State.Temperature == TemperatureUnit.C)?"C)":"F)");
+				((usDisplay.State.Temperature == TemperatureUnit.degC)?"C)":"F)");
 			if (hideLegacy)
 			{
 				dgTempCal.Visible = false;

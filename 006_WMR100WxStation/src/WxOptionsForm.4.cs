@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Text;
 using System.Windows.Forms;
-using ClientServerInterface;
 
 namespace WMR100WxStation
 {
@@ -72,9 +71,9 @@ namespace WMR100WxStation
             if (mGuiUpdating)
                 return;
 
-            mCwopAngleFormat = rbDecimalDegrees.Checked ? AngleFormat.Decimal :
-                               rbDecimalMinutes.Checked ? AngleFormat.AviationMinutes :
-                               AngleFormat.AviationSeconds;
+            mCwopAngleFormat = rbDecimalDegrees.Checked ? AngleFormat.DDdddd :
+                               rbDecimalMinutes.Checked ? AngleFormat.DDMMmm :
+                               AngleFormat.DDMMSS;
 
             // The cast requires both AngleFormat enums to have the same underlying values.
             aeLatitude.Format = (WMR100WxStationUserControls.AngleFormat)mCwopAngleFormat;

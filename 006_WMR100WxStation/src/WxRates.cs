@@ -67,7 +67,7 @@ namespace WMR100WxStation
                     // slope rather than dropping the point.
                     if (Sensor < NumberTemps)
                     {
-                        TempSample ts = ExtTime.Data[i].Temperatures[Sensor];
+                        WxTemperatureRecord ts = ExtTime.Data[i].Temperatures[Sensor];
                         temp[i] = ts.Temperature;
                         td[i] = ts.DewPoint;
                     }

@@ -11,7 +11,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO.Compression;
 
-using WMR100;
 using WxLoggerClientServerInterface;
 
 namespace WMR100WxStation {
