@@ -438,11 +438,10 @@ namespace DalleRo
         public double MoonAge(DateTime When)
         {
             // Searching from one synodic month before When finds the new moon that began the
-            // current cycle. The age is therefore measured from that new moon, counted as days
-            // after the search start.
+            // current cycle. The age is measured from that new moon to When.
             double SearchCycle = FullJulianDate(When) - lunarMonth;
             double Cycle = NextMoonPhase(SearchCycle, MoonPhase.New);	// Next new moon.
-            return Cycle - SearchCycle;
+            return FullJulianDate(When) - Cycle;
         }
 
         // Returns the Julian date of the next occurrence of the desired phase after Cycle.

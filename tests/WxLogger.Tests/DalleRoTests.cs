@@ -52,6 +52,7 @@ namespace WxLogger.Tests
 			Near(low.NextSunrise, d.NextSunrise, 60);
 			Near(low.NextSunset, d.NextSunset, 60);
 			Assert.True(d.NextSunrise < d.NextSunTransit && d.NextSunTransit < d.NextSunset);
+			Assert.InRange(d.LunarAge - low.LunarAge, -1.0, 1.0);
 			for (int i = 0; i < 8; i += 2)
 				Near(low.NextMoonPhases[i], d.NextMoonPhases[i], 180);
 			for (int i = 0; i < 4; i++)
