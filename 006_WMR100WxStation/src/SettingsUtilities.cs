@@ -145,5 +145,15 @@ namespace WMR100WxStation
 			}
 			return clr;
 		}
+		/// <summary>
+		/// SettingsSaving handler of the settings classes: assigns each property to itself, so that
+		/// Mono writes every value (in-place edits of collections too) instead of empty ones.
+		/// </summary>
+		public static void AssignAllBeforeSave(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			ApplicationSettingsBase settings = (ApplicationSettingsBase)sender;
+			foreach (SettingsProperty p in settings.Properties)
+				settings[p.Name] = settings[p.Name];
+		}
 	}
 }

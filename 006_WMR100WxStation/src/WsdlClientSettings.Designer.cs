@@ -4,7 +4,7 @@ namespace WMR100WxStation {
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
-    internal sealed class WsdlClientSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class WsdlClientSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static WsdlClientSettings defaultInstance = ((WsdlClientSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new WsdlClientSettings())));
         
