@@ -51,6 +51,59 @@ namespace WMR100WxStation
 		/// Sixteen compass points, each covering 22.5 degrees, listed clockwise from north.
 		/// </summary>
 		private string[] mCompassPoints = new string[] { "N", "NNE", "NE", "ENE", "E", "ESE", "SE", "SSE", "S", "SSW", "SW", "WSW", "W", "WNW", "NW", "NNW" };
+		private static readonly TimeSpan KickStartInterval = new TimeSpan(1, 0, 0);
+		private bool mServerEnabled, mClientEnabled, mRemoteWeatherLog, mRunning;
+		private bool mComputeSlp, mManualRainInputEnabled, mRfAttenUpdatePending;
+		private bool mCwopUploadEnabled, mCwopUploadChanged, mCwopDisableWind, mCwopDisableRain, mCwopDisableTemp;
+		private bool mFTPUploadEnabled, mFTPUploadChanged, mFtpGraphicsEnabled;
+		private bool mPwsUploadEnabled, mPwsUploadChanged;
+		private bool mWxUgndUploadEnabled, mWxUgndRapidFire, mWebUploadChanged;
+		private DateTime mLastCwopUpload, mLastFtpUpload, mLastPwsUpload, mLastWebUpload, mLastUsbMessage;
+		private DateTime mNextAlmanacUpdate, mNextArduinoBatteryChange, mNextCounterUpdate, mNextKickStart, mNextLogUpdate;
+		private DateTime mNextCwopUpload, mNextFtpPreprocess, mNextFtpUpload, mNextPwsUpload, mNextWxUgndUpload;
+		private DateTime mNextSlpDataUpdate, mNextWirelessStatUpdate;
+		private WxLogRecord[] mDailyMinimums, mDailyMaximums;
+		private TimeSpan mAlmanacUpdateInterval, mArduinoBatteryChangeInterval, mCounterUpdateInterval, mKickInterval;
+		private TimeSpan mCwopUploadInterval, mFtpPreprocessInterval, mFtpUploadInterval, mPwsUploadInterval, mWebUploadInterval;
+		private TimeSpan mLogInterval, mMaxUsbMessageInterval, mSlpDataUpdateInterval, mWirelessStatUpdateInterval, mWorkingLogLength;
+		private Queue mClientMessages, mClientStationDataQ, mClientWxLogQ, messageQ;
+		private int mCwopUploadCounter, mFTPuploadCounter, mPwsUploadCounter, mUploadCounter, mMessageCount;
+		private DalleRo.Almanac mFtpAlmanac, mGaugeAlmanac;
+		private ReceiverState mCurrentRxState, mDesiredRxState;
+		private Thread mArduinoWorker, mFtpWorkerThread;
+		private WxUgnd mPwsUpload, mWebUpload;
+		private WxUnits mWxDataUnits, mWxDisplayUnits;
+		private ArduinoDataParser mArduinoParser;
+		private ArrayList mLiveLogBuffer;
+		private Atmosphere mAtmosphere;
+		private ClientSettingsAccess mClientSettings;
+		private Cwop mCwopUpload;
+		private DialupInternetConnection mDialupConnection;
+		private FtpGraphicsSettingsAccess mFtpSettings;
+		private FtpUploader mFtpUploader;
+		private GraphicsSettingsAccess mGraphicsSettings;
+		private SerialPort mArduinoPort;
+		private IPAddress mServerIpAddr;
+		private Metar mMetar;
+		private ServerSettingsAccess mServerSettings;
+		private TemperatureAverager mTempAvg;
+		private TextBox mClipboardCopyTextBox;
+		private WMR100DataManager mDataManager;
+		private WMR100DataParser mWMR100Parser;
+		private WMR200DataParser mWMR200Parser;
+		private WeatherJack mWeatherJackBarometer;
+		private WxLog mLog;
+		private WsdlBroadcastServer mWsdlServer;
+		private WsdlClient mWsdlClient;
+		private WxStationGraphics mWxGraphs;
+		private byte[] usbBuffer;
+		private string mWsdlSoftware;
+		private int mRightTemperatureSensorIndex = 0;
+		private bool mDisplayQnh, mDisplayCompassPoints;
+		private bool mLogDataMessages, mLogRawMessages, mLogUsbMessages;
+		private Form mMessageWindow;
+		private ListBox mMessageWindowList;
+		private bool mGraphsPending;
 
 		public WMR100WxStation(WsdlRunMode RunMode)
 		{
@@ -845,5 +898,632 @@ namespace WMR100WxStation
 				}
 			}
 		}
+
+		/// <summary>
+		/// Gives the log folders a place when they are not set yet (first run): a WSDL folder in
+		/// the user's documents, with the backups beneath it.
+		/// </summary>
+		private void CheckForValidSettings()
+		{
+			if (WsdlServerSettings.Default.LogFilePath.Length == 0)
+			{
+				WsdlServerSettings.Default.LogFilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\WSDL\\";
+			}
+			if (WsdlServerSettings.Default.LogFileBackupPath.Length == 0)
+			{
+				WsdlServerSettings.Default.LogFileBackupPath = WsdlServerSettings.Default.LogFilePath + "Backups\\";
+			}
+		}
+
+		/// <summary>
+		/// Control texts come from WMR100WxStationStrings, looked up by the control's field name.
+		/// </summary>
+		private void InitControlLocalization()
+		{
+			foreach (FieldInfo fi in GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+			{
+				string txt = WMR100WxStationStrings.ResourceManager.GetString(fi.Name);
+				if ((txt == null) || (txt.Length < 1)) continue;
+				object o = fi.GetValue(this);
+				if (o is ToolStripItem) ((ToolStripItem)o).Text = txt;
+				else if (o is Control) ((Control)o).Text = txt;
+			}
+		}
+
+		/// <summary>
+		/// First run of a new installation: the settings of the previous version are brought in
+		/// (an older version 2.5 install through UpgradeV2p5Settings), then each newer settings
+		/// class takes, once, the older values stored under its own names.
+		/// </summary>
+		private void UpgradeSettings()
+		{
+			global::WMR100WxStation.Properties.Settings old = global::WMR100WxStation.Properties.Settings.Default;
+			if (!old.Upgraded)
+			{
+				try { old.Upgrade(); } catch { }
+				if (!old.Upgraded)
+				{
+					new UpgradeV2p5Settings().CopySettings();
+				}
+				old.Upgraded = true;
+				old.Save();
+			}
+			MigrateSettings(WsdlServerSettings.Default);
+			MigrateSettings(WsdlClientSettings.Default);
+			MigrateSettings(WsdlGraphicsSettings.Default);
+			MigrateSettings(FtpGraphicsSettings.Default);
+		}
+
+		private static void MigrateSettings(System.Configuration.ApplicationSettingsBase NewSettings)
+		{
+			if ((bool)NewSettings["Migrated"]) return;
+			global::WMR100WxStation.Properties.Settings old = global::WMR100WxStation.Properties.Settings.Default;
+			foreach (System.Configuration.SettingsProperty p in NewSettings.Properties)
+			{
+				System.Configuration.SettingsProperty o = old.Properties[p.Name];
+				if ((o == null) || (o.PropertyType != p.PropertyType) || (p.Name == "Upgraded")) continue;
+				object v = old[p.Name];
+				// Only values the user stored; the defaults of the new class stay in force.
+				if (!old.PropertyValues[p.Name].UsingDefaultValue) NewSettings[p.Name] = v;
+			}
+			NewSettings["Migrated"] = true;
+			NewSettings.Save();
+		}
+
+		private void SetWindowColors()
+		{
+			this.BackColor = cmsWsdlNotifyIcon.BackColor = SettingsUtilities.StringToColor(WsdlClientSettings.Default.BackColor);
+			this.ForeColor = SettingsUtilities.StringToColor(WsdlClientSettings.Default.ForeColor);
+			mTimerColors[0] = lblDataOk.ForeColor = SettingsUtilities.StringToColor(WsdlClientSettings.Default.OkColor);
+			mTimerColors[1] = lblDataAging.ForeColor = SettingsUtilities.StringToColor(WsdlClientSettings.Default.AgingColor);
+			mTimerColors[2] = lblDataOld.ForeColor = SettingsUtilities.StringToColor(WsdlClientSettings.Default.OldColor);
+		}
+
+		private void LoadSettings()
+		{
+			WsdlServerSettings ss = WsdlServerSettings.Default;
+			// Arduino wins, then WMR200, then WMR88, as in the options dialog.
+			if (ss.ArduinoEnabled) mWxStationHardware = WxStationHardware.Arduino;
+			else if (ss.WMR200Enabled) mWxStationHardware = WxStationHardware.WMR200;
+			else if (ss.WMR88Enabled) mWxStationHardware = WxStationHardware.WMR88;
+			else mWxStationHardware = WxStationHardware.WMR100;
+			mUseWmr200History = ss.WMR200HistoryEnabled;
+			mWmr200Master = ss.WMR200Master;
+			mUploadTempIndex = ss.UploadTempSensor;
+			mUploadRhIndex = ss.UploadRhSensor;
+			mManualRainInputEnabled = ss.ManualRainEnabled;
+			WsdlClientSettings cs = WsdlClientSettings.Default;
+			mWxDisplayUnits = WxUnits.Parse(cs.DisplayUnitsString, CultureInfo.InvariantCulture);
+			mLeftTemperatureSensorIndex = cs.LeftTempSensorIndex;
+			mRightTemperatureSensorIndex = cs.RightTempSensorIndex;
+			mDisplayFrostPoint = cs.DisplayFrostPoint;
+			mDisplayQnh = cs.DisplayQnh;
+			mDisplayCompassPoints = cs.DisplayCompassPoints;
+		}
+
+		private void InitializeGuiSettings()
+		{
+			mWxGraphs.ClientEnabled = mClientEnabled;
+			tsmiMessagePanel.Checked = true;
+			tsmiViewCompassPoints.Checked = mDisplayCompassPoints;
+			qNHToolStripMenuItem.Checked = mDisplayQnh;
+			sLPToolStripMenuItem.Checked = !mDisplayQnh;
+			gbUV.Visible = WsdlServerSettings.Default.UvSensorEnable;
+			lbSvrCnt.Visible = lbSvrCntHeader.Visible = mServerEnabled;
+			tsmiCopyOptionsFromServer.Visible = mClientEnabled;
+			tsmiArduino.Visible = !mClientEnabled && (mWxStationHardware == WxStationHardware.Arduino);
+			tsmiKickStart.Visible = !mClientEnabled && (mWxStationHardware != WxStationHardware.Arduino);
+			tsmiManualRain.Visible = mManualRainInputEnabled;
+			if (mClientEnabled) this.Text += " (client)";
+			else if (mServerEnabled) this.Text += " (server)";
+		}
+
+		private string GetInstallationDirectory()
+		{
+			try
+			{
+				return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
+			}
+			catch
+			{
+				return null;
+			}
+		}
+
+		private bool LoadWeatherLog()
+		{
+			mLog = new WxLog(mWxDataUnits, mWxDisplayUnits, false);
+			mLog.GuiEnabled = mInteractiveGuiEnabled;
+			mLog.UseAdjustedRain = WsdlServerSettings.Default.UseLog4RainTotals;
+			mLog.UseBucketTips = WsdlServerSettings.Default.UseTips4RainTotals;
+			bool created;
+			int sensors;
+			string msg = mLog.Load(DateTime.UtcNow - mWorkingLogLength, out created, out sensors);
+			if (msg != null)
+			{
+				LogMessage(msg);
+				return false;
+			}
+			LogMessage((created ? "New weather log " : "Loaded " + mLog.Size.ToString() + " records from ") + mLog.LogFilePath);
+			return true;
+		}
+
+		/// <summary>
+		/// Today's minimum and maximum records (the day starts at DailyExtremeResetHour, display
+		/// time), for the uploads.
+		/// </summary>
+		private void UpdateDailyExtremes()
+		{
+			int hour = WsdlServerSettings.Default.DailyExtremeResetHour;
+			DateTime now = WxDateUnit.Convert(DateTime.UtcNow, false, 0, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset);
+			DateTime start = now.Date.AddHours(hour);
+			if (start > now) start = start.AddDays(-1);
+			mLog.DailyExtremes(start, hour, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset, out mDailyMinimums, out mDailyMaximums);
+		}
+
+		private void UpdateRainMaintenanceSetting()
+		{
+			tsmiRainGaugeMaintenance.Checked = lbRainMaintenance.Visible = WsdlServerSettings.Default.RainGaugeMaintenance;
+		}
+
+		private void ApplyTempDisplaySettings()
+		{
+			System.Collections.Specialized.StringCollection names = WsdlServerSettings.Default.SensorNames;
+			if ((names != null) && (mLeftTemperatureSensorIndex < names.Count))
+			{
+				lbTempA.Text = lbTempRateA.Text = names[mLeftTemperatureSensorIndex];
+			}
+			if ((names != null) && (mRightTemperatureSensorIndex < names.Count))
+			{
+				lbTempB.Text = lbTempRateB.Text = names[mRightTemperatureSensorIndex];
+			}
+			lbRateUnits.Text = mWxDisplayUnits.TemperatureRate.ToString().Replace("_per_", "/");
+			lbBaroType.Text = mDisplayQnh ? "QNH" : "SLP";
+		}
+
+		private void NewGraphLayout(object sender, EventArgs e)
+		{
+			mWxGraphs.UpdateGraphLayout();
+			mWxGraphs.DrawGraphs();
+		}
+
+		/// <summary>
+		/// Adds a line to the message list (and the message window) and to the message log file
+		/// in the log folder. Safe to call from any thread.
+		/// </summary>
+		private void LogMessage(string Message)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new Action<string>(LogMessage), Message);
+				return;
+			}
+			string text = DateTime.Now.ToString(CultureInfo.CurrentCulture) + "  " + Message;
+			foreach (string line in text.Replace("\r", "").Split('\n'))
+			{
+				lb_message.Items.Add(line);
+				if (mMessageWindowList != null) mMessageWindowList.Items.Add(line);
+			}
+			while (lb_message.Items.Count > 1000) lb_message.Items.RemoveAt(0);
+			lb_message.TopIndex = lb_message.Items.Count - 1;
+			mMessageCount++;
+			lbMsgCnt.Text = mMessageCount.ToString(CultureInfo.CurrentCulture);
+			if (!mLogMessages) return;
+			try
+			{
+				System.IO.File.AppendAllText(WsdlServerSettings.Default.LogFilePath + WxConfig.MessageLogName, text + "\r\n");
+			}
+			catch
+			{
+			}
+		}
+
+		private void menuMessagePanelEnable_Click(object sender, EventArgs e)
+		{
+			tsmiMessagePanel.Checked = !tsmiMessagePanel.Checked;
+			lb_message.Visible = lb_messages.Visible = tsmiMessagePanel.Checked;
+			WMR100WxStation_Resize(this, e);
+		}
+
+		private void menuMessageWindowEnable_CheckedChanged(object sender, EventArgs e)
+		{
+			if (mMessageWindow == null)
+			{
+				mMessageWindow = new Form();
+				mMessageWindow.Text = lb_messages.Text;
+				mMessageWindow.Icon = this.Icon;
+				mMessageWindow.Size = WsdlClientSettings.Default.MessagePanelSize;
+				mMessageWindowList = new ListBox();
+				mMessageWindowList.Dock = DockStyle.Fill;
+				mMessageWindowList.HorizontalScrollbar = true;
+				foreach (object line in lb_message.Items) mMessageWindowList.Items.Add(line);
+				mMessageWindow.Controls.Add(mMessageWindowList);
+				mMessageWindow.FormClosing += delegate(object s, FormClosingEventArgs a)
+				{
+					WsdlClientSettings.Default.MessagePanelSize = mMessageWindow.Size;
+					if (a.CloseReason != CloseReason.UserClosing) return;
+					a.Cancel = true;
+					tsmiMessageWindow.Checked = false;
+				};
+			}
+			mMessageWindow.Visible = tsmiMessageWindow.Checked;
+		}
+
+		private void menuDataMsgEnable_CheckedChanged(object sender, EventArgs e)
+		{
+			mLogDataMessages = tsmiEnableDataMessages.Checked;
+		}
+
+		private void menuRawMsgEnable_CheckedChanged(object sender, EventArgs e)
+		{
+			mLogRawMessages = tsmiEnableRawMessages.Checked;
+		}
+
+		private void menuUsbDataEnable_CheckedChanged(object sender, EventArgs e)
+		{
+			mLogUsbMessages = tsmiEnableUsbMessages.Checked;
+		}
+
+		private void menuEnableAll_Click(object sender, EventArgs e)
+		{
+			tsmiEnableDataMessages.Checked = tsmiEnableRawMessages.Checked = tsmiEnableUsbMessages.Checked = true;
+		}
+
+		private void menuDisableAll_Click(object sender, EventArgs e)
+		{
+			tsmiEnableDataMessages.Checked = tsmiEnableRawMessages.Checked = tsmiEnableUsbMessages.Checked = false;
+		}
+
+		/// <summary>
+		/// The run loop, every 250 ms: live panels, one log record a minute (with the daily
+		/// extremes, the backup check and the graphs), SLP data and tides, and the almanac.
+		/// </summary>
+		private void RunLoopTimeEvent(object sender, EventArgs e)
+		{
+			if (!mRunning) return;
+			DateTime now = DateTime.UtcNow;
+			WMR100DataRecord data = mDataManager.RawData;
+			if (mGuiEnabled) UpdateLivePanels(data);
+			if (!mRemoteWeatherLog && (now >= mNextLogUpdate))
+			{
+				mNextLogUpdate = now + mLogInterval;
+				WriteLogRecord(data, now);
+				UpdateDailyExtremes();
+				string[] msgs = mLog.BackupCheck(mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset);
+				if (msgs != null)
+				{
+					foreach (string m in msgs) if (m.Length > 0) LogMessage(m);
+				}
+				if (mGuiEnabled) UpdateRates(data);
+				mWxGraphs.ResetIncrementalGraphDrawing();
+				mGraphsPending = true;
+			}
+			if (mGraphsPending)
+			{
+				mGraphsPending = !mWxGraphs.DrawGraphsIncrementally();
+			}
+			if (now >= mNextSlpDataUpdate)
+			{
+				mNextSlpDataUpdate = now + mSlpDataUpdateInterval;
+				SetupAtmosphere();
+				mLog.UpdateAtmosphericTides(WsdlServerSettings.Default.CwopElevationInFeet);
+			}
+			if (now >= mNextAlmanacUpdate)
+			{
+				mNextAlmanacUpdate = now + mAlmanacUpdateInterval;
+				if (mGaugeAlmanac.Valid)
+				{
+					mAlmanacUpdateInterval = new TimeSpan(0, 10, 0);
+					AlmanacData almanac = mGaugeAlmanac.GetAlmanac();
+					foreach (SteamGaugeWindow w in mSteamGaugeWindows)
+					{
+						if (w.NeedsAlmanacData) w.UpdateAlmanac(almanac, null);
+					}
+				}
+			}
+		}
+
+		private void WriteLogRecord(WMR100DataRecord Data, DateTime Now)
+		{
+			double nan = double.NaN;
+			bool wind = mDataManager.WindValid, rain = mDataManager.RainValid;
+			WxStationRecord r = new WxStationRecord();
+			r.When = Now;
+			r.StationBarometer = Data.StationBarometer;
+			r.QnhBarometer = Data.QnhBarometer;
+			r.GustSpeed = wind ? Data.GustSpeed : nan;
+			r.AverageSpeed = wind ? Data.AverageSpeed : nan;
+			r.GustDirection = r.AverageDirection = wind ? Data.Direction : nan;
+			r.RainRate = rain ? Data.RainRate : nan;
+			r.TotalRain = rain ? Data.TotalRain : nan;
+			r.UV = mDataManager.UvValid ? Data.Uv : nan;
+			r.Temperatures = Data.Temperatures;
+			for (int i = 0; i < r.Temperatures.Length; i++)
+			{
+				if (!mDataManager.TemperatureValid(i))
+				{
+					r.Temperatures[i].Temperature = r.Temperatures[i].DewPoint = r.Temperatures[i].RH = nan;
+				}
+			}
+			string line;
+			double quanta = WxLengthUnit.Convert(WsdlServerSettings.Default.RainGuageBucketSize, LengthUnit.ins, mWxDataUnits.Rain);
+			if (!mLog.Add(r, quanta, out line))
+			{
+				LogMessage("Could not write to the weather log " + mLog.LogFilePath);
+			}
+			mLog.RemoveOldRecords(mWorkingLogLength);
+		}
+
+		private void SetAge(System.Windows.Forms.Label Value, bool Valid)
+		{
+			Value.ForeColor = Valid ? Color.LightCyan : mTimerColors[2];
+		}
+
+		private void SetBattery(System.Windows.Forms.Label Box, bool Ok)
+		{
+			Box.BackColor = Ok ? mTimerColors[0] : mTimerColors[2];
+		}
+
+		private string TempText(double Value)
+		{
+			return WxTemperatureUnit.DspString(Value, mWxDataUnits.Temperature, mWxDisplayUnits.Temperature)
+				+ WxTemperatureUnit.ToString(mWxDisplayUnits.Temperature);
+		}
+
+		private string WindText(double Speed, double Direction)
+		{
+			if (double.IsNaN(Speed)) return "";
+			string dir = double.IsNaN(Direction) ? "---" : (mDisplayCompassPoints
+				? mCompassPoints[((int)Math.Round(Direction / 22.5)) % 16] : Direction.ToString("000", CultureInfo.CurrentCulture));
+			return dir + " " + WxSpeedUnit.WindDspString(Speed, mWxDataUnits.Wind, mWxDisplayUnits.Wind);
+		}
+
+		private void UpdateLivePanels(WMR100DataRecord Data)
+		{
+			int[] sensors = { mLeftTemperatureSensorIndex, mRightTemperatureSensorIndex };
+			System.Windows.Forms.Label[][] labels = { new System.Windows.Forms.Label[] { lbIndoorTemp, lbIndoorDewPt, lbIndoorRH }, new System.Windows.Forms.Label[] { lbOutdoorTemp, lbOutdoorDewPt, lbOutdoorRH } };
+			for (int i = 0; i < 2; i++)
+			{
+				if ((sensors[i] < 0) || (sensors[i] >= Data.Temperatures.Length)) continue;
+				WxTemperatureRecord t = Data.Temperatures[sensors[i]];
+				labels[i][0].Text = TempText(t.Temperature);
+				labels[i][1].Text = TempText(t.DewPoint);
+				labels[i][2].Text = double.IsNaN(t.RH) ? "" : t.RH.ToString("0", CultureInfo.CurrentCulture) + "%";
+				foreach (System.Windows.Forms.Label l in labels[i]) SetAge(l, mDataManager.TemperatureValid(sensors[i]));
+			}
+			lbBaroAlt.Text = WxPressureUnit.DspString(Data.StationBarometer, mWxDataUnits.Pressure, mWxDisplayUnits.Pressure);
+			double slp = mDisplayQnh ? mAtmosphere.QNH(Data.StationBarometer) : Data.QnhBarometer;
+			lbBaroQNH.Text = WxPressureUnit.DspString(slp, mWxDataUnits.Pressure, mWxDisplayUnits.Pressure);
+			lbStationForecast.Text = Data.StationForecast.ToString();
+			bool wind = mDataManager.WindValid;
+			if (wind) mMetar.AddCurrentWind(Data.GustSpeed, Data.AverageSpeed, Data.Direction);
+			lbWind.Text = WindText(Data.AverageSpeed, Data.Direction) + (double.IsNaN(Data.GustSpeed) ? "" : "G"
+				+ WxSpeedUnit.WindDspString(Data.GustSpeed, mWxDataUnits.Wind, mWxDisplayUnits.Wind))
+				+ " " + WxSpeedUnit.ToString(mWxDisplayUnits.Wind);
+			WindReport metar = mMetar.Report;
+			lbMetarWind.Text = mMetar.Empty ? "" : (WsdlClientSettings.Default.StrictMetarWindFormat
+				? metar.MetarString(mWxDisplayUnits.Wind) : metar.MetarLikeString(mWxDisplayUnits.Wind));
+			SetAge(lbWind, wind);
+			SetAge(lbMetarWind, wind);
+			bool rain = mDataManager.RainValid;
+			lbRainRate.Text = rain ? WxSpeedUnit.Convert(Data.RainRate, mWxDataUnits.RainRate, mWxDisplayUnits.RainRate).ToString("0.00", CultureInfo.CurrentCulture) : "";
+			SetAge(lbRainRate, rain);
+			lbUvIndex.Text = mDataManager.UvValid ? Data.Uv.ToString("0", CultureInfo.CurrentCulture) : "";
+			if (mDataManager.StationValid)
+			{
+				lbClock.Text = WxDateUnit.Convert(Data.StationClock, false, 0, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
+				lbClockSync.Text = Data.StationClockOk ? "Sync" : "No Sync";
+				SetBattery(lbPower, Data.StationPower);
+				SetBattery(lbStationBattery, Data.StationBattery);
+			}
+			if (wind) SetBattery(lbWindBattery, Data.WindBattery);
+			if (rain) SetBattery(lbRainBattery, Data.RainBattery);
+			bool sensors_ok = true;
+			for (int i = 0; i < Data.SensorBatteries.Length; i++)
+			{
+				if (mDataManager.TemperatureValid(i)) sensors_ok &= Data.SensorBatteries[i];
+			}
+			SetBattery(lbWirelessBatteries, sensors_ok);
+		}
+
+		/// <summary>
+		/// Once a minute: temperature and dew point rates over the last hour, the pressure change
+		/// over three hours, the peak gust of the last hour and the rain totals.
+		/// </summary>
+		private void UpdateRates(WMR100DataRecord Data)
+		{
+			double[] t, td;
+			double baro, rain;
+			TemperatureRateUnit c = TemperatureRateUnit.degC_per_hr, u = mWxDisplayUnits.TemperatureRate;
+			if (WxRates.ComputeTrends(60, mLog, Data.Temperatures.Length, mLog.UseBucketTips, out t, out td, out baro, out rain))
+			{
+				int l = mLeftTemperatureSensorIndex, r = mRightTemperatureSensorIndex;
+				if (l < t.Length) { lbIndoorTempRate.Text = WxTemperatureRateUnit.DspString(t[l], c, u); lbIndoorDpRate.Text = WxTemperatureRateUnit.DspString(td[l], c, u); }
+				if (r < t.Length) { lbOutdoorTempRate.Text = WxTemperatureRateUnit.DspString(t[r], c, u); lbOutdoorDpRate.Text = WxTemperatureRateUnit.DspString(td[r], c, u); }
+			}
+			if (WxRates.ComputeTrends(180, mLog, 0, mLog.UseBucketTips, out t, out td, out baro, out rain))
+			{
+				lbQnhRate.Text = WxPressureRateUnit.DspString(baro * 3, (PressureRateUnit)mWxDataUnits.Pressure, (PressureRateUnit)mWxDisplayUnits.Pressure);
+			}
+			DateTime when;
+			double gust, dir;
+			mLog.GetOneHourGust(out when, out gust, out dir);
+			lbPeakGust.Text = WindText(gust, dir);
+			updateRainLabels(Data);
+		}
+
+		private void updateRainLabels(WMR100DataRecord Data)
+		{
+			if (!mGuiEnabled) return;
+			LengthUnit from = mWxDataUnits.Rain, to = mWxDisplayUnits.Rain;
+			if (mLog.Size > 0)
+			{
+				DateTime since;
+				double hour, day, day24, total;
+				mLog.GetRainData(WsdlServerSettings.Default.DailyRainResetHour, WsdlServerSettings.Default.DailyRainResetUtcOffset,
+					WsdlServerSettings.Default.DailyRainResetHourIsLocalTime, out since, out hour, out day, out day24, out total);
+				lbRainThisHour.Text = WxLengthUnit.RainDspString(hour, from, to);
+				lbRainThisDay.Text = WxLengthUnit.RainDspString(day, from, to);
+				lbTotalRain.Text = WxLengthUnit.RainDspString(total, from, to);
+				lbRainSince.Text = WxDateUnit.Convert(since, mWxDataUnits.UseLocalTime, mWxDataUnits.UtcOffset, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
+			}
+			else if (mDataManager.RainValid)
+			{
+				lbRainThisHour.Text = WxLengthUnit.RainDspString(Data.RainThisHour, from, to);
+				lbRainThisDay.Text = WxLengthUnit.RainDspString(Data.RainThisDay, from, to);
+				lbTotalRain.Text = WxLengthUnit.RainDspString(Data.TotalRain, from, to);
+			}
+		}
+
+		/// <summary>
+		/// Lays the panels out for the window size: the right-hand column and the counters keep
+		/// their distance from the right edge, the graph panel takes the rest, above the message
+		/// list when the list is shown.
+		/// </summary>
+		private void WMR100WxStation_Resize(object sender, EventArgs e)
+		{
+			if ((mWxGraphs == null) || (WindowState == FormWindowState.Minimized)) return;
+			gbMainWindow.Size = new Size(ClientSize.Width - 24, ClientSize.Height - gbMainWindow.Top - 26);
+			int right = gbMainWindow.Width - 137;
+			foreach (Control c in new Control[] { gbStationClock, gbBatteryStatus, gbGraphType, gbForecasts, gbGraphMisc, gbGraphColorLegend })
+			{
+				c.Left = right;
+			}
+			gbCounters.Left = gbMainWindow.Width - 155;
+			lb_message.Top = gbMainWindow.Height - lb_message.Height - 1;
+			lb_messages.Top = lb_message.Top - 17;
+			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - 22;
+			int bottom = lb_message.Visible ? lb_messages.Top - 2 : gbMainWindow.Height - 8;
+			pnlGraph.Size = new Size(right - 10 - pnlGraph.Left, bottom - pnlGraph.Top);
+			lb_message.Width = pnlGraph.Width;
+			mWxGraphs.ResizeGraphArea();
+		}
+
+		private void WMR100WxStation_SizeChanged(object sender, EventArgs e)
+		{
+			HideWhenMinimized();
+		}
+
+		private void WMR100WxStation_Deactivate(object sender, EventArgs e)
+		{
+			HideWhenMinimized();
+		}
+
+		private void HideWhenMinimized()
+		{
+			if ((WindowState == FormWindowState.Minimized) && WsdlClientSettings.Default.MinimizeToNotificationArea)
+			{
+				niWsdl.Visible = true;
+				Hide();
+			}
+		}
+
+		private void RestoreWindow()
+		{
+			Show();
+			WindowState = FormWindowState.Normal;
+			Activate();
+			niWsdl.Visible = false;
+		}
+
+		private void WMR100WxStation_Load(object sender, EventArgs e)
+		{
+			if (!mGuiEnabled)
+			{
+				// Service: the same form runs without a window.
+				ShowInTaskbar = false;
+				BeginInvoke(new MethodInvoker(Hide));
+			}
+		}
+
+		private void WMR100WxStation_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			mRunning = false;
+			myTimer.Stop();
+			myTimer.Tick -= new EventHandler(RunLoopTimeEvent);
+			mWxGraphs.PerformShutdownTasks();
+			if (mLog != null) mLog.Shutdown();
+			if (mWeatherJackBarometer != null) mWeatherJackBarometer.Shutdown();
+			niWsdl.Visible = false;
+			WsdlServerSettings.Default.Save();
+			WsdlClientSettings.Default.Save();
+			WsdlGraphicsSettings.Default.Save();
+			FtpGraphicsSettings.Default.Save();
+			global::WMR100WxStation.Properties.Settings.Default.Save();
+		}
+
+		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void niWsdl_DoubleClick(object sender, EventArgs e)
+		{
+			RestoreWindow();
+		}
+
+		private void cmsNotifyRestore_Click(object sender, EventArgs e)
+		{
+			RestoreWindow();
+		}
+
+		private void cmsNotifyViewMessages_Click(object sender, EventArgs e)
+		{
+			RestoreWindow();
+			tsmiMessageWindow.Checked = true;
+		}
+
+		private void cmsNotifyExit_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		#region Station input, uploads, client/server, dialogs, skins and gauges (declared here; their work comes with later issues)
+		private void EnableArduino(bool Enable) { }
+		private void ArduinoReader() { }
+		private void ConfigureWeatherJack() { }
+		private void usb_OnSpecifiedDeviceRemoved(object sender, EventArgs e) { }
+		private void usb_OnDeviceArrived(object sender, EventArgs e) { }
+		private void usb_OnDeviceRemoved(object sender, EventArgs e) { }
+		private void usb_OnDataRecieved(object sender, DataRecievedEventArgs args) { }
+		private void usb_OnSpecifiedDeviceArrived(object sender, EventArgs e) { }
+		private void usb_OnDataSend(object sender, EventArgs e) { }
+		private void kickStartToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void tsmiRfAtten0dB_Click(object sender, EventArgs e) { }
+		private void tsmiRfAtten8dB_Click(object sender, EventArgs e) { }
+		private void tsmiRfAtten16dB_Click(object sender, EventArgs e) { }
+		private void tsmiRfAtten30dB_Click(object sender, EventArgs e) { }
+		private void CopySettings(bool Interactive) { }
+		private void FtpDataGenerator() { }
+		private void FtpSettings_Changed(object sender, EventArgs e) { }
+		private void ServerSettings_Changed(object sender, EventArgs e) { }
+		private void WebUploadCallback(object sender, WxUgndEventArgs e) { }
+		private void PwsUploadCallback(object sender, WxUgndEventArgs e) { }
+		private void CwopUploadCallback(object sender, WxUgndEventArgs e) { }
+		private void FtpUploadCallback(object sender, WxUgndEventArgs e) { }
+		private void updateOptionsFromServerToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void InitSteamGauges() { }
+		private void tsmiCreateGauge_Click(object sender, EventArgs e) { }
+		private void CopySkinToClipboard(object sender, EventArgs e) { }
+		private void RestoreDefaultSkins(object sender, EventArgs e) { }
+		private void SkinsHelpClick(object sender, EventArgs e) { }
+		private void GaugesHelpClick(object sender, EventArgs e) { }
+		private void userManualToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void aboutToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void btnBatteryDetail_Click(object sender, EventArgs e) { }
+		private void optionsToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void internetOptionsToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void writeDailyExtremesToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void writeProcessedLogToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void normalTemperatureCalculatorToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void wirelessSensorManagerArduinoToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void clearAllArduinoSensorsToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void manualRainInputToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void editMultiPointCalibrationDataToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void rainGaugeMaintenanceToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void sLPToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void qNHToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void menuCompassPoints_Click(object sender, EventArgs e) { }
+		#endregion
 	}
 }
