@@ -30,3 +30,11 @@ namespace WMR100WxStation {
         }
     }
 }
+
+namespace WMR100WxStation.Properties {
+    internal sealed partial class Settings {
+        public Settings() {
+            this.SettingsSaving += SettingsUtilities.AssignAllBeforeSave;
+        }
+    }
+}

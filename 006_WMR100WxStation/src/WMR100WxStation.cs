@@ -941,9 +941,13 @@ namespace WMR100WxStation
 			if (!old.Upgraded)
 			{
 				try { old.Upgrade(); } catch { }
-				if (!old.Upgraded)
+				try
 				{
-					new UpgradeV2p5Settings().CopySettings();
+					// Its search parses Windows paths; where they don't parse there is no 2.5 install.
+					if (!old.Upgraded) new UpgradeV2p5Settings().CopySettings();
+				}
+				catch
+				{
 				}
 				old.Upgraded = true;
 				old.Save();
@@ -963,8 +967,8 @@ namespace WMR100WxStation
 				System.Configuration.SettingsProperty o = old.Properties[p.Name];
 				if ((o == null) || (o.PropertyType != p.PropertyType) || (p.Name == "Upgraded")) continue;
 				object v = old[p.Name];
-				// Only values the user stored; the defaults of the new class stay in force.
-				if (!old.PropertyValues[p.Name].UsingDefaultValue) NewSettings[p.Name] = v;
+				// Only values that differ from the old defaults; the new class keeps its own.
+				if ((old.PropertyValues[p.Name].SerializedValue as string) != (o.DefaultValue as string)) NewSettings[p.Name] = v;
 			}
 			NewSettings["Migrated"] = true;
 			NewSettings.Save();
@@ -1266,6 +1270,7 @@ namespace WMR100WxStation
 
 		private string TempText(double Value)
 		{
+			if (double.IsNaN(Value)) return "";
 			return WxTemperatureUnit.DspString(Value, mWxDataUnits.Temperature, mWxDisplayUnits.Temperature)
 				+ WxTemperatureUnit.ToString(mWxDisplayUnits.Temperature);
 		}
@@ -1297,9 +1302,9 @@ namespace WMR100WxStation
 			lbStationForecast.Text = Data.StationForecast.ToString();
 			bool wind = mDataManager.WindValid;
 			if (wind) mMetar.AddCurrentWind(Data.GustSpeed, Data.AverageSpeed, Data.Direction);
-			lbWind.Text = WindText(Data.AverageSpeed, Data.Direction) + (double.IsNaN(Data.GustSpeed) ? "" : "G"
-				+ WxSpeedUnit.WindDspString(Data.GustSpeed, mWxDataUnits.Wind, mWxDisplayUnits.Wind))
-				+ " " + WxSpeedUnit.ToString(mWxDisplayUnits.Wind);
+			lbWind.Text = wind ? WindText(Data.AverageSpeed, Data.Direction) + "G"
+				+ WxSpeedUnit.WindDspString(Data.GustSpeed, mWxDataUnits.Wind, mWxDisplayUnits.Wind)
+				+ " " + WxSpeedUnit.ToString(mWxDisplayUnits.Wind) : "";
 			WindReport metar = mMetar.Report;
 			lbMetarWind.Text = mMetar.Empty ? "" : (WsdlClientSettings.Default.StrictMetarWindFormat
 				? metar.MetarString(mWxDisplayUnits.Wind) : metar.MetarLikeString(mWxDisplayUnits.Wind));
@@ -1365,7 +1370,7 @@ namespace WMR100WxStation
 				lbRainThisHour.Text = WxLengthUnit.RainDspString(hour, from, to);
 				lbRainThisDay.Text = WxLengthUnit.RainDspString(day, from, to);
 				lbTotalRain.Text = WxLengthUnit.RainDspString(total, from, to);
-				lbRainSince.Text = WxDateUnit.Convert(since, mWxDataUnits.UseLocalTime, mWxDataUnits.UtcOffset, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
+				if (since.Ticks > 0) lbRainSince.Text = WxDateUnit.Convert(since, mWxDataUnits.UseLocalTime, mWxDataUnits.UtcOffset, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
 			}
 			else if (mDataManager.RainValid)
 			{
@@ -1393,7 +1398,7 @@ namespace WMR100WxStation
 			lb_message.Top = gbMainWindow.Height - lb_message.Height - 1;
 			lb_messages.Top = lb_message.Top - 17;
 			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - 22;
-			int bottom = lb_message.Visible ? lb_messages.Top - 2 : gbMainWindow.Height - 8;
+			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - 8;
 			pnlGraph.Size = new Size(right - 10 - pnlGraph.Left, bottom - pnlGraph.Top);
 			lb_message.Width = pnlGraph.Width;
 			mWxGraphs.ResizeGraphArea();
