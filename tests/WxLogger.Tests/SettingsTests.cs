@@ -10,22 +10,32 @@ namespace WxLogger.Tests
 	{
 		static SettingsTests()
 		{
-			// Settings saved here go to a folder of their own (Mono keeps user.config under XDG_DATA_HOME).
+			// Settings saved here go to a folder of their own where this runs first (Mono keeps
+			// user.config under XDG_DATA_HOME); elsewhere the test puts back the defaults.
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
 		}
 
 		[Fact]
 		public void SavedValuesReadBackInAFreshInstance()
 		{
+			string entry = Guid.NewGuid().ToString("N");
 			WsdlServerSettings a = new WsdlServerSettings();
 			a.CwopPort = 12345;
-			a.MultiPointTempCal.Add("25,0.500");
+			a.MultiPointTempCal.Add(entry);
 			a.Save();
 			WsdlServerSettings b = new WsdlServerSettings();
-			Assert.Equal(12345, b.CwopPort);
-			Assert.Equal("25,0.500", b.MultiPointTempCal[0]);
-			Assert.Equal("cwop.aprs.net", b.CwopUrl);
+			try
+			{
+				Assert.Equal(12345, b.CwopPort);
+				Assert.True(b.MultiPointTempCal.Contains(entry));
+				Assert.Equal("Dialup-Connection-Name", b.AutodialName);
+			}
+			finally
+			{
+				b.Reset();
+			}
 		}
+
 		[Fact]
 		public void WsdlXmlTextRoundTripsAndReadsTheDefaultSkins()
 		{
