@@ -49,7 +49,13 @@ namespace WxLogger.Tests
 			Assert.Equal("1", h.ShowPointValues[3]);
 			Assert.Equal(text, WsdlXml.SerializeSettingsObject(h, "\t"));
 
-			foreach (string skinText in new WsdlClientSettings().SkinXml)
+			// the skin texts hold tabs, the separator
+			WsdlClientSettings c = new WsdlClientSettings(), d = new WsdlClientSettings();
+			d.SkinXml = null;
+			WsdlXml.DeserializeSettingsObject(WsdlXml.SerializeSettingsObject(c), "\t", d);
+			Assert.Equal(c.SkinXml[2], d.SkinXml[2]);
+
+			foreach (string skinText in c.SkinXml)
 			{
 				WsdlSkin skin = new WsdlSkin();
 				WsdlXml.DeserializeSettingsObject(skinText, "\t", skin);

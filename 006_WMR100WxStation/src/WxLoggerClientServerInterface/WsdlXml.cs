@@ -79,9 +79,12 @@ namespace WxLoggerClientServerInterface
             StringWriter sw = new StringWriter(CultureInfo.InvariantCulture);
             XmlWriterSettings ws = new XmlWriterSettings();
             ws.OmitXmlDeclaration = true;
+            ws.NewLineHandling = NewLineHandling.Entitize;
             using (XmlWriter xw = XmlWriter.Create(sw, ws))
                 new XmlSerializer(value.GetType()).Serialize(xw, value, ns);
-            return sw.ToString();
+            // A tab inside a value (e.g. the skin texts in SkinXml) is written as a character
+            // reference, so it is never taken for the separator.
+            return sw.ToString().Replace("\t", "&#x9;");
         }
 
         private static object FromXml(string xml, Type type)
