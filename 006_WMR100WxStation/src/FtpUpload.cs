@@ -10,13 +10,6 @@ using ZedGraph;
 
 namespace WMR100WxStation {
     /// <summary>
-    /// Enum order defines stored values; append new units at the end.
-    /// </summary>
-    public enum LengthUnit { m, km, cm, mm, ins, ft, mi, nm }
-
- 
-
-    /// <summary>
     /// Minimums and Maximums arrays are left unallocated by default.
     /// </summary>
     public struct FTPUploadData {
@@ -34,11 +27,6 @@ namespace WMR100WxStation {
         public double Rain;
     }
 
-    public enum PressureRateUnit { mb_per_hr, inHg_per_hr, psi_per_hr, hPa_per_hr };
-    public enum TemperatureRateUnit { degC_per_hr, degC_per_min, degF_per_hr, degF_per_min };
-
-    public enum TemperatureUnit { degC, degF };
-    public enum PressureUnit { mb, inHg, psi, hPa };
 
 
 }
