@@ -163,7 +163,8 @@ namespace WMR100WxStation
                                 // The path is built from the process's current directory, not from
                                 // a configured working folder, so loading depends on where the
                                 // program was started.
-                                RawImagePath = Directory.GetCurrentDirectory () + "\\" + Parts[1];
+                                // GetFullPath gives the system's separators, which Image.FromFile needs on Mono.
+                                RawImagePath = Path.GetFullPath (Directory.GetCurrentDirectory () + "\\" + Parts[1]);
                                 if (!File.Exists (RawImagePath))
                                 {
                                     Success = false;
