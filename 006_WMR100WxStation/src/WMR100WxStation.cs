@@ -104,6 +104,8 @@ namespace WMR100WxStation
 		private Form mMessageWindow;
 		private ListBox mMessageWindowList;
 		private bool mGraphsPending;
+		private DateTime mNextLiveBroadcast, mLastServerLogRecord;
+		private int mServerCounter;
 
 		public WMR100WxStation(WsdlRunMode RunMode)
 		{
@@ -408,7 +410,7 @@ namespace WMR100WxStation
 				// The server serializes mLog for clients, so it can only be built after the log
 				// has been loaded.
 				mWsdlServer = new WxLoggerClientServerInterface.WsdlBroadcastServer(
-					System.Net.IPAddress.Broadcast,
+					System.Net.IPAddress.Parse(WsdlServerSettings.Default.ServerBroadcastAddress),
 					udp_port,
 					tcp_port,
 					mLog.SerializeWxLog, mLog,
@@ -1102,6 +1104,7 @@ namespace WMR100WxStation
 				BeginInvoke(new Action<string>(LogMessage), Message);
 				return;
 			}
+			if (mWsdlServer != null) mWsdlServer.SendMessage(Message);
 			string text = DateTime.Now.ToString(CultureInfo.CurrentCulture) + "  " + Message;
 			foreach (string line in text.Replace("\r", "").Split('\n'))
 			{
@@ -1225,6 +1228,8 @@ namespace WMR100WxStation
 					}
 				}
 			}
+			if (mInternetUploadsEnabled) RunUploads(data, now);
+			if (mServerEnabled || mClientEnabled) RunClientServer(data, now);
 		}
 
 		private void WriteLogRecord(WMR100DataRecord Data, DateTime Now)
@@ -1498,15 +1503,458 @@ namespace WMR100WxStation
 		private void tsmiRfAtten8dB_Click(object sender, EventArgs e) { }
 		private void tsmiRfAtten16dB_Click(object sender, EventArgs e) { }
 		private void tsmiRfAtten30dB_Click(object sender, EventArgs e) { }
-		private void CopySettings(bool Interactive) { }
-		private void FtpDataGenerator() { }
-		private void FtpSettings_Changed(object sender, EventArgs e) { }
-		private void ServerSettings_Changed(object sender, EventArgs e) { }
-		private void WebUploadCallback(object sender, WxUgndEventArgs e) { }
-		private void PwsUploadCallback(object sender, WxUgndEventArgs e) { }
-		private void CwopUploadCallback(object sender, WxUgndEventArgs e) { }
-		private void FtpUploadCallback(object sender, WxUgndEventArgs e) { }
-		private void updateOptionsFromServerToolStripMenuItem_Click(object sender, EventArgs e) { }
+		/// <summary>
+		/// Client: copies the server's options (server, graphics and FTP graphics settings) into
+		/// this program. Interactive (the Tools menu) asks first and reports the result.
+		/// </summary>
+		private void CopySettings(bool Interactive)
+		{
+			if (Interactive && (MessageBox.Show("Replace the options of this client with the options of the WSDL server?",
+					"Update Options from Server", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes))
+			{
+				return;
+			}
+			int tcp_port = WsdlServerSettings.Default.ServerTcpPort;
+			bool ok = true;
+			foreach (System.Configuration.ApplicationSettingsBase s in new System.Configuration.ApplicationSettingsBase[] {
+					WsdlServerSettings.Default, WsdlGraphicsSettings.Default, FtpGraphicsSettings.Default })
+			{
+				ok &= mWsdlClient.GetSettings(mServerIpAddr, tcp_port, s);
+			}
+			string msg = ok ? "Copied the options of the WSDL server." : "Failed to copy the options of the WSDL server.";
+			LogMessage(msg);
+			if (Interactive)
+			{
+				ApplyTempDisplaySettings();
+				NewGraphLayout(this, EventArgs.Empty);
+				MessageBox.Show(msg, "Update Options from Server", MessageBoxButtons.OK, ok ? MessageBoxIcon.Information : MessageBoxIcon.Error);
+			}
+		}
+
+		private void updateOptionsFromServerToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			CopySettings(true);
+		}
+
+		/// <summary>
+		/// Server: a client sent new server options; the uploads take them up and they are saved.
+		/// </summary>
+		private void ServerSettings_Changed(object sender, EventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new EventHandler(ServerSettings_Changed), sender, e);
+				return;
+			}
+			LogMessage("A client changed the server options.");
+			SetupWxUgndUploader();
+			SetupPwsUploader();
+			SetupCwopUploader();
+			SetupFtpUploader();
+			WsdlServerSettings.Default.Save();
+		}
+
+		private void FtpSettings_Changed(object sender, EventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new EventHandler(FtpSettings_Changed), sender, e);
+				return;
+			}
+			LogMessage("A client changed the FTP graphics options.");
+			SetupFtpUploader();
+			FtpGraphicsSettings.Default.Save();
+		}
+
+		/// <summary>
+		/// Server: broadcasts the live data once a second (readings too old to be valid as NaN)
+		/// and each new log record, and shows the count of log records sent. Client: takes in the
+		/// live data, log records and messages the server broadcast.
+		/// </summary>
+		private void RunClientServer(WMR100DataRecord Data, DateTime Now)
+		{
+			WxLogRecord last = (mLog.Size > 0) ? mLog[mLog.Size - 1] : new WxLogRecord();
+			if (mServerEnabled)
+			{
+				if (Now >= mNextLiveBroadcast)
+				{
+					mNextLiveBroadcast = Now.AddSeconds(1);
+					mWsdlServer.SendStationData(ValidData(Data));
+				}
+				if ((mLog.Size > 0) && (last.When > mLastServerLogRecord))
+				{
+					mLastServerLogRecord = last.When;
+					mWsdlServer.SendLogRecord(WireRecord(last));
+					mServerCounter++;
+				}
+				if (Now >= mNextCounterUpdate)
+				{
+					mNextCounterUpdate = Now + mCounterUpdateInterval;
+					lbSvrCnt.Text = mServerCounter.ToString(CultureInfo.CurrentCulture);
+				}
+				return;
+			}
+			while (mClientStationDataQ.Count > 0)
+			{
+				TakeServerData((WMR100DataRecord)mClientStationDataQ.Dequeue());
+			}
+			bool new_records = false;
+			while (mClientWxLogQ.Count > 0)
+			{
+				WxLoggerClientServerInterface.WxLogRecord r = (WxLoggerClientServerInterface.WxLogRecord)mClientWxLogQ.Dequeue();
+				// The log from the server may already hold it.
+				if ((mLog.Size > 0) && (r.When <= mLog[mLog.Size - 1].When)) continue;
+				mLog.AddRemoteRecord(r);
+				new_records = true;
+			}
+			if (new_records)
+			{
+				UpdateDailyExtremes();
+				if (mGuiEnabled) UpdateRates(mDataManager.RawData);
+				mWxGraphs.ResetIncrementalGraphDrawing();
+				mGraphsPending = true;
+			}
+			while (mClientMessages.Count > 0)
+			{
+				LogMessage((string)mClientMessages.Dequeue());
+			}
+		}
+
+		private WMR100DataRecord ValidData(WMR100DataRecord Data)
+		{
+			double nan = double.NaN;
+			if (!mDataManager.StationValid) Data.StationClock = DateTime.MinValue;
+			if (!mDataManager.WindValid) Data.GustSpeed = Data.AverageSpeed = Data.Direction = nan;
+			if (!mDataManager.RainValid) Data.RainRate = Data.RainThisHour = Data.RainThisDay = Data.TotalRain = nan;
+			if (!mDataManager.UvValid) Data.Uv = nan;
+			for (int i = 0; i < Data.Temperatures.Length; i++)
+			{
+				if (!mDataManager.TemperatureValid(i)) Data.Temperatures[i].Temperature = Data.Temperatures[i].DewPoint = Data.Temperatures[i].RH = nan;
+			}
+			return Data;
+		}
+
+		/// <summary>
+		/// Client: the server's live data goes into the data manager, each valid part as a new
+		/// reading.
+		/// </summary>
+		private void TakeServerData(WMR100DataRecord Data)
+		{
+			WMR100DataManager m = mDataManager;
+			if (Data.StationClock != DateTime.MinValue) m.UpdateStation(Data.StationClockOk, Data.StationPower, Data.StationBattery, Data.StationClock);
+			if (!double.IsNaN(Data.AverageSpeed)) m.UpdateWind(Data.WindBattery, Data.GustSpeed, Data.AverageSpeed, Data.Direction);
+			if (!double.IsNaN(Data.TotalRain)) m.UpdateRain(Data.RainBattery, Data.RainRate, Data.RainThisHour, Data.RainThisDay, Data.TotalRain, Data.RainSince);
+			if (!double.IsNaN(Data.Uv)) m.UpdateUv(Data.UvBattery, Data.Uv);
+			m.UpdatePressure(Data.StationBarometer, Data.QnhBarometer, Data.StationForecast, Data.QnhForecast);
+			for (int i = 0; i < Math.Min(Data.Temperatures.Length, m.SensorCount); i++)
+			{
+				WxTemperatureRecord t = Data.Temperatures[i];
+				if (!double.IsNaN(t.Temperature)) m.UpdateTemperature(i, t.Temperature, t.DewPoint, t.RH, Data.SensorBatteries[i]);
+			}
+		}
+
+		private WxLoggerClientServerInterface.WxLogRecord WireRecord(WxLogRecord r)
+		{
+			WxLoggerClientServerInterface.WxLogRecord w;
+			w.When = r.When;
+			w.RainSince = mLog.RainTotalResetTime;
+			w.StationBarometer = r.StationBarometer;
+			w.QnhBarometer = r.QnhBarometer;
+			w.GustSpeed = r.GustSpeed;
+			w.GustDirection = r.GustDirection;
+			w.AverageSpeed = r.AverageSpeed;
+			w.AverageDirection = r.AverageDirection;
+			w.RainRate = r.RainRate;
+			w.StationRainRate = r.StationRainRate;
+			w.StationRain = r.StationRain;
+			w.AdjustedRain = r.AdjustedRain;
+			w.BucketRain = r.BucketRain;
+			w.UV = r.UV;
+			w.Temperatures = new WxLoggerClientServerInterface.WxLogTemperature[r.Temperatures.Length];
+			for (int i = 0; i < r.Temperatures.Length; i++)
+			{
+				w.Temperatures[i].Temperature = r.Temperatures[i].Temperature;
+				w.Temperatures[i].DewPoint = r.Temperatures[i].DewPoint;
+				w.Temperatures[i].RH = r.Temperatures[i].RH;
+			}
+			return w;
+		}
+
+		/// <summary>
+		/// The run loop's part of the uploads: each enabled upload takes a sample when it is due,
+		/// WU and PWS through their queues (one upload at a time), and its timer shows the time to
+		/// the next upload, coloured by the age of the last good one. FTP runs on its own thread.
+		/// </summary>
+		private void RunUploads(WMR100DataRecord Data, DateTime Now)
+		{
+			bool web = mWxUgndUploadEnabled && (Now >= mNextWxUgndUpload);
+			bool pws = mPwsUploadEnabled && (Now >= mNextPwsUpload);
+			bool cwop = mCwopUploadEnabled && (Now >= mNextCwopUpload);
+			if (web || pws || cwop)
+			{
+				WxUgndData u;
+				bool valid = GetUploadData(Data, Now, out u);
+				if (web)
+				{
+					// Rapid fire sends at the rate it announces (2.5 s), not at the interval.
+					mNextWxUgndUpload = Now + (mWxUgndRapidFire ? TimeSpan.FromSeconds(2.5) : mWebUploadInterval);
+					if (valid) QueueUpload(mWxUgndUploadQ, mWebUpload, u);
+				}
+				if (pws)
+				{
+					mNextPwsUpload = Now + mPwsUploadInterval;
+					if (valid) QueueUpload(mPwsUploadQ, mPwsUpload, u);
+				}
+				if (cwop)
+				{
+					mNextCwopUpload = Now + mCwopUploadInterval;
+					u.WindValid &= !mCwopDisableWind;
+					u.RainValid &= !mCwopDisableRain;
+					u.TempValid &= !mCwopDisableTemp;
+					if (valid) mCwopUpload.Upload(u);
+				}
+			}
+			if (!mGuiEnabled) return;
+			if (mWxUgndUploadEnabled) ShowUploadTimer(lbWebTimer, ref mWebUploadChanged, ref mLastWebUpload, mNextWxUgndUpload, mWebUploadInterval, Now);
+			if (mPwsUploadEnabled) ShowUploadTimer(lbPwsTimer, ref mPwsUploadChanged, ref mLastPwsUpload, mNextPwsUpload, mPwsUploadInterval, Now);
+			if (mCwopUploadEnabled) ShowUploadTimer(lbCwopTimer, ref mCwopUploadChanged, ref mLastCwopUpload, mNextCwopUpload, mCwopUploadInterval, Now);
+			if (mFTPUploadEnabled) ShowUploadTimer(lbFtpTimer, ref mFTPUploadChanged, ref mLastFtpUpload, mNextFtpUpload, mFtpUploadInterval, Now);
+		}
+
+		private static void QueueUpload(Queue<WxUgndData> Q, WxUgnd Uploader, WxUgndData U)
+		{
+			Q.Enqueue(U);
+			if (Q.Count == 1) Uploader.Upload(U);
+		}
+
+		/// <summary>
+		/// Changed (new options) restarts the age of the last good upload. The colour is OK until
+		/// two intervals pass without a good upload, aging in the third, then old.
+		/// </summary>
+		private void ShowUploadTimer(System.Windows.Forms.Label Timer, ref bool Changed, ref DateTime Last, DateTime Next, TimeSpan Interval, DateTime Now)
+		{
+			if (Changed) Last = Now;
+			Changed = false;
+			TimeSpan left = (Next > Now) ? Next - Now : TimeSpan.Zero;
+			Timer.Text = string.Format(CultureInfo.CurrentCulture, "{0}:{1:00}", (int)left.TotalMinutes, left.Seconds);
+			long missed = (Interval.Ticks > 0) ? (Now - Last).Ticks / Interval.Ticks : 0;
+			Timer.ForeColor = mTimerColors[(int)Math.Min(2, Math.Max(0, missed - 1))];
+		}
+
+		/// <summary>
+		/// The upload sample in English units: temperature and humidity of the upload sensors (RH
+		/// taken to the upload temperature when they differ), pressure, wind and UV live, the
+		/// 2-minute wind, 10-minute gust and rain totals from the log. False when the options hold
+		/// the upload back for want of valid data.
+		/// </summary>
+		private bool GetUploadData(WMR100DataRecord Data, DateTime Now, out WxUgndData U)
+		{
+			WsdlServerSettings ss = WsdlServerSettings.Default;
+			TemperatureUnit tu = mWxDataUnits.Temperature;
+			U = new WxUgndData();
+			U.Utc = Now;
+			U.TempValid = mDataManager.TemperatureValid(mUploadTempIndex);
+			U.DewPtRhValid = mDataManager.TemperatureValid(mUploadRhIndex);
+			if (U.TempValid) U.TempF = WxTemperatureUnit.Convert(Data.Temperatures[mUploadTempIndex].Temperature, tu, TemperatureUnit.degF);
+			if (U.DewPtRhValid)
+			{
+				U.DewPtF = U.FrostPtF = WxTemperatureUnit.Convert(Data.Temperatures[mUploadRhIndex].DewPoint, tu, TemperatureUnit.degF);
+				U.RH = Data.Temperatures[mUploadRhIndex].RH;
+				if (mAdjustRhToUploadTemp && U.TempValid && (mUploadRhIndex != mUploadTempIndex))
+				{
+					U.RH = Moisture.RH(U.TempF, U.DewPtF, Data.StationBarometer, false);
+				}
+			}
+			PressureUnit pu = mWxDataUnits.Pressure;
+			U.BaroValid = !double.IsNaN(Data.StationBarometer);
+			U.BaroQfe = WxPressureUnit.Convert(Data.StationBarometer, pu, PressureUnit.inHg);
+			U.BaroQnh = WxPressureUnit.Convert(mAtmosphere.QNH(Data.StationBarometer), pu, PressureUnit.inHg);
+			U.BaroIn = U.BaroSlp = WxPressureUnit.Convert(Data.QnhBarometer, pu, PressureUnit.inHg);
+			U.WindValid = mDataManager.WindValid;
+			if (U.WindValid)
+			{
+				SpeedUnit su = mWxDataUnits.Wind;
+				WindReport r;
+				if (!mLog.GetMetarData(out r) || double.IsNaN(r.Speed))
+				{
+					r.Speed = Data.AverageSpeed;
+					r.Direction = r.GustDirection = Data.Direction;
+					r.GustSpeed = Data.GustSpeed;
+				}
+				U.WindMph = WxSpeedUnit.Convert(Data.AverageSpeed, su, SpeedUnit.mi_per_hr);
+				U.WindDeg = (int)Math.Round(Data.Direction);
+				U.Wind2MinAvgMph = WxSpeedUnit.Convert(r.Speed, su, SpeedUnit.mi_per_hr);
+				U.Wind2MinAvgDeg = r.Direction;
+				U.Wind10MinGustMph = WxSpeedUnit.Convert(r.GustSpeed, su, SpeedUnit.mi_per_hr);
+				U.Wind10MinGustDeg = (int)Math.Round(r.GustDirection);
+			}
+			U.RainValid = mDataManager.RainValid;
+			if (U.RainValid)
+			{
+				double hour, day, day24, total;
+				LengthUnit lu = mWxDataUnits.Rain;
+				mLog.GetRainData(ss.DailyRainResetHour, ss.DailyRainResetUtcOffset, ss.DailyRainResetHourIsLocalTime,
+					out U.RainSince, out hour, out day, out day24, out total);
+				U.RainThisHourIn = WxLengthUnit.Convert(hour, lu, LengthUnit.ins);
+				U.RainTodayIn = WxLengthUnit.Convert(day, lu, LengthUnit.ins);
+				U.RainLast24Hours = WxLengthUnit.Convert(day24, lu, LengthUnit.ins);
+				U.AnnualRainIn = WxLengthUnit.Convert(total, lu, LengthUnit.ins);
+			}
+			U.UvValid = mDataManager.UvValid;
+			U.UvIndex = Data.Uv;
+			if (ss.ValidTempRqd4Upload && !U.TempValid)
+			{
+				if (mUploadSensorWarningEnabled) LogMessage("The upload temperature sensor has no valid reading: uploads wait for it.");
+				mUploadSensorWarningEnabled = false;
+				return false;
+			}
+			mUploadSensorWarningEnabled = true;
+			return !ss.UploadRequiresAllValidData || (U.TempValid && U.DewPtRhValid && U.BaroValid && U.WindValid && U.RainValid);
+		}
+
+		/// <summary>
+		/// An upload's answer: a good one counts and restarts the age of its timer; a failure is
+		/// logged and, when fatal (every failure with fatal upload errors enabled), stops that
+		/// upload until its options change.
+		/// </summary>
+		private void UploadAnswered(WxUgndEventArgs e, string Name, ref int Counter, System.Windows.Forms.Label Count, ref DateTime Last, ref bool Enabled)
+		{
+			if (e.Okay)
+			{
+				Counter++;
+				Count.Text = Counter.ToString(CultureInfo.CurrentCulture);
+				Last = DateTime.UtcNow;
+				return;
+			}
+			string msg = Name + " upload failed: " + e.ErrorDescription;
+			if (!string.IsNullOrEmpty(e.ErrorDetails)) msg += "\r\n" + e.ErrorDetails;
+			if (e.Fatal || WsdlServerSettings.Default.EnableFatalUploadErrors)
+			{
+				Enabled = false;
+				msg += "\r\n" + Name + " uploads are stopped until their options change.";
+			}
+			LogMessage(msg);
+		}
+
+		private void WebUploadCallback(object sender, WxUgndEventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new WxUgndDelegate(WebUploadCallback), sender, e);
+				return;
+			}
+			UploadAnswered(e, "Weather Underground", ref mUploadCounter, lbWxUgndCnt, ref mLastWebUpload, ref mWxUgndUploadEnabled);
+			mWxUgndUploadQ.Dequeue();
+			if (!mWxUgndUploadEnabled) mWxUgndUploadQ.Clear();
+			if (mWxUgndUploadQ.Count > 0) mWebUpload.Upload(mWxUgndUploadQ.Peek());
+		}
+
+		private void PwsUploadCallback(object sender, WxUgndEventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new WxUgndDelegate(PwsUploadCallback), sender, e);
+				return;
+			}
+			UploadAnswered(e, "PWSweather", ref mPwsUploadCounter, lbPwsCnt, ref mLastPwsUpload, ref mPwsUploadEnabled);
+			mPwsUploadQ.Dequeue();
+			if (!mPwsUploadEnabled) mPwsUploadQ.Clear();
+			if (mPwsUploadQ.Count > 0) mPwsUpload.Upload(mPwsUploadQ.Peek());
+		}
+
+		private void CwopUploadCallback(object sender, WxUgndEventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new WxUgndDelegate(CwopUploadCallback), sender, e);
+				return;
+			}
+			UploadAnswered(e, "CWOP", ref mCwopUploadCounter, lbCwopCnt, ref mLastCwopUpload, ref mCwopUploadEnabled);
+		}
+
+		private void FtpUploadCallback(object sender, WxUgndEventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new WxUgndDelegate(FtpUploadCallback), sender, e);
+				return;
+			}
+			UploadAnswered(e, "FTP", ref mFTPuploadCounter, lbFtpCnt, ref mLastFtpUpload, ref mFTPUploadEnabled);
+		}
+
+		/// <summary>
+		/// The FTP worker thread: starts the preprocessor program FtpPreprocessTime seconds before
+		/// each upload, then draws the upload graphs and hands the uploader the page data.
+		/// </summary>
+		private void FtpDataGenerator()
+		{
+			bool preprocessed = false;
+			while (mRunning)
+			{
+				Thread.Sleep(250);
+				DateTime now = DateTime.UtcNow;
+				if (!mFTPUploadEnabled) continue;
+				if (!preprocessed && (now >= mNextFtpPreprocess))
+				{
+					preprocessed = true;
+					RunFtpPreprocessor();
+				}
+				if (now < mNextFtpUpload) continue;
+				mNextFtpUpload = now + mFtpUploadInterval;
+				mNextFtpPreprocess = mNextFtpUpload - mFtpPreprocessInterval;
+				preprocessed = false;
+				try
+				{
+					// The log and the data belong to the window's thread.
+					FTPUploadData data = (FTPUploadData)Invoke(new Func<FTPUploadData>(GetFtpUploadData));
+					string msgs;
+					if (!mWxGraphs.GenerateUploadGraphics(out data.GraphInfo, out msgs)) LogMessage(msgs);
+					mFtpUploader.Upload(data);
+				}
+				catch (Exception e)
+				{
+					LogMessage("FTP upload failed: " + e.Message);
+				}
+			}
+		}
+
+		private void RunFtpPreprocessor()
+		{
+			string path = WsdlServerSettings.Default.FtpPreprocessorPath;
+			if (string.IsNullOrEmpty(path)) return;
+			try
+			{
+				ProcessStartInfo start = new ProcessStartInfo(path);
+				start.UseShellExecute = false;
+				Process.Start(start).Dispose();
+			}
+			catch (Exception e)
+			{
+				LogMessage("Could not start the FTP preprocessor " + path + ": " + e.Message);
+			}
+		}
+
+		/// <summary>
+		/// The page data: live data, the upload sample, today's extremes and the rates (one hour,
+		/// pressure over three hours).
+		/// </summary>
+		private FTPUploadData GetFtpUploadData()
+		{
+			FTPUploadData d = new FTPUploadData();
+			double[] t, td;
+			double baro, rain;
+			d.Raw = mDataManager.RawData;
+			GetUploadData(d.Raw, DateTime.UtcNow, out d.WxUgnd);
+			d.Minimums = mDailyMinimums;
+			d.Maximums = mDailyMaximums;
+			WxRates.ComputeTrends(60, mLog, d.Raw.Temperatures.Length, mLog.UseBucketTips, out t, out td, out baro, out rain);
+			d.Rates.Temperature = t;
+			d.Rates.DewPoint = td;
+			d.Rates.Rain = rain;
+			WxRates.ComputeTrends(180, mLog, 0, mLog.UseBucketTips, out t, out td, out baro, out rain);
+			d.Rates.QnhBarometer = baro * 3;
+			return d;
+		}
 		private void InitSteamGauges() { }
 		private void tsmiCreateGauge_Click(object sender, EventArgs e) { }
 		private void CopySkinToClipboard(object sender, EventArgs e) { }
