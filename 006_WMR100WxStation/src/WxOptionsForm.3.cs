@@ -19,7 +19,7 @@ public partial class WxOptionsForm : Form
 {
     /// <summary>
     /// Save handler: it checks the input, asks for confirmation of each disruptive change, then
-    /// persists the settings and raises NewOptionSaved. Any Cancel in a confirmation dialog closes
+    /// persists the settings and raises NewOptionsEvent. Any Cancel in a confirmation dialog closes
     /// the form without saving, so all changes are discarded.
     /// </summary>
     private void btnSave_Click(object sender, EventArgs e)
@@ -209,7 +209,7 @@ public partial class WxOptionsForm : Form
                                                               restartClient,
                                                               sconfigChanged,
                                                               hwChanged);
-        NewOptionSaved(this, newArgs);
+        NewOptionsEvent(this, newArgs);
         Close();
     }
 
@@ -847,7 +847,7 @@ public partial class WxOptionsForm : Form
             NewOptionsEventArgs newArgs = new NewOptionsEventArgs(true, true, true,
                                                                   true, true, true,
                                                                   true);
-            NewOptionSaved(this, newArgs);
+            NewOptionsEvent(this, newArgs);
             Close();
         }
     }

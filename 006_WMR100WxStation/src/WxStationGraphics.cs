@@ -1302,6 +1302,55 @@ namespace WMR100WxStation {
             }
         }
 
+        /// <summary>
+        /// Lays out the rows x columns grid of graphs in the graph panel and gives each graph its
+        /// stored settings. The graphs are built anew when the layout changed or none exist yet.
+        /// </summary>
+        private void InitializeGraphArea(bool LayoutChanged) {
+            WsdlGraphColors Colors = GetGraphColors();
+            if(LayoutChanged || mWxGraphics == null) {
+                DestroyGraphs();
+                mTheGraph = null;
+                mGraphGbs = new GroupBox[mGraphRows,mGraphCols];
+                mWxGraphics = new WxGraph[mGraphRows,mGraphCols];
+                for(int i = 0;i < mGraphRows;i++) {
+                    for(int j = 0;j < mGraphCols;j++) {
+                        mGraphGbs[i,j] = new GroupBox();
+                        pnlGraph.Controls.Add(mGraphGbs[i,j]);
+                        mWxGraphics[i,j] = new WxGraph(ref mGraphGbs[i,j],i,j,Colors);
+                        mWxGraphics[i,j].Selected += new EventHandler(GraphSelectedCallback);
+                    }
+                }
+            }
+            int width = (pnlGraph.ClientSize.Width - mGraphSpacing) / mGraphCols - mGraphSpacing;
+            int height = (pnlGraph.ClientSize.Height - mGraphSpacing) / mGraphRows - mGraphSpacing;
+            for(int i = 0;i < mGraphRows;i++) {
+                for(int j = 0;j < mGraphCols;j++) {
+                    int index = i*mGraphCols+j;
+                    mGraphGbs[i,j].Location = new Point(mGraphSpacing + j*(width+mGraphSpacing),mGraphSpacing + i*(height+mGraphSpacing));
+                    mGraphGbs[i,j].Size = new Size(width,height);
+                    WxGraph g = mWxGraphics[i,j];
+                    g.GraphType = mGraphTypes[index];
+                    g.GraphLength = mGraphLengths[index];
+                    g.BarometerGraph = mBaroGraphTypes[index];
+                    g.RemoveAtmosphericTides = mRemoveAtmosphericTides[index];
+                    g.GustGraphType = mWindGustTypes[index];
+                    g.WindReferenceDirection = mWindDirectionReferences[index];
+                    g.DrawTemperature = mDrawTemps[index];
+                    g.DrawDewPoint = mDrawDps[index];
+                    g.DrawRH = mDrawRhs[index];
+                    g.DrawRainRate = mDrawRainRates[index];
+                    g.GraphWindWraps = mDrawWindWraps[index];
+                    g.ShowPointValues = mShowPointValues[index];
+                    g.TempSensorList = (int[])mSensorGraphLists[index];
+                    InitializeWxGraph(ref mWxGraphics[i,j],Colors);
+                }
+            }
+            if(mTheGraph == null) {
+                GraphSelectedCallback(mWxGraphics[0,0],new EventArgs());
+            }
+        }
+
         private void SetGraphLength(TimeSpan Length) {
             if(mTheGraph == null) return;
 
@@ -1682,6 +1731,49 @@ namespace WMR100WxStation {
             for(int i = 0;i < rows;i++) {
                 for(int j = 0;j < cols;j++) {
                     mFtpGraphics[i,j].GraphSize = s;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives each FTP graph the log, units and its stored FTP graph settings. Sensor lists
+        /// are not among the FTP settings; the local lists are used.
+        /// </summary>
+        private void InitializeFtpGraphs() {
+            if(mFtpGraphics == null) return;
+            FtpGraphicsSettings S = FtpGraphicsSettings.Default;
+            int[] types = ScToIntArray(S.GraphTypes);
+            int[] hours = ScToIntArray(S.GraphLengthsInHours);
+            int[] baros = ScToIntArray(S.BarometerGraphTypes);
+            bool[] tides = ScToBoolArray(S.RemoveAtmosphericTides);
+            int[] gusts = ScToIntArray(S.WindGustGraphTypes);
+            int[] origins = ScToIntArray(S.WindGraphOrigins);
+            bool[] temps = ScToBoolArray(S.ShowTempGraphs);
+            bool[] dps = ScToBoolArray(S.ShowDewPtGraphs);
+            bool[] rhs = ScToBoolArray(S.ShowRhGraphs);
+            bool[] rates = ScToBoolArray(S.ShowRainRateGraphs);
+            bool[] wraps = ScToBoolArray(S.GraphWindWraps);
+            int cols = mFtpGraphics.GetLength(1);
+            for(int i = 0;i < mFtpGraphics.GetLength(0);i++) {
+                for(int j = 0;j < cols;j++) {
+                    int index = i*cols+j;
+                    InitializeFtpGraph(ref mFtpGraphics[i,j]);
+                    WxGraph g = mFtpGraphics[i,j].Graph;
+                    g.GraphType = (WxGraphType)types[index];
+                    g.GraphLength = new TimeSpan(hours[index],0,0);
+                    g.BarometerGraph = (BarometerGraphType)baros[index];
+                    g.RemoveAtmosphericTides = tides[index];
+                    g.GustGraphType = (WindGustGraphType)gusts[index];
+                    g.WindReferenceDirection = origins[index];
+                    g.DrawTemperature = temps[index];
+                    g.DrawDewPoint = dps[index];
+                    g.DrawRH = rhs[index];
+                    g.DrawRainRate = rates[index];
+                    g.GraphWindWraps = wraps[index];
+                    g.DrawFrostPointNotDewPoint = mDisplayFrostPoint;
+                    if(index < mSensorGraphLists.Count) {
+                        g.TempSensorList = (int[])mSensorGraphLists[index];
+                    }
                 }
             }
         }
