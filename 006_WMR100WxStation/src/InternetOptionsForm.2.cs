@@ -623,7 +623,7 @@ namespace WMR100WxStation
 
 			bool wlOptions = false;
 			NewOptionsEventArgs newOptions = new NewOptionsEventArgs(mustRestart, settingsSaved, deletePwdFiles, forceSaveSettings, wlOptions, settingsSame, false);
-			mNewOptionsEventHandler(this, newOptions);
+			NewOptionsEvent(this, newOptions);
 			this.Close();
 		}
 

@@ -227,7 +227,7 @@ namespace WMR100WxStation
                 WsdlServerSettings.Default.Reset();
                 WsdlGraphicsSettings.Default.Reset();
                 NewOptionsEventArgs args = new NewOptionsEventArgs(true, true, true, true, true, true, true);
-                NewOptions(this, args);
+                NewOptionsEvent(this, args);
 				Close();
 			}
 		}
