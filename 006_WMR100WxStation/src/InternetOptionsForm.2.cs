@@ -130,7 +130,7 @@ namespace WMR100WxStation
 			// is 600 and the first column gets 600 * 23 / 100 = 138. Integer division drops
 			// fractions, so the remainder is added to the last column below.
 			int totalWidth = dgvFtpSites.ClientSize.Width - 3;
-			int[] widthPercents = new int[] {23, 23, 22, 10, 7, 8, 8};
+			int[] widthPercents = new int[] {23, 23, 22, 10, 7, 8, 7};
 			int thisWidth;
 			int checkWidth = 0;
 			for (int i=0; i<dgvFtpSites.Columns.Count; i++)
