@@ -355,7 +355,7 @@ namespace WMR100WxStation
 				// The server serializes mLog for clients, so it can only be built after the log
 				// has been loaded.
 				mWsdlServer = new WxLoggerClientServerInterface.WsdlBroadcastServer(
-					System.Net.IPAddress.Broadcast,
+					System.Net.IPAddress.Parse(WsdlServerSettings.Default.ServerBroadcastAddress),
 					udp_port,
 					tcp_port,
 					mLog.SerializeWxLog, mLog,
