@@ -113,7 +113,7 @@ namespace WxLoggerClientServerInterface
 						}
 						else if (request[0] == "PUT")
 						{
-							WsdlXml.DeserializeSettingsObject(reader.ReadToEnd(), "", access.Settings);
+							WsdlXml.DeserializeSettingsObject(reader.ReadToEnd(), "\t", access.Settings);
 							access.NewSettings();
 						}
 					}

@@ -104,7 +104,7 @@ namespace WxLoggerClientServerInterface
 		{
 			byte[] xml = Request(Server, TcpPort, "GET " + Settings.GetType().Name + "\n");
 			if (xml == null || xml.Length == 0) return false;
-			WsdlXml.DeserializeSettingsObject(Encoding.UTF8.GetString(xml), "", Settings);
+			WsdlXml.DeserializeSettingsObject(Encoding.UTF8.GetString(xml), "\t", Settings);
 			return true;
 		}
 
