@@ -81,7 +81,7 @@ namespace WMR100WxStation
 
     private volatile bool mQuitSamplingThread = false;
 
-    private object mDataLock;
+    private object mDataLock = new object();
 
     private double[] mPressureBuffer;
 
@@ -174,10 +174,6 @@ namespace WMR100WxStation
       try
       {
         mQuitSamplingThread = false;
-        // The lock object is created here rather than in the constructor, so PressureOffsetMb and
-        // TemperatureCoefficientMbPerDegC setters and GetCurrentReadings throw if called before
-        // Start.
-        mDataLock = new object();
         mThreadStartMethod = new ThreadStart(SamplingThread);
         mSamplingThread = new Thread(mThreadStartMethod);
         mSamplingThread.Start();
