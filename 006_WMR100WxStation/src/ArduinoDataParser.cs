@@ -147,6 +147,7 @@ namespace WMR100WxStation
 				{
 					Sensor = ch;
 					WxData.UpdateTemperature(ch, temperature_c, dewPt_c, humidity, battery);
+					WxData.UpdateSignalStrength(WmrDataBlockType.Temperature, ch, SignalDbm);
 				}
 				else
 				{
@@ -165,6 +166,7 @@ namespace WMR100WxStation
 				double gust = 0.1 * Nibbles(nib, p + 1, 3);
 				double avg = 0.1 * Nibbles(nib, p + 4, 3);
 				WxData.UpdateWind(battery, gust, avg, dir);
+				WxData.UpdateSignalStrength(WmrDataBlockType.Wind, 0, SignalDbm);
 				LogMsg = LogMsg + string.Format(CultureInfo.CurrentCulture, " Wind: direction: {0} gust: {1:F} m/s average speed: {2:F} m/s", dir, gust, avg);
 				p += 7;
 			}
@@ -176,6 +178,7 @@ namespace WMR100WxStation
 				double day = 0.01 * Nibbles(nib, p + 8, 4) * mRainGuageMultiplier;
 				double total = 0.01 * Nibbles(nib, p + 12, 4) * mRainGuageMultiplier;
 				WxData.UpdateRain(battery, RainGaugeMaintenance ? 0.0 : rate, hour, day, total, mRainSince);
+				WxData.UpdateSignalStrength(WmrDataBlockType.Rain, 0, SignalDbm);
 				LogMsg = LogMsg + string.Format(CultureInfo.CurrentCulture, " Rain Rate {0}, Hour {1}, Day {2}, Total {3}", rate, hour, day, total);
 				if (RainGaugeMaintenance) LogMsg = LogMsg + " *** MAINTENANCE MODE ***";
 				p += 16;
@@ -184,6 +187,7 @@ namespace WMR100WxStation
 			{
 				Type = WmrDataBlockType.UV;
 				WxData.UpdateUv(battery, Nibbles(nib, p, 2));
+				WxData.UpdateSignalStrength(WmrDataBlockType.UV, 0, SignalDbm);
 				LogMsg = LogMsg + string.Format(CultureInfo.CurrentCulture, " UV: {0}", Nibbles(nib, p, 2));
 				p += 2;
 			}
