@@ -175,5 +175,22 @@ namespace WMR100WxStation
 				mUvTime = DateTime.UtcNow;
 			}
 		}
+
+		// Arduino receiver: signal strength (dBm) of the message that brought a reading
+		public void UpdateSignalStrength(WmrDataBlockType Type, int Sensor, double Dbm)
+		{
+			lock (mLock)
+			{
+				if (mSignals.Temperature == null)
+					mSignals.Temperature = new double[SensorCount];
+				switch (Type)
+				{
+					case WmrDataBlockType.Temperature: mSignals.Temperature[Sensor] = Dbm; break;
+					case WmrDataBlockType.Wind: mSignals.Wind = Dbm; break;
+					case WmrDataBlockType.Rain: mSignals.Rain = Dbm; break;
+					case WmrDataBlockType.UV: mSignals.Uv = Dbm; break;
+				}
+			}
+		}
 	}
 }
