@@ -983,6 +983,7 @@ namespace WMR100WxStation {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">\r\n  <string>ID,Type(s),Model(s)</string>\r\n  <string>1D20,T+H,THGR122N</string>\r\n  <string>EC40,T,THN132N</string>\r\n  <string>1984,W,WGR800</string>\r\n  <string>2914,R,PCR800</string>\r\n  <string>D874,U,UVN800</string>\r\n</ArrayOfString>")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public global::System.Collections.Specialized.StringCollection SensorIdTable {
             get {
