@@ -29,7 +29,7 @@ namespace WxLogger.Tests
 			psi.UseShellExecute = false;
 			psi.WorkingDirectory = dir;
 			Process p = Process.Start(psi);
-			while (!File.Exists(Path.Combine(dir, "ttyV0"))) Thread.Sleep(50);
+			for (int i = 0; i < 200 && !File.Exists(Path.Combine(dir, "ttyV0")); i++) Thread.Sleep(50);
 			return p;
 		}
 
