@@ -29,7 +29,7 @@ namespace WMR100WxStation
     // GetCurrentReadings() will not return valid data.
     //
     // The client must call Start() before calling GetCurrentReadings() below
-    // or the client will throw an exception.
+    // or the readings will not be valid.
     //
     // GetCurrentReadings() makes available the most recently computed set of data, as a function
     // of station pressure, temperature, and supplied atmosphere model.
