@@ -1323,12 +1323,14 @@ namespace WMR100WxStation
 			}
 			if (wind) SetBattery(lbWindBattery, Data.WindBattery);
 			if (rain) SetBattery(lbRainBattery, Data.RainBattery);
-			bool sensors_ok = true;
+			bool heard = false, sensors_ok = true;
 			for (int i = 0; i < Data.SensorBatteries.Length; i++)
 			{
-				if (mDataManager.TemperatureValid(i)) sensors_ok &= Data.SensorBatteries[i];
+				if (!mDataManager.TemperatureValid(i)) continue;
+				heard = true;
+				sensors_ok &= Data.SensorBatteries[i];
 			}
-			SetBattery(lbWirelessBatteries, sensors_ok);
+			if (heard) SetBattery(lbWirelessBatteries, sensors_ok);
 		}
 
 		/// <summary>
@@ -1388,18 +1390,23 @@ namespace WMR100WxStation
 		private void WMR100WxStation_Resize(object sender, EventArgs e)
 		{
 			if ((mWxGraphs == null) || (WindowState == FormWindowState.Minimized)) return;
-			gbMainWindow.Size = new Size(ClientSize.Width - 24, ClientSize.Height - gbMainWindow.Top - 26);
-			int right = gbMainWindow.Width - 137;
+			int margin = gbMainWindow.Left;
+			gbMainWindow.Size = new Size(ClientSize.Width - 2 * margin, ClientSize.Height - gbMainWindow.Top - margin);
+			int right = gbMainWindow.Width - gbBatteryStatus.Width - margin;
+			int top = gbStationClock.Top;
 			foreach (Control c in new Control[] { gbStationClock, gbBatteryStatus, gbGraphType, gbForecasts, gbGraphMisc, gbGraphColorLegend })
 			{
+				// one column, top down (the graph type box grows with its choices)
 				c.Left = right;
+				c.Top = top;
+				top = c.Bottom + margin / 2;
 			}
-			gbCounters.Left = gbMainWindow.Width - 155;
-			lb_message.Top = gbMainWindow.Height - lb_message.Height - 1;
-			lb_messages.Top = lb_message.Top - 17;
-			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - 22;
-			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - 8;
-			pnlGraph.Size = new Size(right - 10 - pnlGraph.Left, bottom - pnlGraph.Top);
+			gbCounters.Left = gbMainWindow.Width - gbCounters.Width - margin / 2;
+			lb_message.Top = gbMainWindow.Height - lb_message.Height - margin / 2;
+			lb_messages.Top = lb_message.Top - lb_messages.Height - 4;
+			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - margin;
+			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - margin / 2;
+			pnlGraph.Size = new Size(right - margin - pnlGraph.Left, bottom - pnlGraph.Top);
 			lb_message.Width = pnlGraph.Width;
 			mWxGraphs.ResizeGraphArea();
 		}
@@ -1435,10 +1442,12 @@ namespace WMR100WxStation
 		{
 			if (!mGuiEnabled)
 			{
-				// Service: the same form runs without a window.
+				// Service: the same form runs, out of sight.
 				ShowInTaskbar = false;
-				BeginInvoke(new MethodInvoker(Hide));
+				Location = new Point(-20000, -20000);
 			}
+			// The window has its final (scaled) size now.
+			WMR100WxStation_Resize(this, e);
 		}
 
 		private void WMR100WxStation_FormClosing(object sender, FormClosingEventArgs e)
