@@ -2013,7 +2013,7 @@ namespace WMR100WxStation {
 				int MsgLogSize = WsdlServerSettings.Default.MsgLogTrimSizeInMB * 1048576;
 				bool MsgLogTrimEnable = WsdlServerSettings.Default.MsgLogTrimEnable;
 
-				if (MsgLogTrimEnable) this.TruncateMsgLog(backupdir+WxConfig.MessageLogName, MsgLogSize);
+				if (MsgLogTrimEnable) this.TruncateMsgLog(logdir+WxConfig.MessageLogName, MsgLogSize);
 
 
 				// TRIM THE LIVE LOG TO MANAGE ITS SIZE
