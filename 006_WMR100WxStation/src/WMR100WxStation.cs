@@ -1018,6 +1018,12 @@ namespace WMR100WxStation
 			tsmiArduino.Visible = !mClientEnabled && (mWxStationHardware == WxStationHardware.Arduino);
 			tsmiKickStart.Visible = !mClientEnabled && (mWxStationHardware != WxStationHardware.Arduino);
 			tsmiManualRain.Visible = mManualRainInputEnabled;
+			UpdateRainMaintenanceSetting();
+			foreach (Control c in new Control[] { lbWxUgndCnt, lbWebCntHeader, lbWebTimer, lbPwsCnt, lbPwsCntHeader, lbPwsTimer,
+				lbCwopCnt, lbCwopCntHeader, lbCwopTimer, lbFtpCnt, lbFtpCntHeader, lbFtpTimer })
+			{
+				c.Visible = false; // each uploader shows its own when enabled
+			}
 			if (mClientEnabled) this.Text += " (client)";
 			else if (mServerEnabled) this.Text += " (server)";
 		}
@@ -1404,7 +1410,6 @@ namespace WMR100WxStation
 			gbCounters.Left = gbMainWindow.Width - gbCounters.Width - margin / 2;
 			lb_message.Top = gbMainWindow.Height - lb_message.Height - margin / 2;
 			lb_messages.Top = lb_message.Top - lb_messages.Height - 4;
-			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - margin;
 			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - margin / 2;
 			pnlGraph.Size = new Size(right - margin - pnlGraph.Left, bottom - pnlGraph.Top);
 			lb_message.Width = pnlGraph.Width;
