@@ -1320,6 +1320,9 @@ namespace WMR100WxStation
 			lbRainRate.Text = rain ? WxSpeedUnit.Convert(Data.RainRate, mWxDataUnits.RainRate, mWxDisplayUnits.RainRate).ToString("0.00", CultureInfo.CurrentCulture) : "";
 			SetAge(lbRainRate, rain);
 			lbUvIndex.Text = mDataManager.UvValid ? Data.Uv.ToString("0", CultureInfo.CurrentCulture) : "";
+			// WHO exposure categories: 0-2, 3-5, 6-7, 8-10, 11 and up
+			lbUvCategory.Text = mDataManager.UvValid ? new string[] { "LOW", "LOW", "LOW", "MODERATE", "MODERATE", "MODERATE",
+				"HIGH", "HIGH", "VERY HIGH", "VERY HIGH", "VERY HIGH", "EXTREME" }[Math.Min(11, Math.Max(0, (int)Math.Round(Data.Uv)))] : "";
 			if (mDataManager.StationValid)
 			{
 				lbClock.Text = WxDateUnit.Convert(Data.StationClock, false, 0, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
