@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
+using DalleRo;
 using WMR100WxStation;
 using Xunit;
 
@@ -153,6 +155,86 @@ namespace WxLogger.Tests
 						Thread.Sleep(100);
 					Assert.Equal(new string[] { "user CW0001 pass -1 vers WSDL Test OS",
 						"CW0001>APRS,TCPIP*:@071405z2833.33N/09839.26W_275/004g018t060r027p027P329h98b10132" }, File.ReadAllLines(log));
+				}
+				finally
+				{
+					server.Kill();
+				}
+			}
+		}
+
+		// Builds the pages of Items in Dir and sends them to Site with FtpUploader.
+		WxUgndEventArgs Ftp(string Dir, FtpSiteInfo Site, StringCollection Items)
+		{
+			Almanac almanac = new Almanac(Path.Combine(Dir, "none.bin"), 28.5, -98.6, 100);
+			FtpUploader up = new FtpUploader(ref almanac, ref mDialup);
+			up.UploadResponseEvent += Callback;
+			StaticHtmlInfo info = new StaticHtmlInfo();
+			info.DefaultOutputPath = Dir;
+			info.CwopId = "cw0001";
+			info.WxUgndId = "ktx1";
+			info.Location = "Here";
+			info.DataUnits = WxUnits.English;
+			info.DisplayUnits = WxUnits.Default;
+			FTPUploadData data = new FTPUploadData();
+			data.Raw = new WMR100DataRecord();
+			data.Raw.Temperatures = new WxTemperatureRecord[1];
+			data.WxUgnd = Sample();
+			FtpConfiguration cfg = new FtpConfiguration();
+			StringCollection sites = new StringCollection();
+			sites.Add(Site.ToString());
+			cfg.Load(sites, Items);
+			up.Setup(info, cfg, ref mDialup);
+			up.Upload(data);
+			return Result();
+		}
+
+		[Fact]
+		public void FtpUploaderSendsFilledPageAndAwekasFileAndReportsBadLogin()
+		{
+			string dir = TempDir(), served = TempDir();
+			File.WriteAllText(Path.Combine(dir, "page.tpl"), "<p>[WuId] [cwopid]</p>");
+			int port;
+			using (Process server = Server(out port, "standin.py", "ftp " + served + " wx pw"))
+			{
+				try
+				{
+					FtpSiteInfo site = new FtpSiteInfo { Url = "127.0.0.1:" + port, UserId = "wx", Password = "pw", UsePassiveFtp = true };
+					StringCollection items = new StringCollection();
+					items.Add(Path.Combine(dir, "page.tpl") + "\t" + Path.Combine(dir, "page.htm") + "\t" + site.Url + "\tpage.htm");
+					items.Add("@awekas@\t1\t" + site.Url + "\t");
+					WxUgndEventArgs r = Ftp(dir, site, items);
+					Assert.True(r.Okay, r.ErrorDetails);
+					Assert.Equal("<p>KTX1 CW0001</p>", File.ReadAllText(Path.Combine(served, "page.htm")).Trim());
+					Assert.StartsWith("AWEKAS_Template_start<br>", File.ReadAllText(Path.Combine(served, "awekas_wl.htm")));
+					site.Password = "bad";
+					r = Ftp(dir, site, items);
+					Assert.False(r.Okay);
+					Assert.Contains("530", r.ErrorDetails);
+				}
+				finally
+				{
+					server.Kill();
+				}
+			}
+		}
+
+		[Fact]
+		public void FtpUploaderSendsToSftpSite()
+		{
+			string dir = TempDir(), served = TempDir();
+			File.WriteAllText(Path.Combine(dir, "cam.jpg"), "jpeg");
+			int port;
+			using (Process server = Server(out port, "sftp.sh", served + " " + ClosedPort() + " pw"))
+			{
+				try
+				{
+					FtpSiteInfo site = new FtpSiteInfo { Url = "127.0.0.1:" + port, UserId = "wxsftp", Password = "pw", UseSftp = true };
+					StringCollection items = new StringCollection();
+					items.Add("\t" + Path.Combine(dir, "cam.jpg") + "\t" + site.Url + "\tcam.jpg");
+					WxUgndEventArgs r = Ftp(dir, site, items);
+					Assert.True(r.Okay, r.ErrorDetails);
+					Assert.Equal("jpeg", File.ReadAllText(Path.Combine(served, "cam.jpg")));
 				}
 				finally
 				{
