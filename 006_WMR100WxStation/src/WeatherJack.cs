@@ -29,7 +29,7 @@ namespace WMR100WxStation
     // GetCurrentReadings() will not return valid data.
     //
     // The client must call Start() before calling GetCurrentReadings() below
-    // or the client will throw an exception.
+    // or the readings will not be valid.
     //
     // GetCurrentReadings() makes available the most recently computed set of data, as a function
     // of station pressure, temperature, and supplied atmosphere model.
@@ -81,7 +81,7 @@ namespace WMR100WxStation
 
     private volatile bool mQuitSamplingThread = false;
 
-    private object mDataLock;
+    private object mDataLock = new object();
 
     private double[] mPressureBuffer;
 
@@ -174,10 +174,6 @@ namespace WMR100WxStation
       try
       {
         mQuitSamplingThread = false;
-        // The lock object is created here rather than in the constructor, so PressureOffsetMb and
-        // TemperatureCoefficientMbPerDegC setters and GetCurrentReadings throw if called before
-        // Start.
-        mDataLock = new object();
         mThreadStartMethod = new ThreadStart(SamplingThread);
         mSamplingThread = new Thread(mThreadStartMethod);
         mSamplingThread.Start();

@@ -255,8 +255,12 @@ namespace WMR100WxStation
             // Creating an image from ZedGraph is normally low resolution, suitable only for screen display.
             img = this.zgGraph.GraphPane.GetImage(Width, Height, 300, false);
 
-            // Save the bitmap to the indicated file in the indicated file format
-            img.Save(Path, Format);
+            // Save the bitmap to the indicated file in the indicated file format (through a
+            // stream, so the path is resolved like the program's other file paths)
+            using (System.IO.Stream s = System.IO.File.Create(Path))
+            {
+                img.Save(s, Format);
+            }
 
             // Done
             return;
