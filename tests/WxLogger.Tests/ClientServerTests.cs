@@ -99,11 +99,14 @@ namespace WxLogger.Tests
 		}
 
 		[Fact]
-		public void NoServerFoundInBoundedTime()
+		public void NoServerFoundInBoundedTimeAndNoLog()
 		{
+			int udp = FreePort(SocketType.Dgram, ProtocolType.Udp);
 			Stopwatch sw = Stopwatch.StartNew();
-			Assert.Null(WsdlClient.FindWsdlServerAddress(FreePort(SocketType.Dgram, ProtocolType.Udp)));
+			Assert.Null(WsdlClient.FindWsdlServerAddress(udp));
 			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(10));
+			Queue q = new Queue();
+			Assert.Null(new WsdlClient(udp, ref q, ref q, ref q).GetWeatherLog(IPAddress.Loopback, FreePort(SocketType.Stream, ProtocolType.Tcp)));
 		}
 	}
 }
