@@ -52,6 +52,7 @@ namespace WxLogger.Tests
 			Form.Show();
 			Form.Close();
 			WsdlServerSettings.Default.Reset();
+			Directory.Delete(Dir, true);
 		}
 	}
 
