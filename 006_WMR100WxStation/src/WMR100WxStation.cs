@@ -1020,6 +1020,12 @@ namespace WMR100WxStation
 			tsmiArduino.Visible = !mClientEnabled && (mWxStationHardware == WxStationHardware.Arduino);
 			tsmiKickStart.Visible = !mClientEnabled && (mWxStationHardware != WxStationHardware.Arduino);
 			tsmiManualRain.Visible = mManualRainInputEnabled;
+			UpdateRainMaintenanceSetting();
+			foreach (Control c in new Control[] { lbWxUgndCnt, lbWebCntHeader, lbWebTimer, lbPwsCnt, lbPwsCntHeader, lbPwsTimer,
+				lbCwopCnt, lbCwopCntHeader, lbCwopTimer, lbFtpCnt, lbFtpCntHeader, lbFtpTimer })
+			{
+				c.Visible = false; // each uploader shows its own when enabled
+			}
 			if (mClientEnabled) this.Text += " (client)";
 			else if (mServerEnabled) this.Text += " (server)";
 		}
@@ -1319,6 +1325,9 @@ namespace WMR100WxStation
 			lbRainRate.Text = rain ? WxSpeedUnit.Convert(Data.RainRate, mWxDataUnits.RainRate, mWxDisplayUnits.RainRate).ToString("0.00", CultureInfo.CurrentCulture) : "";
 			SetAge(lbRainRate, rain);
 			lbUvIndex.Text = mDataManager.UvValid ? Data.Uv.ToString("0", CultureInfo.CurrentCulture) : "";
+			// WHO exposure categories: 0-2, 3-5, 6-7, 8-10, 11 and up
+			lbUvCategory.Text = mDataManager.UvValid ? new string[] { "LOW", "LOW", "LOW", "MODERATE", "MODERATE", "MODERATE",
+				"HIGH", "HIGH", "VERY HIGH", "VERY HIGH", "VERY HIGH", "EXTREME" }[Math.Min(11, Math.Max(0, (int)Math.Round(Data.Uv)))] : "";
 			if (mDataManager.StationValid)
 			{
 				lbClock.Text = WxDateUnit.Convert(Data.StationClock, false, 0, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
@@ -1328,12 +1337,14 @@ namespace WMR100WxStation
 			}
 			if (wind) SetBattery(lbWindBattery, Data.WindBattery);
 			if (rain) SetBattery(lbRainBattery, Data.RainBattery);
-			bool sensors_ok = true;
+			bool heard = false, sensors_ok = true;
 			for (int i = 0; i < Data.SensorBatteries.Length; i++)
 			{
-				if (mDataManager.TemperatureValid(i)) sensors_ok &= Data.SensorBatteries[i];
+				if (!mDataManager.TemperatureValid(i)) continue;
+				heard = true;
+				sensors_ok &= Data.SensorBatteries[i];
 			}
-			SetBattery(lbWirelessBatteries, sensors_ok);
+			if (heard) SetBattery(lbWirelessBatteries, sensors_ok);
 		}
 
 		/// <summary>
@@ -1393,18 +1404,22 @@ namespace WMR100WxStation
 		private void WMR100WxStation_Resize(object sender, EventArgs e)
 		{
 			if ((mWxGraphs == null) || (WindowState == FormWindowState.Minimized)) return;
-			gbMainWindow.Size = new Size(ClientSize.Width - 24, ClientSize.Height - gbMainWindow.Top - 26);
-			int right = gbMainWindow.Width - 137;
+			int margin = gbMainWindow.Left;
+			gbMainWindow.Size = new Size(ClientSize.Width - 2 * margin, ClientSize.Height - gbMainWindow.Top - margin);
+			int right = gbMainWindow.Width - gbBatteryStatus.Width - margin;
+			int top = gbStationClock.Top;
 			foreach (Control c in new Control[] { gbStationClock, gbBatteryStatus, gbGraphType, gbForecasts, gbGraphMisc, gbGraphColorLegend })
 			{
+				// one column, top down (the graph type box grows with its choices)
 				c.Left = right;
+				c.Top = top;
+				top = c.Bottom + margin / 2;
 			}
-			gbCounters.Left = gbMainWindow.Width - 155;
-			lb_message.Top = gbMainWindow.Height - lb_message.Height - 1;
-			lb_messages.Top = lb_message.Top - 17;
-			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - 22;
-			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - 8;
-			pnlGraph.Size = new Size(right - 10 - pnlGraph.Left, bottom - pnlGraph.Top);
+			gbCounters.Left = gbMainWindow.Width - gbCounters.Width - margin / 2;
+			lb_message.Top = gbMainWindow.Height - lb_message.Height - margin / 2;
+			lb_messages.Top = lb_message.Top - lb_messages.Height - 4;
+			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - margin / 2;
+			pnlGraph.Size = new Size(right - margin - pnlGraph.Left, bottom - pnlGraph.Top);
 			lb_message.Width = pnlGraph.Width;
 			mWxGraphs.ResizeGraphArea();
 		}
@@ -1440,10 +1455,12 @@ namespace WMR100WxStation
 		{
 			if (!mGuiEnabled)
 			{
-				// Service: the same form runs without a window.
+				// Service: the same form runs, out of sight.
 				ShowInTaskbar = false;
-				BeginInvoke(new MethodInvoker(Hide));
+				Location = new Point(-20000, -20000);
 			}
+			// The window has its final (scaled) size now.
+			WMR100WxStation_Resize(this, e);
 		}
 
 		private void WMR100WxStation_FormClosing(object sender, FormClosingEventArgs e)
