@@ -177,7 +177,6 @@ namespace WxLogger.Tests
 			WMR100WxStation.WMR100WxStation server = Start(WsdlRunMode.Service), client = null;
 			try
 			{
-				Pump(() => !server.Visible);
 				Readings(server, 21);
 				MethodInfo write = server.GetType().GetMethod("WriteLogRecord", BindingFlags.Instance | BindingFlags.NonPublic);
 				write.Invoke(server, new object[] { ((WMR100DataManager)Get(server, "mDataManager")).RawData, DateTime.UtcNow.AddMinutes(-1) });
