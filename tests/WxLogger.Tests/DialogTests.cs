@@ -61,6 +61,28 @@ namespace WxLogger.Tests
 		}
 
 		[Fact]
+		public void OptionsSaveRaisesEventAndResetRestoresDefaults()
+		{
+			WsdlServerSettings.Default.Reset(); // other tests leave their tables
+			WsdlServerSettings.Default.LogFilePath = Ui.TempDir() + "\\";
+			WxOptionsForm f = new WxOptionsForm(false, false);
+			NewOptionsEventArgs got = null;
+			f.NewOptionsEvent += (s, e) => got = e;
+			f.Show();
+			Ui.Get<NumericUpDown>(f, "nudWirelessAgeLimit").Value = 200;
+			Ui.Answer("Cancel", () => Ui.Call(f, "btnSave_Click", null, EventArgs.Empty));
+			Assert.NotNull(got);
+			Assert.Equal(200, WsdlServerSettings.Default.WirelessAgeLimitSeconds);
+
+			f = new WxOptionsForm(false, false);
+			got = null;
+			f.NewOptionsEvent += (s, e) => got = e;
+			Ui.Answer("Yes", () => Ui.Call(f, "btnResetOptions_Click", null, EventArgs.Empty));
+			Assert.NotNull(got);
+			Assert.Equal(150, WsdlServerSettings.Default.WirelessAgeLimitSeconds);
+		}
+
+		[Fact]
 		public void NormalTemperatureVerifies()
 		{
 			NormalTemperatureCalculator f = new NormalTemperatureCalculator();
