@@ -100,10 +100,13 @@ namespace WxLogger.Tests
 			// upload graphs: one PNG per FTP graph, of the FTP size
 			FtpGraphicsSettings.Default.GraphRows = 1;
 			FtpGraphicsSettings.Default.GraphColumns = 2;
+			FtpGraphicsSettings.Default.GraphTypes[1] = "1";
 			FtpGraphData info;
 			string msgs;
 			Assert.True(g.GenerateUploadGraphics(out info, out msgs), msgs);
 			Assert.Equal(new[] { "WxGraph-01.png", "WxGraph-02.png" }, info.Filenames);
+			Assert.Equal(titles[1], info.Titles[1]);
+			Assert.True(Curves(Ui.Get<FtpGraph[,]>(g, "mFtpGraphics")[0, 1].Graph) > 0);
 			using (Image img = Image.FromFile(Path.Combine(dir, "WxGraph-02.png")))
 				Assert.Equal(new Size(320, 200), img.Size);
 
