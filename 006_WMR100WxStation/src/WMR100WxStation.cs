@@ -178,6 +178,9 @@ namespace WMR100WxStation
 
 			InitializeComponent();
 			InitControlLocalization();
+			// Set before the window exists: changed in Load it recreates the window, and under Mono
+			// the form is left without one (BeginInvoke from the upload threads then fails).
+			ShowInTaskbar = mGuiEnabled;
 			CultureInfo invariant = CultureInfo.InvariantCulture;
 			tsmiCopySkinToClipboard.Visible = false;
 			//  Only one ix needed by multiple dialogs, so put it here.
@@ -1455,8 +1458,7 @@ namespace WMR100WxStation
 		{
 			if (!mGuiEnabled)
 			{
-				// Service: the same form runs, out of sight.
-				ShowInTaskbar = false;
+				// Service: the same form runs, out of sight (no taskbar entry, set in the constructor).
 				Location = new Point(-20000, -20000);
 			}
 			// The window has its final (scaled) size now.

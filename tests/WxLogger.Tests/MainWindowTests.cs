@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using WMR100WxStation;
+using WxLoggerClientServerInterface;
 using Xunit;
 
 namespace WxLogger.Tests
@@ -184,9 +185,10 @@ namespace WxLogger.Tests
 				WxLog log = (WxLog)Get(client, "mLog");
 				Assert.Equal(1, log.Size);
 				Set(server, "mNextLogUpdate", DateTime.UtcNow);
-				server.GetType().GetMethod("LogMessage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(server, new object[] { "marker 42" });
+				// options a client sends reach the server's window thread, whose message comes back
+				((WsdlClient)Get(client, "mWsdlClient")).SendSettings((IPAddress)Get(client, "mServerIpAddr"), s.ServerTcpPort, FtpGraphicsSettings.Default);
 				WMR100DataManager live = (WMR100DataManager)Get(client, "mDataManager");
-				Pump(() => log.Size == 2 && live.TemperatureValid(1) && Messages(client).Contains("marker 42"));
+				Pump(() => log.Size == 2 && live.TemperatureValid(1) && Messages(client).Contains("A client changed the FTP graphics options."));
 				Assert.Equal(21, log[1].Temperatures[1].Temperature);
 				Assert.Equal(21, live.RawData.Temperatures[1].Temperature);
 				Assert.False(live.UvValid);
@@ -196,6 +198,7 @@ namespace WxLogger.Tests
 				if (client != null) Stop(client);
 				Stop(server);
 				s.Reload();
+				FtpGraphicsSettings.Default.Reset();
 			}
 		}
 	}
