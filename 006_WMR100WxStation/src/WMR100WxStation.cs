@@ -1859,7 +1859,7 @@ namespace WMR100WxStation
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke(new WxUgndDelegate(WebUploadCallback), sender, e);
+				if (mRunning) BeginInvoke(new WxUgndDelegate(WebUploadCallback), sender, e);
 				return;
 			}
 			UploadAnswered(e, "Weather Underground", ref mUploadCounter, lbWxUgndCnt, ref mLastWebUpload, ref mWxUgndUploadEnabled);
@@ -1872,7 +1872,7 @@ namespace WMR100WxStation
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke(new WxUgndDelegate(PwsUploadCallback), sender, e);
+				if (mRunning) BeginInvoke(new WxUgndDelegate(PwsUploadCallback), sender, e);
 				return;
 			}
 			UploadAnswered(e, "PWSweather", ref mPwsUploadCounter, lbPwsCnt, ref mLastPwsUpload, ref mPwsUploadEnabled);
@@ -1885,7 +1885,7 @@ namespace WMR100WxStation
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke(new WxUgndDelegate(CwopUploadCallback), sender, e);
+				if (mRunning) BeginInvoke(new WxUgndDelegate(CwopUploadCallback), sender, e);
 				return;
 			}
 			UploadAnswered(e, "CWOP", ref mCwopUploadCounter, lbCwopCnt, ref mLastCwopUpload, ref mCwopUploadEnabled);
@@ -1895,7 +1895,7 @@ namespace WMR100WxStation
 		{
 			if (InvokeRequired)
 			{
-				BeginInvoke(new WxUgndDelegate(FtpUploadCallback), sender, e);
+				if (mRunning) BeginInvoke(new WxUgndDelegate(FtpUploadCallback), sender, e);
 				return;
 			}
 			UploadAnswered(e, "FTP", ref mFTPuploadCounter, lbFtpCnt, ref mLastFtpUpload, ref mFTPUploadEnabled);
@@ -1932,7 +1932,8 @@ namespace WMR100WxStation
 				}
 				catch (Exception e)
 				{
-					LogMessage("FTP upload failed: " + e.Message);
+					// After the window closed there is no one to tell.
+					if (mRunning) LogMessage("FTP upload failed: " + e.Message);
 				}
 			}
 		}
