@@ -1289,6 +1289,7 @@ namespace WMR100WxStation
 			this.tsmiViewSensors.Name = "tsmiViewSensors";
 			this.tsmiViewSensors.Size = new System.Drawing.Size(169, 22);
 			this.tsmiViewSensors.Text = "Temperatures";
+			this.tsmiViewSensors.DropDownOpening += new System.EventHandler(this.TempSensorMenuOpening);
 			// 
 			// tsmiLeftTemp
 			// 
@@ -1611,6 +1612,7 @@ namespace WMR100WxStation
 			this.tsmiSkins.Name = "tsmiSkins";
 			this.tsmiSkins.Size = new System.Drawing.Size(47, 20);
 			this.tsmiSkins.Text = "Skins";
+			this.tsmiSkins.DropDownOpening += new System.EventHandler(this.SkinsMenuOpening);
 			// 
 			// tsmiSaveSkin
 			// 
@@ -1661,6 +1663,7 @@ namespace WMR100WxStation
 			this.tsmiGauges.Name = "tsmiGauges";
 			this.tsmiGauges.Size = new System.Drawing.Size(59, 20);
 			this.tsmiGauges.Text = "Gauges";
+			this.tsmiGauges.DropDownOpening += new System.EventHandler(this.GaugesMenuOpening);
 			// 
 			// tsmiOpenGauges
 			// 

@@ -1194,6 +1194,7 @@ namespace WMR100WxStation
 			DateTime now = DateTime.UtcNow;
 			WMR100DataRecord data = mDataManager.RawData;
 			if (mGuiEnabled) UpdateLivePanels(data);
+			UpdateSteamGauges(data);
 			if (!mRemoteWeatherLog && (now >= mNextLogUpdate))
 			{
 				mNextLogUpdate = now + mLogInterval;
@@ -1227,7 +1228,7 @@ namespace WMR100WxStation
 					AlmanacData almanac = mGaugeAlmanac.GetAlmanac();
 					foreach (SteamGaugeWindow w in mSteamGaugeWindows)
 					{
-						if (w.NeedsAlmanacData) w.UpdateAlmanac(almanac, null);
+						if (w.NeedsAlmanacData) w.UpdateAlmanac(almanac, w.NeedsAdvancedAlmanacData ? GaugeBodies() : null);
 					}
 				}
 			}
@@ -1524,28 +1525,498 @@ namespace WMR100WxStation
 		private void CwopUploadCallback(object sender, WxUgndEventArgs e) { }
 		private void FtpUploadCallback(object sender, WxUgndEventArgs e) { }
 		private void updateOptionsFromServerToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void InitSteamGauges() { }
-		private void tsmiCreateGauge_Click(object sender, EventArgs e) { }
-		private void CopySkinToClipboard(object sender, EventArgs e) { }
-		private void RestoreDefaultSkins(object sender, EventArgs e) { }
-		private void SkinsHelpClick(object sender, EventArgs e) { }
-		private void GaugesHelpClick(object sender, EventArgs e) { }
-		private void userManualToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void aboutToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void btnBatteryDetail_Click(object sender, EventArgs e) { }
-		private void optionsToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void internetOptionsToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void writeDailyExtremesToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void writeProcessedLogToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void normalTemperatureCalculatorToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private SteamGaugeSpecFiles[] mSteamGaugeSpecs;
+
+		/// <summary>
+		/// Gauge specs come from SteamGauges in the start folder (without them the Gauges menu is
+		/// hidden); the saved windows marked open-at-once open now.
+		/// </summary>
+		private void InitSteamGauges()
+		{
+			string dir = System.IO.Directory.GetCurrentDirectory() + "\\SteamGauges";
+			if (!SteamGaugeSpecConfig.SpecFilesExist(dir))
+			{
+				tsmiGauges.Visible = false;
+				LogMessage("No steam gauge specifications in " + dir);
+				return;
+			}
+			mSteamGaugeSpecs = SteamGaugeSpecConfig.ParseSteamGaugeConfig(dir, "SteamGauges.txt");
+			System.Collections.Specialized.StringCollection saved = WsdlClientSettings.Default.SteamGaugeWindows;
+			for (int i = 0; mGuiEnabled && (saved != null) && (i < saved.Count); i++)
+			{
+				if (SteamGaugeWindow.ParseState(saved[i]).OpenAtOnce) OpenSteamGaugeWindow(i);
+			}
+		}
+
+		/// <summary>
+		/// Opens the gauge window of settings slot Index (-1: a new window); the run loop feeds it
+		/// while it is open.
+		/// </summary>
+		private void OpenSteamGaugeWindow(int Index)
+		{
+			SteamGaugeWindow w = new SteamGaugeWindow(mSteamGaugeSpecs, mDataManager.RawData, mWxDataUnits, mWxDisplayUnits, Index);
+			w.Icon = Icon;
+			w.FormClosed += delegate { mSteamGaugeWindows.Remove(w); };
+			mSteamGaugeWindows.Add(w);
+			mNextAlmanacUpdate = DateTime.UtcNow; // almanac gauges get theirs on the next tick
+			w.Show();
+		}
+
+		/// <summary>
+		/// Each run loop tick: live data, with today's temperature extremes, and a step of the
+		/// pointers' animation.
+		/// </summary>
+		private void UpdateSteamGauges(WMR100DataRecord Data)
+		{
+			WMR100ValidityRecord valid;
+			valid.Barometer = !double.IsNaN(Data.StationBarometer);
+			valid.Wind = mDataManager.WindValid;
+			valid.Rain = mDataManager.RainValid;
+			valid.Uv = mDataManager.UvValid;
+			valid.Temperatures = new bool[Data.Temperatures.Length];
+			for (int i = 0; i < valid.Temperatures.Length; i++) valid.Temperatures[i] = mDataManager.TemperatureValid(i);
+			WMR100DataRecord min = Data.Clone(), max = Data.Clone();
+			if ((mDailyMinimums != null) && (mDailyMinimums.Length > 0))
+			{
+				WxTemperatureRecord[] lo = mDailyMinimums[mDailyMinimums.Length - 1].Temperatures, hi = mDailyMaximums[mDailyMaximums.Length - 1].Temperatures;
+				Array.Copy(lo, min.Temperatures, Math.Min(lo.Length, min.Temperatures.Length));
+				Array.Copy(hi, max.Temperatures, Math.Min(hi.Length, max.Temperatures.Length));
+			}
+			foreach (SteamGaugeWindow w in mSteamGaugeWindows)
+			{
+				w.UpdateData(Data, valid, min, max);
+				w.UpdateAnimation();
+			}
+		}
+
+		/// <summary>
+		/// Positions for the advanced almanac gauge, in the order of its rows.
+		/// </summary>
+		private CelestialBodyInfo[] GaugeBodies()
+		{
+			CelestialBody[] order = { CelestialBody.Sun, CelestialBody.Mercury, CelestialBody.Venus, CelestialBody.Moon, CelestialBody.Mars,
+				CelestialBody.Jupiter, CelestialBody.Saturn, CelestialBody.Uranus, CelestialBody.Neptune, CelestialBody.Pluto };
+			CelestialBodyInfo[] bodies = new CelestialBodyInfo[order.Length];
+			for (int i = 0; i < order.Length; i++) mGaugeAlmanac.CelestialBodyInfo(DateTime.UtcNow, order[i], out bodies[i]);
+			return bodies;
+		}
+
+		private void tsmiCreateGauge_Click(object sender, EventArgs e)
+		{
+			OpenSteamGaugeWindow(-1);
+		}
+
+		/// <summary>
+		/// Open, Copy and Delete list the saved gauge windows by title.
+		/// </summary>
+		private void GaugesMenuOpening(object sender, EventArgs e)
+		{
+			ToolStripMenuItem[] menus = { tsmiOpenGauges, tsmiCopyGauge, tsmiDeleteGauge };
+			EventHandler[] clicks = { OpenGaugeClick, CopyGaugeClick, DeleteGaugeClick };
+			System.Collections.Specialized.StringCollection saved = WsdlClientSettings.Default.SteamGaugeWindows;
+			for (int m = 0; m < menus.Length; m++)
+			{
+				menus[m].DropDownItems.Clear();
+				for (int i = 0; (saved != null) && (i < saved.Count); i++)
+				{
+					menus[m].DropDownItems.Add(SteamGaugeWindow.ParseState(saved[i]).Title, null, clicks[m]).Tag = i;
+				}
+			}
+		}
+
+		private void OpenGaugeClick(object sender, EventArgs e)
+		{
+			int index = (int)((ToolStripItem)sender).Tag;
+			foreach (SteamGaugeWindow w in mSteamGaugeWindows)
+			{
+				if (w.Index == index) { w.Activate(); return; }
+			}
+			OpenSteamGaugeWindow(index);
+		}
+
+		private void CopyGaugeClick(object sender, EventArgs e)
+		{
+			System.Collections.Specialized.StringCollection saved = WsdlClientSettings.Default.SteamGaugeWindows;
+			saved.Add(saved[(int)((ToolStripItem)sender).Tag]);
+			WsdlClientSettings.Default.SteamGaugeWindows = saved;
+			WsdlClientSettings.Default.Save();
+			OpenSteamGaugeWindow(saved.Count - 1);
+		}
+
+		private void DeleteGaugeClick(object sender, EventArgs e)
+		{
+			int index = (int)((ToolStripItem)sender).Tag;
+			if (WxMessageBox.Show("Do you want to delete the gauge window\n\"" + ((ToolStripItem)sender).Text + "\" ?", "Confirm Delete",
+				MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK) return;
+			// The slots after it move down one, so their open windows open again at the new slot.
+			List<int> reopen = new List<int>();
+			foreach (SteamGaugeWindow w in mSteamGaugeWindows.ToArray())
+			{
+				if (w.Index < index) continue;
+				if (w.Index > index) reopen.Add(w.Index - 1);
+				w.Close();
+			}
+			WsdlClientSettings.Default.SteamGaugeWindows.RemoveAt(index);
+			WsdlClientSettings.Default.Save();
+			foreach (int i in reopen) OpenSteamGaugeWindow(i);
+		}
+
+		/// <summary>
+		/// The current skin: the colours of WsdlGraphicsSettings and WsdlClientSettings gathered in
+		/// WsdlSkin, as text.
+		/// </summary>
+		private string CurrentSkinXml()
+		{
+			WsdlXml.CopySettingsObject(WsdlGraphicsSettings.Default, WsdlSkin.Default);
+			WsdlXml.CopySettingsObject(WsdlClientSettings.Default, WsdlSkin.Default);
+			return WsdlXml.SerializeSettingsObject(WsdlSkin.Default, "\t");
+		}
+
+		/// <summary>
+		/// Save, Load and Delete list the skins of WsdlClientSettings.SkinNames (their text at the
+		/// same place in SkinXml); Save starts with Create New Skin.
+		/// </summary>
+		private void SkinsMenuOpening(object sender, EventArgs e)
+		{
+			tsmiSaveSkin.DropDownItems.Clear();
+			tsmiLoadSkin.DropDownItems.Clear();
+			tsmiDeleteSkin.DropDownItems.Clear();
+			tsmiSaveSkin.DropDownItems.Add(WMR100WxStationStrings.CreateNewSkin, null, NewSkinClick);
+			tsmiSaveSkin.DropDownItems.Add(new ToolStripSeparator());
+			foreach (string name in WsdlClientSettings.Default.SkinNames)
+			{
+				tsmiSaveSkin.DropDownItems.Add(name, null, SaveSkinClick);
+				tsmiLoadSkin.DropDownItems.Add(name, null, LoadSkinClick);
+				tsmiDeleteSkin.DropDownItems.Add(name, null, DeleteSkinClick);
+			}
+		}
+
+		private void NewSkinClick(object sender, EventArgs e)
+		{
+			SimpleTextEntry entry = new SimpleTextEntry();
+			entry.Text = WMR100WxStationStrings.CreateNewSkin;
+			entry.Instructions = "Enter a name for the new skin";
+			entry.FormClosed += delegate
+			{
+				if (entry.Ok && (entry.UserText.Trim().Length > 0)) SaveSkin(entry.UserText.Trim());
+			};
+			entry.Show();
+		}
+
+		private void SaveSkinClick(object sender, EventArgs e)
+		{
+			string name = ((ToolStripItem)sender).Text;
+			if (WxMessageBox.Show("Do you want to overwrite the skin named\n\"" + name + "\" ?", "Confirm Overwrite",
+				MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK) SaveSkin(name);
+		}
+
+		private void SaveSkin(string Name)
+		{
+			WsdlClientSettings cs = WsdlClientSettings.Default;
+			string xml = CurrentSkinXml();
+			int i = cs.SkinNames.IndexOf(Name);
+			if (i < 0)
+			{
+				cs.SkinNames.Add(Name);
+				cs.SkinXml.Add(xml);
+			}
+			else cs.SkinXml[i] = xml;
+			WsdlSkin.Default.Save();
+			cs.Save();
+			LogMessage("Skin \"" + Name + "\" saved.");
+		}
+
+		/// <summary>
+		/// The skin's colours go to the graph and window settings, and the window and graphs take
+		/// them at once.
+		/// </summary>
+		private void LoadSkinClick(object sender, EventArgs e)
+		{
+			WsdlClientSettings cs = WsdlClientSettings.Default;
+			WsdlXml.DeserializeSettingsObject(cs.SkinXml[cs.SkinNames.IndexOf(((ToolStripItem)sender).Text)], "\t", WsdlSkin.Default);
+			WsdlXml.CopySettingsObject(WsdlSkin.Default, WsdlGraphicsSettings.Default);
+			WsdlXml.CopySettingsObject(WsdlSkin.Default, cs);
+			WsdlSkin.Default.Save();
+			WsdlGraphicsSettings.Default.Save();
+			cs.Save();
+			SetWindowColors();
+			NewGraphLayout(this, e);
+		}
+
+		private void DeleteSkinClick(object sender, EventArgs e)
+		{
+			WsdlClientSettings cs = WsdlClientSettings.Default;
+			string name = ((ToolStripItem)sender).Text;
+			if (WxMessageBox.Show("Do you want to delete the skin named\n\"" + name + "\" ?", "Confirm Delete",
+				MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK) return;
+			int i = cs.SkinNames.IndexOf(name);
+			cs.SkinNames.RemoveAt(i);
+			cs.SkinXml.RemoveAt(i);
+			cs.Save();
+		}
+
+		private void CopySkinToClipboard(object sender, EventArgs e)
+		{
+			mClipboardCopyTextBox.Text = CurrentSkinXml();
+			mClipboardCopyTextBox.SelectAll();
+			mClipboardCopyTextBox.Copy();
+		}
+
+		/// <summary>
+		/// Puts the default skins (Default, Dark, Light) back, over skins of the same names.
+		/// </summary>
+		private void RestoreDefaultSkins(object sender, EventArgs e)
+		{
+			if (WxMessageBox.Show("Restore the default skins?\nSaved skins of the same names are replaced.", "Restore Default Skins",
+				MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK) return;
+			WsdlClientSettings cs = WsdlClientSettings.Default;
+			System.Xml.Serialization.XmlSerializer xs = new System.Xml.Serialization.XmlSerializer(typeof(System.Collections.Specialized.StringCollection));
+			System.Collections.Specialized.StringCollection names = (System.Collections.Specialized.StringCollection)xs.Deserialize(
+				new System.IO.StringReader((string)cs.Properties["SkinNames"].DefaultValue));
+			System.Collections.Specialized.StringCollection xml = (System.Collections.Specialized.StringCollection)xs.Deserialize(
+				new System.IO.StringReader((string)cs.Properties["SkinXml"].DefaultValue));
+			for (int i = 0; i < names.Count; i++)
+			{
+				int j = cs.SkinNames.IndexOf(names[i]);
+				if (j < 0)
+				{
+					cs.SkinNames.Add(names[i]);
+					cs.SkinXml.Add(xml[i]);
+				}
+				else cs.SkinXml[j] = xml[i];
+			}
+			cs.Save();
+		}
+
+		private void SkinsHelpClick(object sender, EventArgs e)
+		{
+			WxMessageBox.Show("A skin holds all window and graph colours under a name.\n\n" +
+				"Skins > Save Skin keeps the current colours (Create New Skin asks for a name),\n" +
+				"Load Skin applies a saved skin, Delete Skin removes one, and Restore Default Skins\n" +
+				"brings back Default, Dark and Light. The colours are set in Tools > Program Options.",
+				"Skins", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void GaugesHelpClick(object sender, EventArgs e)
+		{
+			WxMessageBox.Show("Steam gauges show the live data on dials, each in a window of its own.\n\n" +
+				"Gauges > New Gauge opens an empty window; right-click it to add gauges, set its title,\n" +
+				"background and labels, move the gauges (Layout Mode), mark it to open at once at the\n" +
+				"start, and save its layout. Open Saved Gauges, Copy Gauge and Delete Gauge work on\n" +
+				"the saved windows.", "Steam Gauges", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void userManualToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			WxMessageBox.Show("The window shows the live station data, upload counters and graphs of the weather log.\n\n" +
+				"File: write the daily extremes log, exit.  View: which sensor each temperature panel shows,\n" +
+				"SLP or QNH, wind in compass points, battery details, messages.  Tools: program and web options,\n" +
+				"processed log, normal temperature calculator, manual rain counter, calibration, rain gauge\n" +
+				"maintenance.  Skins and Gauges: see their Help items.  Right-click a graph for its own menu.",
+				"User's Manual", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			WxMessageBox.Show("Weather Station Data Logger (WSDL)\nVersion " + Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+				"About WSDL", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// Battery and signal details; its slots are the wireless sensors, then wind, rain and UV.
+		/// </summary>
+		private void btnBatteryDetail_Click(object sender, EventArgs e)
+		{
+			bool uv = WsdlServerSettings.Default.UvSensorEnable;
+			BatteryStatus status = new BatteryStatus(ref mDataManager, mWxStationHardware == WxStationHardware.Arduino, uv);
+			List<string> names = new List<string>();
+			System.Collections.Specialized.StringCollection sensors = WsdlServerSettings.Default.SensorNames;
+			for (int i = 1; i < mDataManager.SensorCount; i++) names.Add(i < sensors.Count ? sensors[i] : i.ToString(CultureInfo.CurrentCulture));
+			names.AddRange(uv ? new string[] { "Wind", "Rain", "UV" } : new string[] { "Wind", "Rain" });
+			status.SetSensorNames(names.ToArray());
+			status.Show();
+		}
+
+		private void optionsToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			WxOptionsForm options = new WxOptionsForm(mLog.ContainsBucketTips, mClientEnabled);
+			options.NewOptionsEvent += new NewOptionsHandler(NewOptions);
+			options.Show();
+		}
+
+		/// <summary>
+		/// Saved program options. A new rain calibration (or all options reset) ends the program and
+		/// a new station, log folder, culture or log units restart it, as the dialog has told; the
+		/// rest is applied at once as at the start.
+		/// </summary>
+		private void NewOptions(object sender, NewOptionsEventArgs e)
+		{
+			if (e.RainCalChanged)
+			{
+				Close();
+				return;
+			}
+			if (e.StationHardwareChanged || e.LogDirectoryChanged || e.LogUnitsChanged)
+			{
+				Application.Restart();
+				return;
+			}
+			LoadSettings();
+			SetWindowColors();
+			mLog.DisplayUnits = mWxGraphs.DisplayUnits = mWxDisplayUnits;
+			gbUV.Visible = WsdlServerSettings.Default.UvSensorEnable;
+			SetupAtmosphere();
+			SetupAlmanac(ref mFtpAlmanac);
+			SetupAlmanac(ref mGaugeAlmanac);
+			CalibrationChanged(sender, e);
+			NewInternetOptions(sender, e);
+			ApplyTempDisplaySettings();
+			NewGraphLayout(this, e);
+		}
+
+		private void internetOptionsToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			InternetOptionsForm options = new InternetOptionsForm(mClientEnabled, ref mFtpAlmanac);
+			options.NewOptionsEvent += new NewOptionsHandler(NewInternetOptions);
+			options.Show();
+		}
+
+		private void NewInternetOptions(object sender, NewOptionsEventArgs e)
+		{
+			SetupWxUgndUploader();
+			SetupPwsUploader();
+			SetupCwopUploader();
+			SetupFtpUploader();
+		}
+
+		/// <summary>
+		/// DailyExtremes-(dates).csv in the log folder.
+		/// </summary>
+		private void writeDailyExtremesToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			string path = "", name = "";
+			LogMessage(mLog.WriteDailyExtremes(ref path, ref name) ? "Daily extremes written to " + path + name : "Could not write the daily extremes log.");
+		}
+
+		private void writeProcessedLogToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			SaveFileDialog dialog = new SaveFileDialog();
+			dialog.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";
+			dialog.InitialDirectory = WsdlServerSettings.Default.LogFilePath;
+			dialog.FileName = "ProcessedLog.csv";
+			if (dialog.ShowDialog(this) != DialogResult.OK) return;
+			LogMessage((mLog.WriteProcessedLog(dialog.FileName) ? "Processed log written to " : "Could not write the processed log to ") + dialog.FileName);
+		}
+
+		private void normalTemperatureCalculatorToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			new NormalTemperatureCalculator().Show();
+		}
 		private void wirelessSensorManagerArduinoToolStripMenuItem_Click(object sender, EventArgs e) { }
 		private void clearAllArduinoSensorsToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void manualRainInputToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void editMultiPointCalibrationDataToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void rainGaugeMaintenanceToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void sLPToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void qNHToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void menuCompassPoints_Click(object sender, EventArgs e) { }
+		/// <summary>
+		/// The rain counter total, entered in display units; text that is not a number changes
+		/// nothing.
+		/// </summary>
+		private void manualRainInputToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			string unit = WxLengthUnit.ToString(mWxDisplayUnits.Rain);
+			SimpleTextEntry entry = new SimpleTextEntry();
+			entry.Text = tsmiManualRain.Text;
+			entry.Instructions = "Enter the rain counter total in " + unit;
+			entry.FormClosed += delegate
+			{
+				double total;
+				if (!entry.Ok || !double.TryParse(entry.UserText, NumberStyles.Float, CultureInfo.CurrentCulture, out total)) return;
+				mManualRainInput = WxLengthUnit.Convert(total, mWxDisplayUnits.Rain, mWxDataUnits.Rain);
+				mDataManager.ManualRainInput(mManualRainInput);
+				updateRainLabels(mDataManager.RawData);
+				LogMessage("Manual rain counter set to " + entry.UserText + " " + unit);
+			};
+			entry.Show();
+		}
+
+		private void editMultiPointCalibrationDataToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			MultiPointCalInput calibration = new MultiPointCalInput();
+			calibration.CalibrationChangedEvent += new EventHandler(CalibrationChanged);
+			calibration.Show();
+		}
+
+		private void CalibrationChanged(object sender, EventArgs e)
+		{
+			if (mWMR100Parser != null) mWMR100Parser.UpdateCalibrationFactors();
+			if (mWMR200Parser != null) mWMR200Parser.UpdateCalibrationFactors();
+			if (mArduinoParser != null) mArduinoParser.UpdateCalibrationFactors();
+		}
+
+		private void rainGaugeMaintenanceToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			bool maintenance = tsmiRainGaugeMaintenance.Checked;
+			WsdlServerSettings.Default.RainGaugeMaintenance = maintenance;
+			WsdlServerSettings.Default.Save();
+			mLog.RainGaugeDownForMaintenance = maintenance;
+			if (mArduinoParser != null) mArduinoParser.RainGaugeMaintenance = maintenance;
+			if (mWMR100Parser != null) mWMR100Parser.RainGaugeMaintenance = maintenance;
+			if (mWMR200Parser != null) mWMR200Parser.RainGaugeMaintenance = maintenance;
+			UpdateRainMaintenanceSetting();
+		}
+
+		private void sLPToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			SetBarometerDisplay(false);
+		}
+
+		private void qNHToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			SetBarometerDisplay(true);
+		}
+
+		private void SetBarometerDisplay(bool Qnh)
+		{
+			WsdlClientSettings.Default.DisplayQnh = mDisplayQnh = Qnh;
+			WsdlClientSettings.Default.Save();
+			qNHToolStripMenuItem.Checked = Qnh;
+			sLPToolStripMenuItem.Checked = !Qnh;
+			ApplyTempDisplaySettings();
+		}
+
+		private void menuCompassPoints_Click(object sender, EventArgs e)
+		{
+			tsmiViewCompassPoints.Checked = WsdlClientSettings.Default.DisplayCompassPoints = mDisplayCompassPoints = !mDisplayCompassPoints;
+			WsdlClientSettings.Default.Save();
+		}
+
+		/// <summary>
+		/// Left and Right list the temperature sensors by name, the one each panel shows checked.
+		/// </summary>
+		private void TempSensorMenuOpening(object sender, EventArgs e)
+		{
+			System.Collections.Specialized.StringCollection names = WsdlServerSettings.Default.SensorNames;
+			ToolStripMenuItem[] menus = { tsmiLeftTemp, tsmiRightTemp };
+			int[] shown = { mLeftTemperatureSensorIndex, mRightTemperatureSensorIndex };
+			for (int m = 0; m < menus.Length; m++)
+			{
+				menus[m].DropDownItems.Clear();
+				for (int i = 0; i < mDataManager.SensorCount; i++)
+				{
+					ToolStripMenuItem item = new ToolStripMenuItem(i < names.Count ? names[i] : i.ToString(CultureInfo.CurrentCulture), null, TempSensorClick);
+					item.Tag = i;
+					item.Checked = (i == shown[m]);
+					menus[m].DropDownItems.Add(item);
+				}
+			}
+		}
+
+		private void TempSensorClick(object sender, EventArgs e)
+		{
+			ToolStripMenuItem item = (ToolStripMenuItem)sender;
+			if (item.OwnerItem == tsmiLeftTemp) WsdlClientSettings.Default.LeftTempSensorIndex = mLeftTemperatureSensorIndex = (int)item.Tag;
+			else WsdlClientSettings.Default.RightTempSensorIndex = mRightTemperatureSensorIndex = (int)item.Tag;
+			WsdlClientSettings.Default.Save();
+			ApplyTempDisplaySettings();
+			if (!mRemoteWeatherLog || (mLog.Size > 0)) UpdateRates(mDataManager.RawData);
+		}
 		#endregion
 	}
 }
