@@ -1791,28 +1791,30 @@ namespace WMR100WxStation
 		private void SkinsHelpClick(object sender, EventArgs e)
 		{
 			WxMessageBox.Show("A skin holds all window and graph colours under a name.\n\n" +
-				"Skins > Save Skin keeps the current colours (Create New Skin asks for a name),\n" +
-				"Load Skin applies a saved skin, Delete Skin removes one, and Restore Default Skins\n" +
-				"brings back Default, Dark and Light. The colours are set in Tools > Program Options.",
+				"Save Skin keeps the current colours (Create New Skin asks for a name), Load Skin applies a saved skin, " +
+				"Delete Skin removes one and Restore Default Skins brings back Default, Dark and Light.\n\n" +
+				"The colours themselves are set in Tools > Program Options.",
 				"Skins", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		private void GaugesHelpClick(object sender, EventArgs e)
 		{
-			WxMessageBox.Show("Steam gauges show the live data on dials, each in a window of its own.\n\n" +
-				"Gauges > New Gauge opens an empty window; right-click it to add gauges, set its title,\n" +
-				"background and labels, move the gauges (Layout Mode), mark it to open at once at the\n" +
-				"start, and save its layout. Open Saved Gauges, Copy Gauge and Delete Gauge work on\n" +
-				"the saved windows.", "Steam Gauges", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			WxMessageBox.Show("Steam gauges show the live data on dials, in windows of their own.\n\n" +
+				"New Gauge opens an empty window: right-click it to add gauges, set its title, background and labels, " +
+				"move the gauges (Layout Mode), have it open at the start (Open at Once) and save its layout.\n\n" +
+				"Open Saved Gauges, Copy Gauge and Delete Gauge work on the saved windows.",
+				"Steam Gauges", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		private void userManualToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			WxMessageBox.Show("The window shows the live station data, upload counters and graphs of the weather log.\n\n" +
-				"File: write the daily extremes log, exit.  View: which sensor each temperature panel shows,\n" +
-				"SLP or QNH, wind in compass points, battery details, messages.  Tools: program and web options,\n" +
-				"processed log, normal temperature calculator, manual rain counter, calibration, rain gauge\n" +
-				"maintenance.  Skins and Gauges: see their Help items.  Right-click a graph for its own menu.",
+			WxMessageBox.Show("The window shows the live station data, the upload counters and graphs of the weather log " +
+				"(right-click a graph for its own menu).\n\n" +
+				"File: daily extremes log, exit.\n" +
+				"View: the sensor of each temperature panel, SLP or QNH, compass points, battery details, messages.\n" +
+				"Tools: program and web options, processed log, normal temperature, manual rain counter, calibration, " +
+				"rain gauge maintenance.\n" +
+				"Skins and Gauges: see Help > Skins and Help > Steam Gauges.",
 				"User's Manual", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
@@ -1865,6 +1867,7 @@ namespace WMR100WxStation
 			SetWindowColors();
 			mLog.DisplayUnits = mWxGraphs.DisplayUnits = mWxDisplayUnits;
 			gbUV.Visible = WsdlServerSettings.Default.UvSensorEnable;
+			tsmiManualRain.Visible = mManualRainInputEnabled;
 			SetupAtmosphere();
 			SetupAlmanac(ref mFtpAlmanac);
 			SetupAlmanac(ref mGaugeAlmanac);
