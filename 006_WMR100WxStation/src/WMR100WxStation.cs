@@ -1194,7 +1194,7 @@ namespace WMR100WxStation
 			DateTime now = DateTime.UtcNow;
 			WMR100DataRecord data = mDataManager.RawData;
 			if (mGuiEnabled) UpdateLivePanels(data);
-			UpdateSteamGauges(data);
+			if (mSteamGaugeWindows.Count > 0) UpdateSteamGauges(data);
 			if (!mRemoteWeatherLog && (now >= mNextLogUpdate))
 			{
 				mNextLogUpdate = now + mLogInterval;
