@@ -2366,6 +2366,8 @@ namespace WMR100WxStation {
 						for (; y-x > 180; y -= 360) {}
 						for (; y-x < -180; y += 360) {}
 						Metar.Direction = Metar.Direction + y;
+					} else {
+						Metar.Direction = Current.AverageDirection;
 					}
 					Metar.Speed = Metar.Speed + Current.AverageSpeed;
 					count++;

@@ -147,11 +147,12 @@ namespace WxLogger.Tests
 				try
 				{
 					Readings(f, 20);
-					foreach (string next in new[] { "mNextWxUgndUpload", "mNextPwsUpload", "mNextCwopUpload", "mNextFtpUpload" })
+					// the log minute too: the 2-minute wind comes from the log
+					foreach (string next in new[] { "mNextLogUpdate", "mNextWxUgndUpload", "mNextPwsUpload", "mNextCwopUpload", "mNextFtpUpload" })
 						Set(f, next, DateTime.UtcNow);
 					Pump(() => (int)Get(f, "mUploadCounter") == 1 && (int)Get(f, "mCwopUploadCounter") == 1
 						&& (int)Get(f, "mFTPuploadCounter") == 1 && Messages(f).Contains("PWSweather upload failed"));
-					Assert.Contains("tempf=68.0&dewptf=50.0&humidity=52&baromin=29.92&windspeedmph=6.7&winddir=270", File.ReadAllText(dir + "http.log"));
+					Assert.Contains("tempf=68.0&dewptf=50.0&humidity=52&baromin=29.92&windspeedmph=6.7&winddir=270&windgustmph=11.2&windgustdir=270&windspdmph_avg2m=6.7&winddir_avg2m=270", File.ReadAllText(dir + "http.log"));
 					Assert.Contains(">APRS,TCPIP*:@", File.ReadAllText(dir + "aprs.log"));
 					Assert.Contains("t068", File.ReadAllText(dir + "aprs.log"));
 					Assert.Contains("68", File.ReadAllText(served + "page.htm"));
