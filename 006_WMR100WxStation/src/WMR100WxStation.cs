@@ -433,6 +433,7 @@ namespace WMR100WxStation
 				mWMR100Parser.SetAtmosphere(ref mAtmosphere);
 				mWMR200Parser = new WMR200DataParser();
 				mWMR200Parser.SetAtmosphere(ref mAtmosphere);
+				mWMR200Parser.HistoryEnabled = mUseWmr200History && mWmr200Master;
 				mArduinoParser = new ArduinoDataParser();
 				mArduinoParser.AutoConfig = WsdlServerSettings.Default.SensorAutoConfig;
 				mArduinoParser.AutoConfigAnyChannel = WsdlServerSettings.Default.SensorAutoConfigAnyChannel;
@@ -1186,6 +1187,7 @@ namespace WMR100WxStation
 		{
 			if (!mRunning) return;
 			DateTime now = DateTime.UtcNow;
+			if (!mClientEnabled) RunStationInput(now);
 			WMR100DataRecord data = mDataManager.RawData;
 			if (mGuiEnabled) UpdateLivePanels(data);
 			if (!mRemoteWeatherLog && (now >= mNextLogUpdate))
@@ -1248,6 +1250,11 @@ namespace WMR100WxStation
 				{
 					r.Temperatures[i].Temperature = r.Temperatures[i].DewPoint = r.Temperatures[i].RH = nan;
 				}
+			}
+			if ((mLiveLogBuffer != null) && !mWMR200Parser.NoRecentHistory)
+			{
+				mLiveLogBuffer.Add(r); // logged after the WMR200 history that is still coming in
+				return;
 			}
 			string line;
 			double quanta = WxLengthUnit.Convert(WsdlServerSettings.Default.RainGuageBucketSize, LengthUnit.ins, mWxDataUnits.Rain);
@@ -1493,20 +1500,363 @@ namespace WMR100WxStation
 		}
 
 		#region Station input, uploads, client/server, dialogs, skins and gauges (declared here; their work comes with later issues)
-		private void EnableArduino(bool Enable) { }
-		private void ArduinoReader() { }
-		private void ConfigureWeatherJack() { }
-		private void usb_OnSpecifiedDeviceRemoved(object sender, EventArgs e) { }
-		private void usb_OnDeviceArrived(object sender, EventArgs e) { }
-		private void usb_OnDeviceRemoved(object sender, EventArgs e) { }
-		private void usb_OnDataRecieved(object sender, DataRecievedEventArgs args) { }
-		private void usb_OnSpecifiedDeviceArrived(object sender, EventArgs e) { }
-		private void usb_OnDataSend(object sender, EventArgs e) { }
-		private void kickStartToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void tsmiRfAtten0dB_Click(object sender, EventArgs e) { }
-		private void tsmiRfAtten8dB_Click(object sender, EventArgs e) { }
-		private void tsmiRfAtten16dB_Click(object sender, EventArgs e) { }
-		private void tsmiRfAtten30dB_Click(object sender, EventArgs e) { }
+		/// <summary>
+		/// Opens the Arduino receiver's serial port (Enable) or closes it. Its lines are read by
+		/// ArduinoReader.
+		/// </summary>
+		private void EnableArduino(bool Enable)
+		{
+			if (mArduinoPort != null)
+			{
+				mArduinoPort.Close();
+				mArduinoPort = null;
+			}
+			if (!Enable) return;
+			string port = WsdlServerSettings.Default.ArduinoComPort;
+			try
+			{
+				mArduinoPort = new SerialPort(port, 9600, Parity.None, 8, StopBits.One);
+				mArduinoPort.ReadTimeout = 1000;
+				mArduinoPort.Open();
+				LogMessage("Arduino receiver on " + port);
+			}
+			catch (Exception ex)
+			{
+				mArduinoPort = null;
+				LogMessage("Cannot open the Arduino receiver port " + port + ": " + ex.Message);
+			}
+		}
+
+		/// <summary>
+		/// Worker thread: each line of the Arduino receiver goes through the Arduino parser into
+		/// the data manager; a receiver state line answers a pending RF attenuation command.
+		/// </summary>
+		private void ArduinoReader()
+		{
+			while (mRunning && (mArduinoPort != null))
+			{
+				string line;
+				try
+				{
+					line = mArduinoPort.ReadLine();
+				}
+				catch (TimeoutException)
+				{
+					continue;
+				}
+				catch (Exception ex)
+				{
+					if (mRunning) LogMessage("Arduino receiver: " + ex.Message);
+					return;
+				}
+				if (mLogRawMessages) LogMessage(line);
+				WmrDataBlockType type;
+				int sensor;
+				string msg;
+				bool ok;
+				lock (mArduinoParser)
+				{
+					ok = mArduinoParser.ParseRecord(line, out type, out sensor, ref mDataManager, out msg);
+				}
+				if (ok && line.StartsWith("R"))
+				{
+					mCurrentRxState = mArduinoParser.RxState;
+					mRfAttenUpdatePending = false;
+				}
+				if (!ok || mLogDataMessages) LogMessage(msg);
+			}
+		}
+
+		/// <summary>
+		/// Starts the WeatherJack barometer when it is enabled, with its offset and temperature
+		/// coefficient; the run loop takes its station pressure.
+		/// </summary>
+		private void ConfigureWeatherJack()
+		{
+			if (mWeatherJackBarometer != null)
+			{
+				mWeatherJackBarometer.Shutdown();
+				mWeatherJackBarometer = null;
+			}
+			if (!WsdlServerSettings.Default.WeatherJackEnabled) return;
+			WeatherJack wj = new WeatherJack(WsdlServerSettings.Default.WeatherJackComPort, new TimeSpan(0, 0, 6), 10);
+			bool started;
+			string emsg;
+			wj.Start(out started, out emsg);
+			if (!started)
+			{
+				LogMessage(emsg);
+				return;
+			}
+			// The settings take the lock that Start creates.
+			wj.PressureOffsetMb = WsdlServerSettings.Default.WeatherJackOffsetMb;
+			wj.TemperatureCoefficientMbPerDegC = WsdlServerSettings.Default.WeatherJackTC;
+			wj.SetAtmosphere(ref mAtmosphere);
+			mWeatherJackBarometer = wj;
+			LogMessage("WeatherJack barometer on " + WsdlServerSettings.Default.WeatherJackComPort);
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (messageQ != null) usb.RegisterHandle(Handle);
+		}
+
+		private void usb_OnSpecifiedDeviceRemoved(object sender, EventArgs e)
+		{
+			LogMessage("The weather station was removed from USB.");
+		}
+
+		private void usb_OnDeviceArrived(object sender, EventArgs e)
+		{
+			if (mLogUsbMessages) LogMessage("A USB device arrived.");
+		}
+
+		private void usb_OnDeviceRemoved(object sender, EventArgs e)
+		{
+			if (mLogUsbMessages) LogMessage("A USB device was removed.");
+		}
+
+		/// <summary>
+		/// USB thread: the payload of each input report ([1] = byte count, from [2]) is gathered
+		/// into station records, which are stamped with the UTC ticks the parsers take off and
+		/// queued for the run loop. WMR100/WMR88 records end where the next FF FF begins; a
+		/// WMR200 record starts with its type (D2-D9) followed by its length.
+		/// </summary>
+		private void usb_OnDataRecieved(object sender, DataRecievedEventArgs args)
+		{
+			byte[] report = args.data;
+			mLastUsbMessage = DateTime.UtcNow;
+			if (mLogUsbMessages) LogMessage("USB: " + BitConverter.ToString(report));
+			bool wmr200 = (mWxStationHardware == WxStationHardware.WMR200);
+			lock (messageQ)
+			{
+				for (int i = 2; (i < report.Length) && (i < report[1] + 2); i++)
+				{
+					if (myBufferPos >= usbBuffer.Length) myBufferPos = 0;
+					usbBuffer[myBufferPos++] = report[i];
+					if (!wmr200)
+					{
+						if ((myBufferPos >= 2) && (usbBuffer[myBufferPos - 1] == 0xFF) && (usbBuffer[myBufferPos - 2] == 0xFF))
+						{
+							if (myBufferPos > 2) QueueRecord(myBufferPos - 2);
+							myBufferPos = 0;
+						}
+						continue;
+					}
+					if ((usbBuffer[0] < 0xD2) || (usbBuffer[0] > 0xD9) || ((myBufferPos >= 2) && (usbBuffer[1] < 3)))
+					{
+						// not the start of a record
+						Array.Copy(usbBuffer, 1, usbBuffer, 0, --myBufferPos);
+					}
+					else if ((myBufferPos > 1) && (myBufferPos == usbBuffer[1]))
+					{
+						QueueRecord(myBufferPos);
+						myBufferPos = 0;
+					}
+				}
+			}
+		}
+
+		private void QueueRecord(int Length)
+		{
+			byte[] record = new byte[8 + Length];
+			BitConverter.GetBytes(DateTime.UtcNow.Ticks).CopyTo(record, 0);
+			Array.Copy(usbBuffer, 0, record, 8, Length);
+			messageQ.Enqueue(record);
+		}
+
+		private void usb_OnSpecifiedDeviceArrived(object sender, EventArgs e)
+		{
+			LogMessage("Weather station found on USB.");
+			SendPcReady();
+		}
+
+		private void usb_OnDataSend(object sender, EventArgs e)
+		{
+			if (mLogUsbMessages) LogMessage("USB: data sent.");
+		}
+
+		/// <summary>
+		/// Sends the station the report that starts (or restarts) its data.
+		/// </summary>
+		private void SendPcReady()
+		{
+			if (usb.SpecifiedDevice == null) return;
+			usb.SpecifiedDevice.SendData(dataSendPCReady);
+			LogMessage("Sent PC ready to the weather station.");
+		}
+
+		private void kickStartToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			SendPcReady();
+		}
+
+		private void tsmiRfAtten0dB_Click(object sender, EventArgs e)
+		{
+			SetRfAttenuation(0, tsmiRfAtten0dB);
+		}
+
+		private void tsmiRfAtten8dB_Click(object sender, EventArgs e)
+		{
+			SetRfAttenuation(8, tsmiRfAtten8dB);
+		}
+
+		private void tsmiRfAtten16dB_Click(object sender, EventArgs e)
+		{
+			SetRfAttenuation(16, tsmiRfAtten16dB);
+		}
+
+		private void tsmiRfAtten30dB_Click(object sender, EventArgs e)
+		{
+			SetRfAttenuation(30, tsmiRfAtten30dB);
+		}
+
+		/// <summary>
+		/// The run loop sends the attenuation (CheckRfAttenuation).
+		/// </summary>
+		private void SetRfAttenuation(int Db, ToolStripMenuItem Item)
+		{
+			foreach (ToolStripMenuItem i in new ToolStripMenuItem[] { tsmiRfAtten0dB, tsmiRfAtten8dB, tsmiRfAtten16dB, tsmiRfAtten30dB })
+			{
+				i.Checked = (i == Item);
+			}
+			mDesiredRxState.RfAttenuation = Db;
+		}
+
+		private bool[] mSensorBatteryOk;
+
+		/// <summary>
+		/// Run loop, station side: parses the queued USB records, keeps the station talking (kick
+		/// start, watchdog), writes WMR200 history to the log, takes the WeatherJack pressure, and
+		/// for the Arduino sends RF attenuation and notes battery changes; hourly sensor statistics.
+		/// </summary>
+		private void RunStationInput(DateTime Now)
+		{
+			if (mUsbHidEnabled)
+			{
+				while (true)
+				{
+					byte[] record;
+					lock (messageQ)
+					{
+						if (messageQ.Count == 0) break;
+						record = (byte[])messageQ.Dequeue();
+					}
+					ParseStationRecord(record);
+				}
+				if (Now >= mNextKickStart)
+				{
+					mNextKickStart = Now + mKickInterval;
+					SendPcReady();
+				}
+				if (Now - mLastUsbMessage > mMaxUsbMessageInterval)
+				{
+					mLastUsbMessage = Now;
+					LogMessage("No data from the weather station for " + mMaxUsbMessageInterval.TotalMinutes.ToString(CultureInfo.CurrentCulture) + " minutes.");
+					SendPcReady();
+				}
+				WriteWmr200History();
+			}
+			if (mWeatherJackBarometer != null)
+			{
+				bool valid, battery, reset;
+				double stn, qnh, slp, temp;
+				mWeatherJackBarometer.GetCurrentReadings(out valid, out battery, out reset, out stn, out qnh, out slp, out temp);
+				if (reset) LogMessage("The WeatherJack barometer was reset.");
+				// The station's barometer then gives only its forecasts, or stands in while the WeatherJack has no reading.
+				mWMR100Parser.BarometerEnabled = mWMR200Parser.BarometerEnabled = !valid && WsdlServerSettings.Default.WeatherJackFallback;
+				if (valid)
+				{
+					WMR100DataRecord r = mDataManager.RawData;
+					mDataManager.UpdatePressure(stn, slp, r.StationForecast, r.QnhForecast);
+				}
+			}
+			if (mWxStationHardware == WxStationHardware.Arduino)
+			{
+				CheckRfAttenuation();
+				if (Now >= mNextArduinoBatteryChange)
+				{
+					mNextArduinoBatteryChange = Now + mArduinoBatteryChangeInterval;
+					bool[] ok = mDataManager.RawData.SensorBatteries;
+					for (int i = 0; (mSensorBatteryOk != null) && (i < ok.Length); i++)
+					{
+						if (ok[i] && !mSensorBatteryOk[i] && mDataManager.TemperatureValid(i)) LogMessage("Battery changed in the sensor on channel " + i.ToString(CultureInfo.CurrentCulture));
+					}
+					mSensorBatteryOk = ok;
+				}
+			}
+			if (Now >= mNextWirelessStatUpdate)
+			{
+				mNextWirelessStatUpdate = Now + mWirelessStatUpdateInterval;
+				LogWirelessStatistics();
+			}
+		}
+
+		private void ParseStationRecord(byte[] Record)
+		{
+			WmrDataBlockType type;
+			int sensor;
+			string msg;
+			bool ok;
+			if (mLogRawMessages) LogMessage("Record: " + BitConverter.ToString(Record, 8));
+			if (mWxStationHardware == WxStationHardware.WMR200)
+			{
+				ok = mWMR200Parser.ParseRecord(Record, out type, out sensor, ref mDataManager, out msg);
+				ArrayList history = mWMR200Parser.History;
+				if ((type == WmrDataBlockType.WMR200History) && (history != null) && (history.Count % mWmr200HistoryMsgThreshold == 0))
+				{
+					LogMessage(history.Count.ToString(CultureInfo.CurrentCulture) + " WMR200 history records received.");
+				}
+			}
+			else
+			{
+				ok = mWMR100Parser.ParseRecord(Record, out type, out sensor, ref mDataManager, out msg);
+			}
+			if ((!ok || mLogDataMessages) && !string.IsNullOrEmpty(msg)) LogMessage(msg);
+		}
+
+		/// <summary>
+		/// Once the WMR200 has sent its history, the history records and then the live records
+		/// held back meanwhile go into the log.
+		/// </summary>
+		private void WriteWmr200History()
+		{
+			if ((mLiveLogBuffer == null) || !mWMR200Parser.NoRecentHistory) return;
+			ArrayList records = new ArrayList();
+			if (mWMR200Parser.HistoryAvailable) records.AddRange(mWMR200Parser.History);
+			records.AddRange(mLiveLogBuffer);
+			if (records.Count == 0) return;
+			mWMR200Parser.ClearHistory();
+			mLiveLogBuffer.Clear();
+			double quanta = WxLengthUnit.Convert(WsdlServerSettings.Default.RainGuageBucketSize, LengthUnit.ins, mWxDataUnits.Rain);
+			int n = 0;
+			foreach (WxStationRecord r in records)
+			{
+				string line;
+				mLog.Add(r, quanta, out line);
+				if (line != null) n++;
+			}
+			LogMessage(n.ToString(CultureInfo.CurrentCulture) + " WMR200 history and held records written to the weather log.");
+		}
+
+		/// <summary>
+		/// Signal strength (dBm) of each wireless sensor heard, once an hour.
+		/// </summary>
+		private void LogWirelessStatistics()
+		{
+			SignalStrengths s = mDataManager.SensorSignalStrengths;
+			if (s.Temperature == null) return; // only the Arduino receiver measures them
+			StringBuilder sb = new StringBuilder("Wireless sensor signal (dBm):");
+			for (int i = 0; i < s.Temperature.Length; i++)
+			{
+				if (mDataManager.TemperatureValid(i)) sb.Append(" ch" + i.ToString(CultureInfo.CurrentCulture) + " " + s.Temperature[i].ToString("F0", CultureInfo.CurrentCulture));
+			}
+			if (mDataManager.WindValid) sb.Append(" wind " + s.Wind.ToString("F0", CultureInfo.CurrentCulture));
+			if (mDataManager.RainValid) sb.Append(" rain " + s.Rain.ToString("F0", CultureInfo.CurrentCulture));
+			if (mDataManager.UvValid) sb.Append(" UV " + s.Uv.ToString("F0", CultureInfo.CurrentCulture));
+			LogMessage(sb.ToString());
+		}
 		private void CopySettings(bool Interactive) { }
 		private void FtpDataGenerator() { }
 		private void FtpSettings_Changed(object sender, EventArgs e) { }
@@ -1530,8 +1880,38 @@ namespace WMR100WxStation
 		private void writeDailyExtremesToolStripMenuItem_Click(object sender, EventArgs e) { }
 		private void writeProcessedLogToolStripMenuItem_Click(object sender, EventArgs e) { }
 		private void normalTemperatureCalculatorToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void wirelessSensorManagerArduinoToolStripMenuItem_Click(object sender, EventArgs e) { }
-		private void clearAllArduinoSensorsToolStripMenuItem_Click(object sender, EventArgs e) { }
+		private void wirelessSensorManagerArduinoToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			using (SensorMgmt mgr = new SensorMgmt())
+			{
+				mgr.SensorTablesUpdated += new EventHandler(ArduinoSensorTablesUpdated);
+				mgr.LoadSensorTables();
+				mgr.ShowDialog(this);
+			}
+		}
+
+		private void ArduinoSensorTablesUpdated(object sender, EventArgs e)
+		{
+			if (mArduinoParser == null) return;
+			string emsg;
+			bool ok;
+			lock (mArduinoParser)
+			{
+				ok = mArduinoParser.LoadSensorTables(out emsg);
+			}
+			if (!ok) LogMessage("Error occurred during load of Arduino sensor tables.\r\n" + emsg);
+		}
+
+		private void clearAllArduinoSensorsToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			if (MessageBox.Show("Remove every Arduino sensor from the sensor tables?", "Clear All Arduino Sensors",
+				MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes) return;
+			WsdlServerSettings.Default.SensorRfCodeTable = new SensorRfIdTable().CreateEmptyTable();
+			WsdlServerSettings.Default.SensorChannelTable = new SensorChannelTable().CreateEmptyTable();
+			WsdlServerSettings.Default.Save();
+			ArduinoSensorTablesUpdated(this, e);
+			LogMessage("All Arduino sensors cleared.");
+		}
 		private void manualRainInputToolStripMenuItem_Click(object sender, EventArgs e) { }
 		private void editMultiPointCalibrationDataToolStripMenuItem_Click(object sender, EventArgs e) { }
 		private void rainGaugeMaintenanceToolStripMenuItem_Click(object sender, EventArgs e) { }
