@@ -662,6 +662,8 @@ namespace WMR100WxStation
 				dt.Rows.Add(dr);
 			}
 
+			// Set before binding: Mono fails sizing AllCells columns on the empty new-user row.
+			dgvSensorNames.AllowUserToAddRows = false;
 			dgvSensorNames.DataSource = dt;
 
 			// MinWidth is needed or columns are to small
@@ -679,7 +681,6 @@ namespace WMR100WxStation
 			dgvSensorNames.ScrollBars = (mNumSensors > 11) ? ScrollBars.Vertical : ScrollBars.None;
 
 			// deny whatever the user can do who will screw it up
-			dgvSensorNames.AllowUserToAddRows = false;
 			dgvSensorNames.AllowUserToDeleteRows = false;
 			dgvSensorNames.AllowUserToOrderColumns = false;
 			dgvSensorNames.AllowUserToResizeColumns = false;
