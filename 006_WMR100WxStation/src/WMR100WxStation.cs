@@ -1019,6 +1019,12 @@ namespace WMR100WxStation
 			tsmiArduino.Visible = !mClientEnabled && (mWxStationHardware == WxStationHardware.Arduino);
 			tsmiKickStart.Visible = !mClientEnabled && (mWxStationHardware != WxStationHardware.Arduino);
 			tsmiManualRain.Visible = mManualRainInputEnabled;
+			UpdateRainMaintenanceSetting();
+			foreach (Control c in new Control[] { lbWxUgndCnt, lbWebCntHeader, lbWebTimer, lbPwsCnt, lbPwsCntHeader, lbPwsTimer,
+				lbCwopCnt, lbCwopCntHeader, lbCwopTimer, lbFtpCnt, lbFtpCntHeader, lbFtpTimer })
+			{
+				c.Visible = false; // each uploader shows its own when enabled
+			}
 			if (mClientEnabled) this.Text += " (client)";
 			else if (mServerEnabled) this.Text += " (server)";
 		}
@@ -1321,6 +1327,9 @@ namespace WMR100WxStation
 			lbRainRate.Text = rain ? WxSpeedUnit.Convert(Data.RainRate, mWxDataUnits.RainRate, mWxDisplayUnits.RainRate).ToString("0.00", CultureInfo.CurrentCulture) : "";
 			SetAge(lbRainRate, rain);
 			lbUvIndex.Text = mDataManager.UvValid ? Data.Uv.ToString("0", CultureInfo.CurrentCulture) : "";
+			// WHO exposure categories: 0-2, 3-5, 6-7, 8-10, 11 and up
+			lbUvCategory.Text = mDataManager.UvValid ? new string[] { "LOW", "LOW", "LOW", "MODERATE", "MODERATE", "MODERATE",
+				"HIGH", "HIGH", "VERY HIGH", "VERY HIGH", "VERY HIGH", "EXTREME" }[Math.Min(11, Math.Max(0, (int)Math.Round(Data.Uv)))] : "";
 			if (mDataManager.StationValid)
 			{
 				lbClock.Text = WxDateUnit.Convert(Data.StationClock, false, 0, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
@@ -1411,7 +1420,6 @@ namespace WMR100WxStation
 			gbCounters.Left = gbMainWindow.Width - gbCounters.Width - margin / 2;
 			lb_message.Top = gbMainWindow.Height - lb_message.Height - margin / 2;
 			lb_messages.Top = lb_message.Top - lb_messages.Height - 4;
-			gbGraphColorLegend.Top = gbMainWindow.Height - gbGraphColorLegend.Height - margin;
 			int bottom = tsmiMessagePanel.Checked ? lb_messages.Top - 2 : gbMainWindow.Height - margin / 2;
 			pnlGraph.Size = new Size(right - margin - pnlGraph.Left, bottom - pnlGraph.Top);
 			lb_message.Width = pnlGraph.Width;
