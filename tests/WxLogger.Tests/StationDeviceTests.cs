@@ -12,10 +12,10 @@ namespace WxLogger.Tests
 {
 	public class StationDeviceTests
 	{
-		static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-		static readonly string Serial = Path.GetFullPath(Path.Combine(Bin, "../../../../../stubs/serial"));
+		internal static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+		internal static readonly string Serial = Path.GetFullPath(Path.Combine(Bin, "../../../../../stubs/serial"));
 
-		static string TempDir()
+		internal static string TempDir()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "wx9-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
@@ -23,7 +23,7 @@ namespace WxLogger.Tests
 		}
 
 		// Starts a simulator of stubs/serial on the device end of a pty pair; <dir>/ttyV0 is the port.
-		static Process Simulator(string dir, string args)
+		internal static Process Simulator(string dir, string args)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Serial + "/" + args);
 			psi.UseShellExecute = false;
@@ -33,7 +33,7 @@ namespace WxLogger.Tests
 			return p;
 		}
 
-		static void Stop(Process p)
+		internal static void Stop(Process p)
 		{
 			Process.Start("kill", p.Id.ToString()).WaitForExit();
 		}

@@ -117,5 +117,82 @@ namespace WxLogger.Tests
 				Assert.Equal(new[] { "70.7°F", "29.91" }, new[] { Text(f, "lbIndoorTemp"), Text(f, "lbBaroAlt") }));
 			Assert.EndsWith(",29.914,30.002,5.8,90,3.5,90,0.120,1.500,,,,,70.7,48.3,45", row);
 		}
+
+		static string Setting(string Name, string Value)
+		{
+			return "<setting name=\"" + Name + "\" serializeAs=\"String\"><value>" + Value + "</value></setting>";
+		}
+
+		static string Table(string Name, params string[] Rows)
+		{
+			return "<setting name=\"" + Name + "\" serializeAs=\"Xml\"><value><ArrayOfString>" + string.Concat(Rows.Select(r => "<string>" + r + "</string>")) + "</ArrayOfString></value></setting>";
+		}
+
+		// Starts the program on its settings, USB reports and the simulators (<dir>/<name>/ttyV0) on a log whose temperature of
+		// 12 hours ago lets it compute SLP; returns the row it logs after its first minute.
+		static string RunProgram(string Settings, string Usb, params string[] Simulators)
+		{
+			string dir = StationDeviceTests.TempDir() + "/", exe = Path.Combine(StationDeviceTests.Bin, "WxLogger.exe");
+			WsdlServerSettings.Default.LogFilePath = dir;
+			WxLog log = new WxLog(WxDataConstants.DataUnits, WxUnits.Default, false);
+			log.Load(DateTime.MinValue, out bool created, out int n);
+			WxStationRecord r = new WxStationRecord();
+			r.Temperatures = new WxTemperatureRecord[] { new WxTemperatureRecord(), new WxTemperatureRecord { Temperature = 10, DewPoint = 5, RH = 70 } };
+			foreach (double h in new[] { 12.1, 0.05 })
+			{
+				r.When = DateTime.UtcNow.AddHours(-h);
+				log.Add(r, 0.03937, out string line);
+			}
+			WsdlServerSettings.Default.Reset();
+			string config = dir + "x/WxLogger/WxLogger.exe_Url_" + BitConverter.ToString(new System.Security.Cryptography.SHA1Managed()
+				.ComputeHash(System.Text.Encoding.UTF8.GetBytes("file://" + exe))).Replace("-", "").ToLowerInvariant() + "/user.config";
+			Directory.CreateDirectory(Path.GetDirectoryName(config));
+			File.WriteAllText(config, "<configuration><configSections><sectionGroup name=\"userSettings\" type=\"System.Configuration.UserSettingsGroup, System\">"
+				+ "<section name=\"WMR100WxStation.WsdlServerSettings\" type=\"System.Configuration.ClientSettingsSection, System\" /></sectionGroup></configSections>"
+				+ "<userSettings><WMR100WxStation.WsdlServerSettings>" + Setting("LogFilePath", dir) + Setting("LogFileBackupPath", dir + "b/")
+				+ Setting("OverrideWmr100Slp", "True") + Settings.Replace("DIR/", dir) + "</WMR100WxStation.WsdlServerSettings></userSettings></configuration>");
+			Process.Start("gcc", "-shared -fPIC -o \"" + dir + "shim.so\" \"" + StationDeviceTests.Serial + "/ptyshim.c\" -ldl").WaitForExit();
+			List<Process> sims = new List<Process>();
+			foreach (string sim in Simulators)
+			{
+				Directory.CreateDirectory(dir + sim);
+				sims.Add(StationDeviceTests.Simulator(dir + sim, sim + ".py\" ."));
+			}
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\"");
+			psi.UseShellExecute = false;
+			psi.EnvironmentVariables["HOME"] = dir;
+			psi.EnvironmentVariables["XDG_DATA_HOME"] = dir + "x";
+			psi.EnvironmentVariables["LD_PRELOAD"] = dir + "shim.so";
+			if (Usb != null)
+			{
+				File.WriteAllText(dir + "usb.txt", Usb);
+				psi.EnvironmentVariables["WSDL_USB_INPUT"] = dir + "usb.txt";
+			}
+			sims.Add(Process.Start(psi));
+			string[] rows = File.ReadAllLines(dir + "WxLog.csv");
+			for (int i = 0; i < 100 && File.ReadAllLines(dir + "WxLog.csv").Length == rows.Length; i++) Thread.Sleep(1000);
+			sims.ForEach(StationDeviceTests.Stop);
+			return File.ReadAllLines(dir + "WxLog.csv").Last();
+		}
+
+		[Fact]
+		public void ArduinoSensorsAreLogged()
+		{
+			string row = RunProgram(Setting("ArduinoComPort", "DIR/arduino/ttyV0") + Table("SensorIdTable", "ID,Type(s),Model(s)", "1D20,T+H,THGR122N", "1984,W,WGR800")
+				+ Table("SensorRfCodeTable", "ID,Ch,RC,S/N", "1d20,1,5a,1", "1984,0,33,2")
+				+ Table("SensorChannelTable", "S/N,Model,Battery Change,WSDL Channel,WSDL Name,Comments", "1,THGR122N,2020-01-01,1,Outdoor,"),
+				null, "arduino");
+			// the receiver's own barometer: 1013.2 mb
+			Assert.EndsWith(",29.920,29.920,5.8,90,3.5,90,,,,,,,70.7,48.3,45", row);
+		}
+
+		[Fact]
+		public void WeatherJackPressureReplacesTheStations()
+		{
+			string row = RunProgram(Setting("ArduinoEnabled", "False") + Setting("WeatherJackEnabled", "True") + Setting("WeatherJackComPort", "DIR/weatherjack/ttyV0"),
+				Reports(true, -1, new byte[] { 0x00, 0x46, 0xF5, 0x33, 0xF8, 0x33 }), "weatherjack");
+			// 650 mb + 0.13508306 * 2700 + (22 - 25) degC * 0.145 mb/degC = 1014.29 mb, not the station's 1013
+			Assert.Contains(",29.952,29.952,", row);
+		}
 	}
 }
