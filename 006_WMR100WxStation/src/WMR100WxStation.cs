@@ -1572,7 +1572,8 @@ namespace WMR100WxStation
 					mCurrentRxState = mArduinoParser.RxState;
 					mRfAttenUpdatePending = false;
 				}
-				if (!ok || mLogDataMessages) LogMessage(msg);
+				// Unknown sensors are heard all the time, so failures too only with the decoded messages.
+				if (mLogDataMessages) LogMessage(msg);
 			}
 		}
 

@@ -64,10 +64,15 @@ namespace WxLogger.Tests
 				Thread.Sleep(1000);
 				Type t = form.GetType();
 				t.GetField("mNextLogUpdate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, DateTime.MinValue);
-				t.GetMethod("RunLoopTimeEvent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+				MethodInfo loop = t.GetMethod("RunLoopTimeEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+				loop.Invoke(form, new object[] { null, EventArgs.Empty });
 				Application.DoEvents();
 				Assert.Equal("00 01 D0 08 01 00 00 00 00", File.ReadAllLines(dir + "sent.txt")[0]);
 				Check(form);
+				// the watchdog: PC ready again after five minutes without a report
+				t.GetField("mLastUsbMessage", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, DateTime.UtcNow.AddMinutes(-6));
+				loop.Invoke(form, new object[] { null, EventArgs.Empty });
+				Assert.Equal(2, File.ReadAllLines(dir + "sent.txt").Length);
 			}
 			finally
 			{
