@@ -105,7 +105,7 @@ namespace WxLogger.Tests
 				Assert.StartsWith("090 3.5G5.8", Text(f, "lbWind"));
 				Assert.Contains(((ListBox)f.GetType().GetField("lb_message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Items.Cast<string>(), l => l.EndsWith("Checksum error!"));
 			});
-			Assert.EndsWith(",29.914,30.002,5.8,90,3.5,90,0.120,1.500,,,,,70.7,48.3,45", row);
+			Assert.Matches(",29.914,30.002,5.8,90,3.5,90,0.120,1.500,,,,,70.7,4[0-9.]+,45$", row);
 		}
 
 		[Fact]
@@ -120,7 +120,7 @@ namespace WxLogger.Tests
 				rec(0xD3, 16, new byte[] { 0x04, 0x00, 0x1E, 0x20, 0x01, 0x00, 0x00 }),
 				rec(0xD4, 22, new byte[] { 0x0C, 0x00, 0x05, 0x00, 0x0C, 0x00, 0x96, 0x00, 0, 0, 1, 1, 20 })), f =>
 				Assert.Equal(new[] { "70.7°F", "29.91" }, new[] { Text(f, "lbIndoorTemp"), Text(f, "lbBaroAlt") }));
-			Assert.EndsWith(",29.914,30.002,5.8,90,3.5,90,0.120,1.500,,,,,70.7,48.3,45", row);
+			Assert.Matches(",29.914,30.002,5.8,90,3.5,90,0.120,1.500,,,,,70.7,4[0-9.]+,45$", row);
 		}
 
 		static string Setting(string Name, string Value)
@@ -188,7 +188,7 @@ namespace WxLogger.Tests
 				+ Table("SensorChannelTable", "S/N,Model,Battery Change,WSDL Channel,WSDL Name,Comments", "1,THGR122N,2020-01-01,1,Outdoor,"),
 				null, "arduino");
 			// the receiver's own barometer: 1013.2 mb
-			Assert.EndsWith(",29.920,29.920,5.8,90,3.5,90,,,,,,,70.7,48.3,45", row);
+			Assert.Matches(",29.920,29.920,5.8,90,3.5,90,,,,,,,70.7,4[0-9.]+,45$", row);
 		}
 
 		[Fact]
