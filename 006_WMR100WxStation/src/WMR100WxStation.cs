@@ -1760,7 +1760,7 @@ namespace WMR100WxStation
 					mNextKickStart = Now + mKickInterval;
 					SendPcReady();
 				}
-				if (Now - mLastUsbMessage > mMaxUsbMessageInterval)
+				if ((usb.SpecifiedDevice != null) && (Now - mLastUsbMessage > mMaxUsbMessageInterval))
 				{
 					mLastUsbMessage = Now;
 					LogMessage("No data from the weather station for " + mMaxUsbMessageInterval.TotalMinutes.ToString(CultureInfo.CurrentCulture) + " minutes.");
