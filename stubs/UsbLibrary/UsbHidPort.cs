@@ -34,10 +34,6 @@ namespace UsbLibrary
 		public event DataRecievedEventHandler OnDataRecieved;
 		public event EventHandler OnDataSend;
 
-		public UsbHidPort()
-		{
-		}
-
 		public UsbHidPort(IContainer container)
 		{
 			container.Add(this);
@@ -56,11 +52,6 @@ namespace UsbLibrary
 		public void RegisterHandle(IntPtr Handle)
 		{
 			CheckDevicePresent();
-		}
-
-		public bool UnregisterHandle()
-		{
-			return true;
 		}
 
 		/// <summary>Finds the device file; on arrival raises the arrival events and starts reading its reports.</summary>
