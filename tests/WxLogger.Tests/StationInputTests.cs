@@ -123,6 +123,54 @@ namespace WxLogger.Tests
 			Assert.Matches(",29.914,30.002,5.8,90,3.5,90,0.120,1.500,,,,,70.7,4[0-9.]+,45$", row);
 		}
 
+		// The Arduino run loop's checks on the data manager: a channel whose battery went from low to OK is logged once,
+		// and the signal statistics name only the sensors heard.
+		[Fact]
+		public void ArduinoBatteryChangeAndSignalStatisticsAreLogged()
+		{
+			string dir = Dir();
+			WsdlServerSettings s = WsdlServerSettings.Default;
+			s.LogFilePath = dir;
+			s.LogFileBackupPath = dir + "b/";
+			s.LastLogBackupTime = DateTime.UtcNow;
+			s.ArduinoEnabled = true;
+			s.ArduinoComPort = dir + "none";
+			new WxLog(WxDataConstants.DataUnits, WxUnits.Default, false).Load(DateTime.MinValue, out bool created, out int n);
+			WMR100WxStation.WMR100WxStation form = new WMR100WxStation.WMR100WxStation(WsdlRunMode.Standalone);
+			try
+			{
+				WMR100DataManager data = Ui.Get<WMR100DataManager>(form, "mDataManager");
+				ListBox messages = Ui.Get<ListBox>(form, "lb_message");
+				// one run of the loop with the battery check and the statistics due; the messages it logs
+				Func<string[]> loop = () =>
+				{
+					int before = messages.Items.Count;
+					foreach (string f in new[] { "mNextArduinoBatteryChange", "mNextWirelessStatUpdate" })
+						form.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, DateTime.MinValue);
+					Ui.Call(form, "RunLoopTimeEvent", null, EventArgs.Empty);
+					return messages.Items.Cast<string>().Skip(before).ToArray();
+				};
+				data.UpdateTemperature(1, 21.5, 9.1, 45, false);
+				data.UpdateTemperature(0, -2.5, -2.5, 100, false);
+				data.UpdateSignalStrength(WmrDataBlockType.Temperature, 1, -71);
+				data.UpdateSignalStrength(WmrDataBlockType.Temperature, 0, -88);
+				data.UpdateWind(true, 3, 1.8, 90);
+				data.UpdateSignalStrength(WmrDataBlockType.Wind, 0, -64);
+				string[] first = loop();
+				Assert.DoesNotContain(first, l => l.Contains("Battery changed"));
+				Assert.Contains(first, l => l.EndsWith("Wireless sensor signal (dBm): ch0 -88 ch1 -71 wind -64"));
+				data.UpdateTemperature(1, 21.5, 9.1, 45, true);
+				Assert.Single(loop(), l => l.EndsWith("Battery changed in the sensor on channel 1"));
+				Assert.DoesNotContain(loop(), l => l.Contains("Battery changed"));
+			}
+			finally
+			{
+				form.Show();
+				form.Close();
+				s.Reset();
+			}
+		}
+
 		static string Setting(string Name, string Value)
 		{
 			return "<setting name=\"" + Name + "\" serializeAs=\"String\"><value>" + Value + "</value></setting>";
