@@ -28,6 +28,18 @@ namespace WxLogger.Tests
 			return q.Dequeue();
 		}
 
+		// What a client that changes the server's options sends: "PUT <settings class>" and their XML; true once the server has answered.
+		internal static bool Put(int TcpPort, System.Configuration.ApplicationSettingsBase Settings)
+		{
+			using (TcpClient tcp = new TcpClient("127.0.0.1", TcpPort))
+			{
+				byte[] request = System.Text.Encoding.UTF8.GetBytes("PUT " + Settings.GetType().Name + "\n" + WsdlXml.SerializeSettingsObject(Settings));
+				tcp.GetStream().Write(request, 0, request.Length);
+				tcp.Client.Shutdown(SocketShutdown.Send);
+				return tcp.GetStream().ReadByte() == -1;
+			}
+		}
+
 		[Fact]
 		public void ClientFindsServerAndGetsLogSettingsAndBroadcasts()
 		{
@@ -76,7 +88,7 @@ namespace WxLogger.Tests
 			WsdlServerSettings sent = new WsdlServerSettings();
 			WsdlXml.CopySettingsObject(s, sent);
 			sent.ServerBroadcastAddress = "127.255.255.255";
-			Assert.True(client.SendSettings(addr, tcp, sent));
+			Assert.True(Put(tcp, sent));
 			Assert.True(changed);
 			Assert.Equal("127.255.255.255", s.ServerBroadcastAddress);
 			sent.ServerBroadcastAddress = "";

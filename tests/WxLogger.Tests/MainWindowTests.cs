@@ -187,7 +187,7 @@ namespace WxLogger.Tests
 				Assert.Equal(1, log.Size);
 				Set(server, "mNextLogUpdate", DateTime.UtcNow);
 				// options a client sends reach the server's window thread, whose message comes back
-				((WsdlClient)Get(client, "mWsdlClient")).SendSettings((IPAddress)Get(client, "mServerIpAddr"), s.ServerTcpPort, FtpGraphicsSettings.Default);
+				Assert.True(ClientServerTests.Put(s.ServerTcpPort, FtpGraphicsSettings.Default));
 				WMR100DataManager live = (WMR100DataManager)Get(client, "mDataManager");
 				Pump(() => log.Size == 2 && live.TemperatureValid(1) && Messages(client).Contains("A client changed the FTP graphics options."));
 				Assert.Equal(21, log[1].Temperatures[1].Temperature);

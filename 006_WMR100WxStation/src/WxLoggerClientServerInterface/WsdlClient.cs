@@ -108,15 +108,6 @@ namespace WxLoggerClientServerInterface
 			return true;
 		}
 
-		/// <summary>
-		/// Sends Settings to the server, which applies them to its own copy.
-		/// </summary>
-		public bool SendSettings(IPAddress Server, int TcpPort, ApplicationSettingsBase Settings)
-		{
-			return Request(Server, TcpPort, "PUT " + Settings.GetType().Name + "\n"
-					+ WsdlXml.SerializeSettingsObject(Settings)) != null;
-		}
-
 		private static byte[] Request(IPAddress Server, int TcpPort, string Text)
 		{
 			try
