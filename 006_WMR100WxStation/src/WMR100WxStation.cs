@@ -606,6 +606,7 @@ namespace WMR100WxStation
 			mLog.UpdateAtmosphericTides(WsdlServerSettings.Default.CwopElevationInFeet);
 			//------------------
 			WMR100WxStation_Resize(this, new EventArgs());
+			if (mGuiEnabled) UpdateRates(mDataManager.RawData);
 			// The run loop ticks every 250 ms. All the next-update times above are checked against
 			// UtcNow on these ticks.
 			myTimer.Tick += new EventHandler(RunLoopTimeEvent);
@@ -1230,10 +1231,10 @@ namespace WMR100WxStation
 			if (now >= mNextAlmanacUpdate)
 			{
 				mNextAlmanacUpdate = now + mAlmanacUpdateInterval;
+				AlmanacData almanac = mGaugeAlmanac.GetAlmanac();
 				if (mGaugeAlmanac.Valid)
 				{
 					mAlmanacUpdateInterval = new TimeSpan(0, 10, 0);
-					AlmanacData almanac = mGaugeAlmanac.GetAlmanac();
 					foreach (SteamGaugeWindow w in mSteamGaugeWindows)
 					{
 						if (w.NeedsAlmanacData) w.UpdateAlmanac(almanac, w.NeedsAdvancedAlmanacData ? GaugeBodies() : null);
@@ -1370,12 +1371,13 @@ namespace WMR100WxStation
 			if (WxRates.ComputeTrends(60, mLog, Data.Temperatures.Length, mLog.UseBucketTips, out t, out td, out baro, out rain))
 			{
 				int l = mLeftTemperatureSensorIndex, r = mRightTemperatureSensorIndex;
-				if (l < t.Length) { lbIndoorTempRate.Text = WxTemperatureRateUnit.DspString(t[l], c, u); lbIndoorDpRate.Text = WxTemperatureRateUnit.DspString(td[l], c, u); }
-				if (r < t.Length) { lbOutdoorTempRate.Text = WxTemperatureRateUnit.DspString(t[r], c, u); lbOutdoorDpRate.Text = WxTemperatureRateUnit.DspString(td[r], c, u); }
+				if (l < t.Length) { lbIndoorTempRate.Text = WxTemperatureRateUnit.DspString(t[l], c, u); lbIndoorDpRate.Text = WxTemperatureRateUnit.DspString(td[l], c, u); lbIndoorTempRate.Visible = lbIndoorDpRate.Visible = true; }
+				if (r < t.Length) { lbOutdoorTempRate.Text = WxTemperatureRateUnit.DspString(t[r], c, u); lbOutdoorDpRate.Text = WxTemperatureRateUnit.DspString(td[r], c, u); lbOutdoorTempRate.Visible = lbOutdoorDpRate.Visible = true; }
 			}
-			if (WxRates.ComputeTrends(180, mLog, 0, mLog.UseBucketTips, out t, out td, out baro, out rain))
+			if (WxRates.ComputeTrends(180, mLog, 1, mLog.UseBucketTips, out t, out td, out baro, out rain))
 			{
 				lbQnhRate.Text = WxPressureRateUnit.DspString(baro * 3, (PressureRateUnit)mWxDataUnits.Pressure, (PressureRateUnit)mWxDisplayUnits.Pressure);
+				lbQnhRate.Visible = true;
 			}
 			DateTime when;
 			double gust, dir;
@@ -1395,7 +1397,7 @@ namespace WMR100WxStation
 				mLog.GetRainData(WsdlServerSettings.Default.DailyRainResetHour, WsdlServerSettings.Default.DailyRainResetUtcOffset,
 					WsdlServerSettings.Default.DailyRainResetHourIsLocalTime, out since, out hour, out day, out day24, out total);
 				lbRainThisHour.Text = WxLengthUnit.RainDspString(hour, from, to);
-				lbRainThisDay.Text = WxLengthUnit.RainDspString(day, from, to);
+				lbRainThisDay.Text = WxLengthUnit.RainDspString(day24, from, to);
 				lbTotalRain.Text = WxLengthUnit.RainDspString(total, from, to);
 				if (since.Ticks > 0) lbRainSince.Text = WxDateUnit.Convert(since, mWxDataUnits.UseLocalTime, mWxDataUnits.UtcOffset, mWxDisplayUnits.UseLocalTime, mWxDisplayUnits.UtcOffset).ToString(CultureInfo.CurrentCulture);
 			}
@@ -2323,7 +2325,7 @@ namespace WMR100WxStation
 			d.Rates.Temperature = t;
 			d.Rates.DewPoint = td;
 			d.Rates.Rain = rain;
-			WxRates.ComputeTrends(180, mLog, 0, mLog.UseBucketTips, out t, out td, out baro, out rain);
+			WxRates.ComputeTrends(180, mLog, 1, mLog.UseBucketTips, out t, out td, out baro, out rain);
 			d.Rates.QnhBarometer = baro * 3;
 			return d;
 		}

@@ -27,7 +27,7 @@ namespace WxLogger.Tests
 			string line;
 			for (int i = 10; i > 0; i--)
 			{
-				r.When = DateTime.UtcNow.AddMinutes(-i);
+				r.When = DateTime.UtcNow.AddMinutes(-15 * i);
 				r.QnhBarometer = r.StationBarometer = 1000 + i;
 				log.Add(r, 0.03937, out line);
 			}
@@ -71,6 +71,11 @@ namespace WxLogger.Tests
 			WxLog log = (WxLog)F.Get("mLog");
 			Assert.Equal(10, log.Size);
 			Assert.Equal(1001, log[9].QnhBarometer, 1);
+			// the start shows the 1-hour temperature and 3-hour pressure rates of the log
+			F.Form.Show();
+			System.Windows.Forms.Label qnh = (System.Windows.Forms.Label)F.Get("lbQnhRate");
+			Assert.True(qnh.Visible && ((System.Windows.Forms.Label)F.Get("lbOutdoorTempRate")).Visible);
+			Assert.Equal(-0.35, double.Parse(qnh.Text), 2);
 		}
 
 		[Fact]

@@ -113,6 +113,10 @@ namespace WxLogger.Tests
 			Click("tsmiCreateGauge_Click");
 			Form w = Open<SteamGaugeWindow>();
 			ToolStripItemCollection menu = w.Controls[0].ContextMenuStrip.Items;
+			// the run loop hands the almanac to an almanac gauge
+			((ToolStripMenuItem)menu["tsmiAddGauge"]).DropDownItems["Almanac"].PerformClick();
+			Ui.Call(F.Form, "RunLoopTimeEvent", null, EventArgs.Empty);
+			Assert.NotEqual("", Ui.Get<string[,]>(w.Controls[0].Controls.OfType<AlmanacLabel>().Single(), "mRowData")[0, 0]);
 			((ToolStripMenuItem)menu["tsmiOpenAtOnce"]).DropDownItems["tsimOpenAtOnceYes"].PerformClick();
 			menu["tsmiSaveLayout"].PerformClick();
 			w.Close();
