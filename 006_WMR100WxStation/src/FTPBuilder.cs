@@ -472,7 +472,7 @@ namespace WMR100WxStation
             ad = mAlmanac.GetAlmanac();
             // When the pressure reading is not valid, refraction uses standard pressure (1013.25
             // mb). When temperature is not valid, it uses 25 °C.
-            double HPa = Wx.BaroValid ? WxPressureUnit.Convert(Wx.BaroQfe, mInfo.DataUnits.Pressure, PressureUnit.mb) : 1013.25;
+            double HPa = Wx.BaroValid ? WxPressureUnit.Convert(Wx.BaroQfe, PressureUnit.inHg, PressureUnit.mb) : 1013.25;
             //
             //  Metric temperature units for HoroRefrac
             //
@@ -611,9 +611,9 @@ namespace WMR100WxStation
             ReplaceTag(ref Template, "UpdateSeconds", (mInfo.UpdateIntervalMinutes * 60).ToString(System.Globalization.CultureInfo.CurrentCulture));
             if (Wx.BaroValid)
             {
-                ReplaceTag(ref Template, "QnhBarometer", WxPressureUnit.DspString(Wx.BaroQnh, mInfo.DataUnits.Pressure, mInfo.DisplayUnits.Pressure));
-                ReplaceTag(ref Template, "StationBarometer", WxPressureUnit.DspString(Wx.BaroQfe, mInfo.DataUnits.Pressure, mInfo.DisplayUnits.Pressure));
-                ReplaceTag(ref Template, "SlpBarometer", WxPressureUnit.DspString(Wx.BaroSlp, mInfo.DataUnits.Pressure, mInfo.DisplayUnits.Pressure));
+                ReplaceTag(ref Template, "QnhBarometer", WxPressureUnit.DspString(Wx.BaroQnh, PressureUnit.inHg, mInfo.DisplayUnits.Pressure));
+                ReplaceTag(ref Template, "StationBarometer", WxPressureUnit.DspString(Wx.BaroQfe, PressureUnit.inHg, mInfo.DisplayUnits.Pressure));
+                ReplaceTag(ref Template, "SlpBarometer", WxPressureUnit.DspString(Wx.BaroSlp, PressureUnit.inHg, mInfo.DisplayUnits.Pressure));
                 ReplaceTag(ref Template, "StationForecast", Raw.StationForecast.ToString());
                 ReplaceTag(ref Template, "QnhForecast", Raw.QnhForecast.ToString());
             }

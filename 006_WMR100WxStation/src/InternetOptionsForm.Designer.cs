@@ -1868,6 +1868,7 @@ namespace WMR100WxStation
             this.tbFtpDescription.Size = new System.Drawing.Size(494, 21);
             this.tbFtpDescription.TabIndex = 24;
             this.tbFtpDescription.Text = "Weather Station Description";
+            this.tbFtpDescription.TextChanged += new System.EventHandler(this.tbFtpDescription_TextChanged);
             // 
             // gbFtpControl
             // 

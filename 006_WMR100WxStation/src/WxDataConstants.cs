@@ -18,6 +18,7 @@ namespace WMR100WxStation
 			{				
 				var units = new WxUnits();
 				units.Temperature = TemperatureUnit.degC;
+				units.TemperatureRate = TemperatureRateUnit.degC_per_hr;
 				units.Pressure = PressureUnit.mb;
 				units.Wind = SpeedUnit.m_per_sec;
 				units.Rain = LengthUnit.ins;

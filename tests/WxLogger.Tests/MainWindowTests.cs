@@ -135,7 +135,7 @@ namespace WxLogger.Tests
 				s.CwopId = "CW0001";
 				s.FtpFile = dir;
 				s.FtpSites = new StringCollection { "127.0.0.1:" + ftp + "\twx\tpw\tTrue\tFalse\tFalse" };
-				File.WriteAllText(dir + "page.tpl", "[Temperature1]");
+				File.WriteAllText(dir + "page.tpl", "[Temperature1] [StationBarometer] [SlpBarometer]");
 				s.FtpItems = new StringCollection { dir + "page.tpl\t" + dir + "page.htm\t127.0.0.1:" + ftp + "\tpage.htm" };
 				// An existing log: a new one is announced in a message box.
 				WxLog log = new WxLog(WxDataConstants.DataUnits, WxUnits.Default, false);
@@ -155,7 +155,7 @@ namespace WxLogger.Tests
 					Assert.Contains("tempf=68.0&dewptf=50.0&humidity=52&baromin=29.92&windspeedmph=6.7&winddir=270&windgustmph=11.2&windgustdir=270&windspdmph_avg2m=6.7&winddir_avg2m=270", File.ReadAllText(dir + "http.log"));
 					Assert.Contains(">APRS,TCPIP*:@", File.ReadAllText(dir + "aprs.log"));
 					Assert.Contains("t068", File.ReadAllText(dir + "aprs.log"));
-					Assert.Contains("68", File.ReadAllText(served + "page.htm"));
+					Assert.Equal("68.0 29.53 29.92", File.ReadAllText(served + "page.htm").Trim());
 					Assert.Equal("1", ((Label)Get(f, "lbWxUgndCnt")).Text);
 				}
 				finally

@@ -69,6 +69,7 @@ namespace WxLoggerClientServerInterface
 			while (true)
 			{
 				byte[] datagram = mUdp.Receive(ref server);
+				if (datagram.Length == 0) continue; // empty: dropped
 				MemoryStream body = new MemoryStream(datagram, 1, datagram.Length - 1);
 				try
 				{
