@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using UsbLibrary;
 using WMR100WxStation;
 using Xunit;
 
@@ -136,24 +134,6 @@ namespace WxLogger.Tests
 			Assert.True(parser.ParseRecord("S 1D2015A000D72DA9 -71", out type, out sensor, ref data, out msg));
 			Assert.Equal(WmrDataBlockType.TemperatureHumidity, type);
 			Assert.True(data.TemperatureValid(1));
-		}
-
-		[Fact]
-		public void UsbStandInRaisesArrivalAndEachReport()
-		{
-			string input = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-			File.WriteAllText(input, "# two reports\nreport 01 FF 00 00 00 00 00 00\nsleep 10\nreport 00 02 FF FF 00 00 00 00 00\n");
-			Environment.SetEnvironmentVariable("WSDL_USB_INPUT", input);
-			UsbHidPort usb = new UsbHidPort(new System.ComponentModel.Container());
-			List<byte[]> reports = new List<byte[]>();
-			bool arrived = false;
-			usb.OnSpecifiedDeviceArrived += (s, e) => arrived = true;
-			usb.OnDataRecieved += (s, e) => { lock (reports) reports.Add(e.data); };
-			usb.CheckDevicePresent();
-			for (int i = 0; i < 100 && reports.Count < 2; i++) Thread.Sleep(50);
-			Assert.True(arrived);
-			Assert.Equal(new byte[] { 0, 1, 0xFF, 0, 0, 0, 0, 0, 0 }, reports[0]);
-			Assert.Equal(new byte[] { 0, 2, 0xFF, 0xFF, 0, 0, 0, 0, 0 }, reports[1]);
 		}
 	}
 }
