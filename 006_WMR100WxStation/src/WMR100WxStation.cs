@@ -2719,12 +2719,10 @@ namespace WMR100WxStation
 		}
 		private void wirelessSensorManagerArduinoToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			using (SensorMgmt mgr = new SensorMgmt())
-			{
-				mgr.SensorTablesUpdated += new EventHandler(ArduinoSensorTablesUpdated);
-				mgr.LoadSensorTables();
-				mgr.ShowDialog(this);
-			}
+			SensorMgmt mgr = new SensorMgmt();
+			mgr.SensorTablesUpdated += new EventHandler(ArduinoSensorTablesUpdated);
+			mgr.LoadSensorTables();
+			mgr.Show(this);
 		}
 
 		private void ArduinoSensorTablesUpdated(object sender, EventArgs e)

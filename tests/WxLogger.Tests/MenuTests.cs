@@ -105,6 +105,24 @@ namespace WxLogger.Tests
 		}
 
 		[Fact]
+		public void SensorManagerClosesBackToTheWindow()
+		{
+			WsdlServerSettings.Default.SensorRfCodeTable = new SensorRfIdTable().CreateEmptyTable();
+			WsdlServerSettings.Default.SensorChannelTable = new SensorChannelTable().CreateEmptyTable();
+			bool modal = false;
+			Timer t = new Timer { Interval = 3000 };
+			t.Tick += delegate { t.Stop(); modal = true; Open<SensorMgmt>().Close(); }; // ends a manager shown modal
+			t.Start();
+			Click("wirelessSensorManagerArduinoToolStripMenuItem_Click");
+			t.Stop();
+			Assert.False(modal);
+			SensorMgmt manager = Open<SensorMgmt>();
+			Ui.Call(manager, "btnCancel_Click", null, EventArgs.Empty);
+			Assert.False(manager.Visible);
+			manager.Close();
+		}
+
+		[Fact]
 		public void GaugeWindowMarkedOpenAtOnceReopens()
 		{
 			Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
