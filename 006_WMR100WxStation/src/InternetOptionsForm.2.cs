@@ -122,6 +122,9 @@ namespace WMR100WxStation
 				mFtpSites.Columns.Add("SFTP", dataBool);
 			}
 
+			// Mono makes a bound grid's columns anew when its handle is made; made first, the grid
+			// keeps the headings and widths set below.
+			IntPtr handle = dgvFtpSites.Handle;
 			dgvFtpSites.AutoGenerateColumns = true;
 			dgvFtpSites.DataSource = mFtpSites;
 
