@@ -107,8 +107,6 @@ namespace WxLogger.Tests
 		[Fact]
 		public void SensorManagerClosesBackToTheWindow()
 		{
-			WsdlServerSettings.Default.SensorRfCodeTable = new SensorRfIdTable().CreateEmptyTable();
-			WsdlServerSettings.Default.SensorChannelTable = new SensorChannelTable().CreateEmptyTable();
 			bool modal = false;
 			Timer t = new Timer { Interval = 3000 };
 			t.Tick += delegate { t.Stop(); modal = true; Open<SensorMgmt>().Close(); }; // ends a manager shown modal
