@@ -95,6 +95,9 @@ namespace WMR100WxStation
             // no graphs are created.
             this.lbNoGraphData = new TextBox();
             this.zgGraph = new ZedGraphControl();
+            // The chart makes its window at once; Mono puts it into the group box's window only if
+            // that exists, or else when the box shows, which misses a chart hidden for no data.
+            IntPtr gbHandle = this.gbGraph.Handle;
             this.zgGraph.SuspendLayout();
             this.lbNoGraphData.SuspendLayout();
             this.gbGraph.SuspendLayout();
