@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WxLogger.Tests
 {
-	// The main form started in standalone mode on a log made here (USB station, no device).
+	// The main form started in standalone mode on a log made here (USB station, no device), with fresh client and graph settings.
 	public class MainFormFixture : IDisposable
 	{
 		public string Dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) + "/";
@@ -14,10 +14,13 @@ namespace WxLogger.Tests
 
 		public MainFormFixture()
 		{
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Ui.TempDir());
 			WsdlServerSettings.Default.LogFilePath = Dir;
 			WsdlServerSettings.Default.LogFileBackupPath = Dir + "b/";
 			WsdlServerSettings.Default.ArduinoEnabled = false;
 			WsdlServerSettings.Default.LastLogBackupTime = DateTime.UtcNow;
+			WsdlClientSettings.Default.Reset();
+			WsdlGraphicsSettings.Default.Reset();
 			WxLog log = new WxLog(WxDataConstants.DataUnits, WxUnits.Default, false);
 			bool created;
 			int n;

@@ -88,6 +88,18 @@ namespace WxLogger.Tests
 			Assert.Equal(System.Drawing.Color.Maroon, F.Form.BackColor);
 		}
 
+		// Graph Data > Save Graph Config > Create New Config... on fresh settings, then Load Graph Config.
+		[Fact]
+		public void GraphConfigSavedOnFreshSettingsComesBack()
+		{
+			WxStationGraphics g = (WxStationGraphics)F.Get("mWxGraphs");
+			Ui.Get<ToolStripMenuItem>(g, "tsmiSaveGraphConfig").DropDownItems[0].PerformClick();
+			Enter("Mine");
+			Ui.Get<NumericUpDown>(g, "nudCols").Value = 2;
+			Ui.Get<ToolStripMenuItem>(g, "tsmiLoadGraphConfig").DropDownItems[0].PerformClick();
+			Assert.Equal(1, WsdlGraphicsSettings.Default.GraphColumns);
+		}
+
 		[Fact]
 		public void ManualRainTakesOnlyANumber()
 		{
