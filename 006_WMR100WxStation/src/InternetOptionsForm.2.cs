@@ -150,7 +150,19 @@ namespace WMR100WxStation
 			int lastColumn = dgvFtpSites.Columns.Count - 1;
 			dgvFtpSites.Columns[lastColumn].Width += totalWidth - checkWidth;	// Make sure whole width is used
 
-			dgvFtpSites.Sort(dgvFtpSites.Columns[0], ListSortDirection.Ascending);
+			// Mono loses rows typed into a sorted grid or its own new row, so there the table keeps a
+			// blank site (check boxes off, as dgvFtpSites_DefaultValuesNeeded sets them) at its end.
+			if (Type.GetType("Mono.Runtime") == null)
+			{
+				dgvFtpSites.Sort(dgvFtpSites.Columns[0], ListSortDirection.Ascending);
+			}
+			else
+			{
+				dgvFtpSites.AllowUserToAddRows = false;
+				DataGridViewCellEventHandler addBlankSite = delegate { if (!"".Equals(dgvFtpSites.Rows[dgvFtpSites.Rows.Count - 1].Cells[0].Value)) mFtpSites.Rows.Add("", "", "", false, false, false, false); };
+				addBlankSite(null, null);
+				dgvFtpSites.CellEndEdit += addBlankSite;
+			}
 
 			dgvFtpSites.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			dgvFtpSites.BackgroundColor = Color.SlateGray;
@@ -482,7 +494,7 @@ namespace WMR100WxStation
 			// Passwords must be swapped back to stored form before serializing and masked again
 			// after, or the mask text itself would be written to settings as the password.
 			RestoreObfuscatedFtpPasswords(false);
-			bool ok = csvObj.TableToCSV(mFtpSites.DefaultView, true, true, columnName);
+			bool ok = csvObj.TableToCSV(new System.Data.DataView(mFtpSites, "[Column 0] <> ''", "[Column 0]", System.Data.DataViewRowState.CurrentRows), true, true, columnName);
 			ObfuscateFtpPasswords();
 
 			if (ok)

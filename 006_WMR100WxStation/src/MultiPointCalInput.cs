@@ -86,6 +86,8 @@ namespace WMR100WxStation
 			// Both columns parse as Double; DrawGraph and CellValidated skip cells whose value is
 			// not a Double.
 			mColTypes = new Type[] { typeof(Double), typeof(Double) };
+			// Under Mono a point typed into the blank row LoadTable keeps at the end gets a new one.
+			if (Type.GetType("Mono.Runtime") != null) dgvTable.CellEndEdit += delegate { if (!(dgvTable.Rows[dgvTable.Rows.Count - 1].Cells[0].Value is DBNull)) mTable.Rows.Add(); };
 
 			// Create a graph inside the graph panel
 			mZed = new ZedGraphControl();
@@ -365,7 +367,7 @@ namespace WMR100WxStation
 
 			string[] formats = new string[2];
 			formats[0] = formats[1] = "F3";
-			mCsvHandler.TableToCSV(mTable.DefaultView, true, true, formats);
+			mCsvHandler.TableToCSV(new DataView(mTable, "[Column 0] IS NOT NULL", "[Column 0]", DataViewRowState.CurrentRows), true, true, formats);
 			string csvData = mCsvHandler.GetCsvContents();
 			if (mCalType == MultiPointCalType.Temperature)
 				WsdlServerSettings.Default.MultiPointTempCal[mChannel] = csvData;
@@ -399,8 +401,8 @@ namespace WMR100WxStation
 
 			for (int i = 0;  i < mTable.Rows.Count;  i++)
 			{
-				// The fields of a deleted row cannot be read through ItemArray.
-				if (mTable.Rows[i].RowState == DataRowState.Deleted) continue;
+				// The fields of a deleted row cannot be read through ItemArray; a blank row has none.
+				if (mTable.Rows[i].RowState == DataRowState.Deleted  ||  mTable.Rows[i].IsNull(0)) continue;
 
 				double tempInput = addOutput + scale*((Double)mTable.Rows[i].ItemArray[0]  +  addInput);
 				double offset = scale*(Double)(mTable.Rows[i].ItemArray[1]);
@@ -508,9 +510,10 @@ namespace WMR100WxStation
 				object valueX, valueY;
 				valueX = dgvTable.Rows[i].Cells[0].Value;
 				valueY = dgvTable.Rows[i].Cells[1].Value;
-				// A null cell is skipped, but any other non-Double value (e.g. DBNull in a
-				// half-entered row) stops the redraw and leaves the previous graph on screen.
-				if (valueX == null  ||  valueY == null) continue;
+				// A null cell or a row without X (the blank row) is skipped, but any other non-Double
+				// value (e.g. DBNull in a half-entered row) stops the redraw and leaves the previous
+				// graph on screen.
+				if (valueX == null  ||  valueY == null  ||  valueX is DBNull) continue;
 				if (valueX.GetType() != typeof(System.Double)  ||  valueY.GetType() != typeof(System.Double)) return;
 
 				double x = (double)valueX;
@@ -644,7 +647,7 @@ namespace WMR100WxStation
 			if (convertBack) TableConvertTemperature(false);
 
 			// Export the actual data
-			DataView dV = new DataView(mTable);
+			DataView dV = new DataView(mTable, "[Column 0] IS NOT NULL", "", DataViewRowState.CurrentRows);
 			// Exports the grid's current contents, including edits not yet saved to settings.
 			csvOutput.TableToCSV(dV, true, false, formats);
 
@@ -679,7 +682,9 @@ namespace WMR100WxStation
 			if (mCalType == MultiPointCalType.Temperature  &&  mTempUnits == TemperatureUnit.degF)
 				TableConvertTemperature(true);
 
-			// Show the table in the data grid
+			// Show the table in the data grid; its handle is made before binding, so Mono keeps the
+			// headings and widths set below.
+			IntPtr handle = dgvTable.Handle;
 			mGuiUpdating = true;
 			// Keep grid binding from triggering setup changes.
 			dgvTable.DataSource = mTable;
@@ -708,8 +713,17 @@ namespace WMR100WxStation
 			}
 			dgvTable.Columns[dgvTable.Columns.Count-1].Width += (totalWidth - sum) ;
 
-			// Ensure that the data is sorted on X value
-			dgvTable.Sort(dgvTable.Columns[0], ListSortDirection.Ascending);
+			// Ensure that the data is sorted on X value. Mono loses points typed into a sorted grid
+			// or its own new row, so there SaveTable sorts and the table keeps a blank row at its end.
+			if (Type.GetType("Mono.Runtime") == null)
+			{
+				dgvTable.Sort(dgvTable.Columns[0], ListSortDirection.Ascending);
+			}
+			else
+			{
+				dgvTable.AllowUserToAddRows = false;
+				mTable.Rows.Add();
+			}
 
 			// Set colors for this table
 			dgvTable.BackgroundColor = Color.SlateGray;
