@@ -135,7 +135,9 @@ namespace WxLogger.Tests
 			f.LoadSensorTables();
 			Assert.Null(Ui.Call(f, "ImportSensorTables", xml));
 			Ui.Answer("OK", () => Ui.Call(f, "btnSave_Click", null, EventArgs.Empty));
-			Assert.Contains("Garden", string.Join(";", WsdlServerSettings.Default.SensorChannelTable.Cast<string>()));
+			string saved = string.Join(";", WsdlServerSettings.Default.SensorChannelTable.Cast<string>());
+			WsdlServerSettings.Default.Reset(); // the saved tables are not another test's start
+			Assert.Contains("Garden", saved);
 		}
 
 		[Fact]

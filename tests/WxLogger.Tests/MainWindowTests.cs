@@ -89,6 +89,7 @@ namespace WxLogger.Tests
 			s.LogFilePath = dir;
 			s.LogFileBackupPath = dir + "Backups/";
 			s.ServerBroadcastAddress = "127.255.255.255";
+			s.ArduinoEnabled = false;
 			return s;
 		}
 
