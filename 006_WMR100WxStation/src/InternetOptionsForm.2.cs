@@ -122,11 +122,8 @@ namespace WMR100WxStation
 				mFtpSites.Columns.Add("SFTP", dataBool);
 			}
 
-			// Mono makes a bound grid's columns anew when its handle is made; made first, the grid
-			// keeps the headings and widths set below.
-			IntPtr handle = dgvFtpSites.Handle;
 			dgvFtpSites.AutoGenerateColumns = true;
-			dgvFtpSites.DataSource = mFtpSites;
+			BindFtpGrid(dgvFtpSites, mFtpSites, "", "", "", false, false, false, false);
 
 			String[] columnHeadings = new String[] {"URL", "User", "Password", "Passive", "SSL", "Unsafe", "SFTP"};
 			// Each column gets a fixed share of the width. For a 603-pixel client area, totalWidth
@@ -149,20 +146,6 @@ namespace WMR100WxStation
 			}
 			int lastColumn = dgvFtpSites.Columns.Count - 1;
 			dgvFtpSites.Columns[lastColumn].Width += totalWidth - checkWidth;	// Make sure whole width is used
-
-			// Mono loses rows typed into a sorted grid or its own new row, so there the table keeps a
-			// blank site (check boxes off, as dgvFtpSites_DefaultValuesNeeded sets them) at its end.
-			if (Type.GetType("Mono.Runtime") == null)
-			{
-				dgvFtpSites.Sort(dgvFtpSites.Columns[0], ListSortDirection.Ascending);
-			}
-			else
-			{
-				dgvFtpSites.AllowUserToAddRows = false;
-				DataGridViewCellEventHandler addBlankSite = delegate { if (!"".Equals(dgvFtpSites.Rows[dgvFtpSites.Rows.Count - 1].Cells[0].Value)) mFtpSites.Rows.Add("", "", "", false, false, false, false); };
-				addBlankSite(null, null);
-				dgvFtpSites.CellEndEdit += addBlankSite;
-			}
 
 			dgvFtpSites.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			dgvFtpSites.BackgroundColor = Color.SlateGray;
@@ -378,7 +361,7 @@ namespace WMR100WxStation
 				}
 			}
 
-			dgvFtpItems.DataSource = mFtpItems;
+			BindFtpGrid(dgvFtpItems, mFtpItems, "", "", "", "");
 
 			String[] columnHeadings = new String[] {"Template File", "Live File", "URL", "Target Path"};
 			// The width is taken from the sites grid, not this one, so all three tables line up as
@@ -400,8 +383,6 @@ namespace WMR100WxStation
 			}
 			int lastColumn = dgvFtpItems.Columns.Count - 1;
 			dgvFtpItems.Columns[lastColumn].Width += totalWidth - checkWidth;	// Make sure whole width is used
-
-			dgvFtpItems.Sort(dgvFtpItems.Columns[0], ListSortDirection.Ascending);
 
 			dgvFtpItems.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			dgvFtpItems.BackgroundColor = Color.SlateGray;
@@ -452,7 +433,7 @@ namespace WMR100WxStation
 			// column back with a leading tab.
 			mFtpUploads.Columns.RemoveAt(0);
 
-			dgvFtpUploads.DataSource = mFtpUploads;
+			BindFtpGrid(dgvFtpUploads, mFtpUploads, "", "", "");
 
 			String[] columnHeadings = new String[] {"Local File", "URL", "Target Path"};
 			int totalWidth = dgvFtpSites.ClientSize.Width - 3;
@@ -473,8 +454,6 @@ namespace WMR100WxStation
 			int lastColumn = dgvFtpUploads.Columns.Count - 1;
 			dgvFtpUploads.Columns[lastColumn].Width += totalWidth - checkWidth;	// Make sure whole width is used
 
-			dgvFtpUploads.Sort(dgvFtpUploads.Columns[0], ListSortDirection.Ascending);
-
 			dgvFtpUploads.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			dgvFtpUploads.BackgroundColor = Color.SlateGray;
 			dgvFtpUploads.DefaultCellStyle.BackColor = Color.SlateGray;
@@ -482,6 +461,32 @@ namespace WMR100WxStation
 			dgvFtpUploads.ColumnHeadersDefaultCellStyle.BackColor = Color.SlateGray;
 
 			dgvFtpUploads.RowHeadersVisible = false;
+		}
+
+		// Binds Table to its FTP grid, sorted on the first column. Mono makes a bound grid's columns anew
+		// when its handle is made; made first, the grid keeps the headings and widths its caller sets.
+		// Mono loses rows typed into a sorted grid or its own new row, so there the table is not sorted
+		// and keeps a blank row (BlankRow: empty texts, check boxes off) at its end.
+		private void BindFtpGrid(DataGridView Grid, System.Data.DataTable Table, params object[] BlankRow)
+		{
+			IntPtr handle = Grid.Handle;
+			Grid.DataSource = Table;
+			if (Type.GetType("Mono.Runtime") == null)
+			{
+				Grid.Sort(Grid.Columns[0], ListSortDirection.Ascending);
+				return;
+			}
+			Grid.AllowUserToAddRows = false;
+			DataGridViewCellEventHandler addBlankRow = delegate { if (Grid.Rows.Count == 0  ||  !"".Equals(Grid.Rows[Grid.Rows.Count - 1].Cells[0].Value)) Table.Rows.Add(BlankRow); };
+			addBlankRow(null, null);
+			Grid.CellEndEdit += addBlankRow;
+		}
+
+		// The rows of an FTP table to save: blank rows left out, sorted on the first column as the grid shows them.
+		private static System.Data.DataView SavedFtpRows(System.Data.DataTable Table)
+		{
+			string column = "[" + Table.Columns[0].ColumnName + "]";
+			return new System.Data.DataView(Table, column + " <> ''", column, System.Data.DataViewRowState.CurrentRows);
 		}
 
 		private StringCollection GetCurrentFtpSites()
@@ -494,7 +499,7 @@ namespace WMR100WxStation
 			// Passwords must be swapped back to stored form before serializing and masked again
 			// after, or the mask text itself would be written to settings as the password.
 			RestoreObfuscatedFtpPasswords(false);
-			bool ok = csvObj.TableToCSV(new System.Data.DataView(mFtpSites, "[Column 0] <> ''", "[Column 0]", System.Data.DataViewRowState.CurrentRows), true, true, columnName);
+			bool ok = csvObj.TableToCSV(SavedFtpRows(mFtpSites), true, true, columnName);
 			ObfuscateFtpPasswords();
 
 			if (ok)
@@ -512,11 +517,11 @@ namespace WMR100WxStation
 			csvObj.FirstDataRow = 0;
 			string[] columnName = new string [] {"G", "G", "G", "G"};
 
-			bool ok = csvObj.TableToCSV(mFtpItems.DefaultView, true, true, columnName);
+			bool ok = csvObj.TableToCSV(SavedFtpRows(mFtpItems), true, true, columnName);
 			StringCollection items = csvObj.CsvContents;
 
 			columnName = new string [] {"G", "G", "G"};
-			ok &= csvObj.TableToCSV(mFtpUploads.DefaultView, true, true, columnName);
+			ok &= csvObj.TableToCSV(SavedFtpRows(mFtpUploads), true, true, columnName);
 			if (ok)
 			{
 				StringCollection additionalItems = csvObj.CsvContents;

@@ -148,8 +148,9 @@ namespace WMR100WxStation
             this.zgGraph.ScrollMinY2 = 0;
             this.zgGraph.TabIndex = 0;
             this.zgGraph.TabStop = false;
-            // No zoom by dragging: its frame is drawn by gdi32, which Mono lacks (the wheel zooms).
-            this.zgGraph.ZoomButtons = MouseButtons.None;
+            // Under Mono no zoom by dragging: its frame is drawn by gdi32, which Mono lacks (the wheel zooms).
+            if (Type.GetType("Mono.Runtime") != null)
+                this.zgGraph.ZoomButtons = MouseButtons.None;
             this.zgGraph.GotFocus += new EventHandler(Control_GotFocus);
             // Under Mono a click focuses the chart only while the form holds the focus, which the
             // highlight takes away (a new border remakes the chart's window); the chart is entered.
