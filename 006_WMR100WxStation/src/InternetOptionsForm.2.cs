@@ -483,8 +483,9 @@ namespace WMR100WxStation
 		}
 
 		// The rows of an FTP table to save: blank rows left out, sorted on the first column as the grid shows them.
-		private static System.Data.DataView SavedFtpRows(System.Data.DataTable Table)
+		private System.Data.DataView SavedFtpRows(System.Data.DataTable Table)
 		{
+			BindingContext[Table].EndCurrentEdit();
 			string column = "[" + Table.Columns[0].ColumnName + "]";
 			return new System.Data.DataView(Table, column + " <> ''", column, System.Data.DataViewRowState.CurrentRows);
 		}

@@ -76,6 +76,22 @@ namespace WxLogger.Tests
 			Assert.Equal(TemperatureUnit.degC, ((WxLog)F.Get("mLog")).DisplayUnits.Temperature);
 		}
 
+		// Tools > Web Options on fresh settings: the FTP site typed into the first row, still in edit, is saved.
+		[Fact]
+		public void WebOptionsSaveTheFtpSiteBeingTyped()
+		{
+			WsdlServerSettings.Default.FtpSites = null;
+			Click("internetOptionsToolStripMenuItem_Click");
+			InternetOptionsForm options = Open<InternetOptionsForm>();
+			DataGridView sites = Ui.Get<DataGridView>(options, "dgvFtpSites");
+			sites.CurrentCell = sites[0, 0];
+			sites.CurrentCell.Value = "127.0.0.1:2121";
+			Ui.Call(options, "btnSave_Click", null, EventArgs.Empty);
+			string saved = string.Join(";", WsdlServerSettings.Default.FtpSites.Cast<string>());
+			WsdlServerSettings.Default.Reset();
+			Assert.StartsWith("127.0.0.1:2121\t", saved);
+		}
+
 		[Fact]
 		public void SavedSkinComesBack()
 		{
