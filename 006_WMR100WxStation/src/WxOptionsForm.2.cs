@@ -452,6 +452,8 @@ namespace WMR100WxStation
 			// Convert en masse to current units
 			mTempRhCalData.ChangeTemperatureUnits(usDisplay.State.Temperature);
 
+			// Mono draws no text in rows of the alternating style's larger font; there they take the rows' font.
+			if (Type.GetType("Mono.Runtime") != null) dgTempCal.AlternatingRowsDefaultCellStyle.Font = null;
 			dgTempCal.Rows.Clear();
 			string[] tc = mTempRhCalData.TemperatureOffsetStrings;
 			string[] rhc = mTempRhCalData.RhOffsetStrings;
