@@ -88,7 +88,7 @@ namespace WxLogger.Tests
 			sites.CurrentCell.Value = "127.0.0.1:2121";
 			Ui.Call(options, "btnSave_Click", null, EventArgs.Empty);
 			string saved = string.Join(";", WsdlServerSettings.Default.FtpSites.Cast<string>());
-			WsdlServerSettings.Default.Reset();
+			WsdlServerSettings.Default.FtpSites = null;
 			Assert.StartsWith("127.0.0.1:2121\t", saved);
 		}
 
