@@ -198,8 +198,14 @@ namespace DalleRo
 			info.NextLocalLunarEclipse = this.NextLocalLunarEclipse.AddUtcOffset (Offset);
 			info.NextLocalTotalLunarEclipse = this.NextLocalTotalLunarEclipse.AddUtcOffset (Offset);
 
+			info.ApogeeDistance = this.ApogeeDistance;
+			info.PerigeeDistance = this.PerigeeDistance;
+			info.ApehelionDistance = this.ApehelionDistance;
+			info.PerihelionDistance = this.PerihelionDistance;
 			info.KmPerAu = this.KmPerAu;
 			info.LunarCycleDays = this.LunarCycleDays;
+			info.LunarAge = this.LunarAge;
+			info.LunarPhase = this.LunarPhase;
 
 			return info;
 		}
@@ -535,7 +541,7 @@ namespace DalleRo
 			int indexBody = (int)Body;
 			// Fails when there is no accurate ephemeris, the enum is outside the availability
 			// table, or the body is absent. UTC = tick 0 marks the result as unusable.
-			if ((mJplBodies == null) || (indexBody < 0) || (indexBody >= mJplBodies.Length) || (!mJplBodies[indexBody]))
+			if ((mAstro == null) || (mJplBodies == null) || (indexBody < 0) || (indexBody >= mJplBodies.Length) || (!mJplBodies[indexBody]))
 			{
 				Info = new CelestialBodyInfo();
 				Info.UTC = new DateTime(0);
@@ -853,6 +859,7 @@ namespace DalleRo
 				// summary with the low-accuracy model.
 				mEphemerisErrors = string.Format("Exception updating almanac summary; rolling back to low accuracy ephemeris:\n{0}\n", e.ToString());
 				mAstro = null;
+				mValidUntil = new DateTime(0);
 			}
 		}
 
