@@ -326,8 +326,8 @@ namespace DalleRo
 			RightAscension = RAhours * 0.2617993877991494;
 			Declination = DecDeg * 0.017453292519943295;
 			Parallax = ParallaxArcSec * 4.84813681109536e-06;
-			dRAdt = (RAmotionSecPerYear / 3600.0) * 0.2617993877991494;
-			dDecDt = DecMotionArcSecPerYear * 4.84813681109536e-06;
+			dRAdt = (RAmotionSecPerYear / 3600.0) * 0.2617993877991494 / 365.25; // [radians/day]
+			dDecDt = DecMotionArcSecPerYear * 4.84813681109536e-06 / 365.25; // [radians/day]
 			drdt = RadialMotinKmPerSec * 86400.0 * mConst.AuPerKm; // [AU/day]
 		}
 	}
