@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections;
+using System.Globalization;
 
 namespace DalleRo
 {
@@ -134,7 +135,7 @@ namespace DalleRo
 			if (s.IndexOf(".") < 0)
 				return Double.NaN;
 			double t;
-			if (!Double.TryParse(s, out t))
+			if (!Double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out t))
 				t = 0;
 			return t;
 		}
