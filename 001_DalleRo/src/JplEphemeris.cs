@@ -386,8 +386,8 @@ namespace DalleRo
                                             }
                                             scrubbed = NextNonBlankLine(ref sr, 3);
                                             doubles = ParseLongDoubles(scrubbed);
-                                            Array.Copy(doubles, 0, Constants, ii, doubles.Length);
-                                            ii += doubles.Length;
+                                            Array.Copy(doubles, 0, Constants, ii, jj);
+                                            ii += jj;
                                         }
                                         while (ii < ConstantCount);
                                         mConstants = new Hashtable(ConstantCount);
@@ -578,8 +578,8 @@ namespace DalleRo
                                             }
                                             scrubbed = NextNonBlankLine(ref sr, 3);
                                             doubles = ParseLongDoubles(scrubbed);
-                                            Array.Copy(doubles, 0, Constants, BlockIndex, doubles.Length);
-                                            BlockIndex += doubles.Length;
+                                            Array.Copy(doubles, 0, Constants, BlockIndex, jj);
+                                            BlockIndex += jj;
                                         }
                                         while (BlockIndex < ConstantCount);
                                         // Now block index information
