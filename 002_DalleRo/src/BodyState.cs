@@ -27,7 +27,7 @@ namespace DalleRo
             // Cloning the arrays keeps the copy from sharing storage with body's matrices.
             Position = new Matrix((double[,])body.Position.toArray.Clone());
             Velocity = new Matrix((double[,])body.Velocity.toArray.Clone());
-            PolarNotCartesian = false;
+            PolarNotCartesian = body.PolarNotCartesian;
         }
 
         /// <summary>
@@ -113,8 +113,8 @@ namespace DalleRo
             // In polar form only row 2 of each vector is scaled. The other rows keep their values.
             if (B.PolarNotCartesian)
             {
-                ans.Position = B.Position;
-                ans.Velocity = B.Velocity;
+                ans.Position = new Matrix((double[,])B.Position.toArray.Clone());
+                ans.Velocity = new Matrix((double[,])B.Velocity.toArray.Clone());
                 ans.Position[2,0] *= A;
                 ans.Velocity[2,0] *= A;
             }
