@@ -190,11 +190,12 @@ namespace WMR100WxStation
 
                 // Process the last nibble...
                 byte CurrentByte = (byte)(Message[MsgLen - 1] << 4);
-                // The last nibble goes in as the high half of a byte. A further zero byte is then
-                // shifted through, which gives the same augmentation that cooking gives the even
-                // path.
+                // The last nibble goes in as the high half of a byte. A further zero byte and four
+                // zero bits are then shifted through, which gives the same augmentation that cooking
+                // gives the even path.
                 CrcUshort = (ushort)((CrcUshort << 8) ^ CurrentByte ^ mTable[(CrcUshort >> 8) & 0xFF]);
                 CrcUshort = (ushort)((CrcUshort << 8) ^ mTable[(CrcUshort >> 8) & 0xFF]);
+                CrcUshort = (ushort)((CrcUshort << 4) ^ mTable[(CrcUshort >> 12) & 0x0F]);
 
                 CrcUshort &= 0xFFFF; // truncate
             }
@@ -229,39 +230,58 @@ namespace WMR100WxStation
         public ushort NibbleFindInitialValue(byte[] Message, int Length, int CrcIndex)
         {
             int x;
+            ushort SavedInitialValue = mInitialValue;
+            ushort SavedCookedInitialValue = mCookedInitialValue;
             // If nothing matches, x ends at 0x10000 and the cast returns 0.
             for (x = 0; x <= 0xFFFF; x++)
             {
+                SetInitialValue(x);
                 byte[] NewCrc = NibbleChecksum(Message, Length);
                 if ((NewCrc[0] == Message[CrcIndex]) && (NewCrc[1] == Message[CrcIndex + 1]))
                 {
                     break;
                 }
             }
+            mInitialValue = SavedInitialValue;
+            mCookedInitialValue = SavedCookedInitialValue;
 
             return (ushort)x;
 
         } // NibbleFindStartValue()
 
         /// <summary>
-        /// Checksum does not depend on x, so on a match this returns 0, and otherwise the loop runs
-        /// out and the cast also gives 0.
+        /// Tries each initial value x until Checksum matches CorrectCrc; if nothing matches the loop
+        /// runs out and the cast gives 0.
         /// </summary>
         public ushort FindInitialValue(byte[] Message, ushort CorrectCrc)
         {
             int x;
+            ushort SavedInitialValue = mInitialValue;
+            ushort SavedCookedInitialValue = mCookedInitialValue;
             for (x = 0; x <= 0xFFFF; x++)
             {
+                SetInitialValue(x);
                 ushort NewCrc = Checksum(Message);
                 if (NewCrc == CorrectCrc)
                 {
                     break;
                 }
             }
+            mInitialValue = SavedInitialValue;
+            mCookedInitialValue = SavedCookedInitialValue;
 
             return (ushort)x;
 
         } // FindInitialValue()
+
+        private void SetInitialValue(int InitialValue)
+        {
+            mInitialValue = (ushort)InitialValue;
+            int rem = mInitialValue;
+            rem = (rem << 8) ^ mTable[(rem >> 8) & 0xFF];
+            rem = (rem << 8) ^ mTable[(rem >> 8) & 0xFF];
+            mCookedInitialValue = (ushort)(rem & 0xFFFF);
+        }
 
         /// <summary>
         /// Calculates the partial CRC of a message using its last partial-CRC as a starting point
