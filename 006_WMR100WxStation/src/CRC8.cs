@@ -157,12 +157,16 @@ namespace WMR100WxStation
         public byte NibbleFindInitialValue(byte[] Message, int Length, int CrcIndex)
         {
             byte x;
-            // x is a byte, so x <= 255 always holds, and when no candidate matches the increment
-            // wraps and the loop never ends. The same applies to FindInitialValue.
-            for (x = 0; x <= 255; x++)
+            // x is a byte, so x <= 255 always holds; the loop instead stops after trying 255.
+            // The same applies to FindInitialValue.
+            for (x = 0; ; x++)
             {
                 byte[] NewCrc = NibbleChecksum(Message, Length, x);
                 if ((NewCrc[0] == Message[CrcIndex]) && (NewCrc[1] == Message[CrcIndex + 1]))
+                {
+                    break;
+                }
+                if (x == 255)
                 {
                     break;
                 }
@@ -175,10 +179,14 @@ namespace WMR100WxStation
         public byte FindInitialValue(byte[] Message, byte CorrectCrc)
         {
             byte x;
-            for (x = 0; x <= 255; x++)
+            for (x = 0; ; x++)
             {
                 byte NewCrc = Checksum(Message, x);
                 if (NewCrc == CorrectCrc)
+                {
+                    break;
+                }
+                if (x == 255)
                 {
                     break;
                 }
