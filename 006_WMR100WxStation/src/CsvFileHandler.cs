@@ -317,6 +317,7 @@ namespace WMR100WxStation
                         // top of the file, including the header line. With a header at row 0,
                         // FirstDataRow would normally be 1.
                         fs.BaseStream.Seek(0, SeekOrigin.Begin);
+                        fs.DiscardBufferedData();
                     }
                     else
                     {
@@ -496,7 +497,7 @@ namespace WMR100WxStation
 
                 string TmpStrLine = null;
 
-                TmpStrLine = CleanString(mContents[0]);
+                TmpStrLine = (mFileInf != null ? mContents[0] : CleanString(mContents[0]));
 
                 // If there is no header, the first row gives only the column count, and every
                 // column gets a default name.
@@ -515,7 +516,7 @@ namespace WMR100WxStation
 
                 for (int row = frow; row < mContents.Count; row++)
                 {
-                    TmpStrLine = CleanString(mContents[row]);
+                    TmpStrLine = (mFileInf != null ? mContents[row] : CleanString(mContents[row]));
 
                     ColData = TmpStrLine.Split(DelimiterString, StringSplitOptions.None);
 
