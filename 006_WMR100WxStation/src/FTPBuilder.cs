@@ -509,10 +509,11 @@ namespace WMR100WxStation
             else
             {
                 isUp = MoonEl > 0;
-                // In low-accuracy mode, day or night comes from comparing the display-zone clock
-                // with the almanac's next sunset, which is still in UTC at this point because the
-                // time-zone shift comes later.
-                isDay = When > ad.NextSunset;
+                // In low-accuracy mode, the almanac's sunrise and sunset are those of the current
+                // UTC date, still in UTC here because the time-zone shift comes later. It is day
+                // between them; where daylight spans UTC midnight the sunset comes first.
+                isDay = (ad.NextSunrise < ad.NextSunset) ? (Now > ad.NextSunrise && Now < ad.NextSunset)
+                    : (Now > ad.NextSunrise || Now < ad.NextSunset);
             }
             TimeSpan DayLength;
             //
@@ -532,6 +533,8 @@ namespace WMR100WxStation
             //  DayLength
             //
             DayLength = ad.NextSunset - ad.NextSunrise;
+            if (DayLength.Ticks < 0)
+                DayLength += TimeSpan.FromDays(1);
             string DayLengthString = DayLength.Hours.ToString("00") + ":" + DayLength.Minutes.ToString("00");
             //
             //  Get day and month names

@@ -163,7 +163,8 @@ namespace WxLogger.Tests
 			}
 		}
 
-		// Builds the pages of Items in Dir and sends them to Site with FtpUploader.
+		// Builds the pages of Items in Dir and sends them to Site with FtpUploader, for Honolulu, whose daylight spans
+		// UTC midnight all the year.
 		WxUgndEventArgs Ftp(string Dir, FtpSiteInfo Site, StringCollection Items)
 		{
 			Almanac almanac = new Almanac(Path.Combine(Dir, "none.bin"), 28.5, -98.6, 100);
@@ -174,6 +175,8 @@ namespace WxLogger.Tests
 			info.CwopId = "cw0001";
 			info.WxUgndId = "ktx1";
 			info.Location = "Here";
+			info.Latitude = 21.3;
+			info.Longitude = -157.9;
 			info.DataUnits = WxUnits.English;
 			info.DisplayUnits = WxUnits.Default;
 			FTPUploadData data = new FTPUploadData();
@@ -193,7 +196,7 @@ namespace WxLogger.Tests
 		public void FtpUploaderSendsFilledPageAndAwekasFileAndReportsBadLogin()
 		{
 			string dir = TempDir(), served = TempDir();
-			File.WriteAllText(Path.Combine(dir, "page.tpl"), "<p>[WuId] [cwopid]</p>");
+			File.WriteAllText(Path.Combine(dir, "page.tpl"), "<p>[WuId] [cwopid] [HoursDaylight]</p>");
 			int port;
 			using (Process server = Server(out port, "standin.py", "ftp " + served + " wx pw"))
 			{
@@ -205,7 +208,7 @@ namespace WxLogger.Tests
 					items.Add("@awekas@\t1\t" + site.Url + "\t");
 					WxUgndEventArgs r = Ftp(dir, site, items);
 					Assert.True(r.Okay, r.ErrorDetails);
-					Assert.Equal("<p>KTX1 CW0001</p>", File.ReadAllText(Path.Combine(served, "page.htm")).Trim());
+					Assert.Matches("^<p>KTX1 CW0001 1[0-3]:[0-5][0-9]</p>$", File.ReadAllText(Path.Combine(served, "page.htm")).Trim());
 					Assert.StartsWith("AWEKAS_Template_start<br>", File.ReadAllText(Path.Combine(served, "awekas_wl.htm")));
 					site.Password = "bad";
 					r = Ftp(dir, site, items);
