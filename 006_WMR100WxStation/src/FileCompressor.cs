@@ -191,6 +191,7 @@ namespace WMR100WxStation
             mDeleteFile = DeleteAfterDecompress;
             //execute same as file compression, waiting to complete
             Cleanup();
+            mFilePaths = new string[] { filePath };
             bool successful = true;
             ThreadStart job = new ThreadStart(CompressWorker);
             mWorker = new Thread(job);
@@ -205,6 +206,8 @@ namespace WMR100WxStation
                     mWorker.Abort();
                     mWorker.Join();
                 }
+                else
+                    successful = mOperationSuccessful;
                 mWorker = null;
             }
             else
@@ -308,8 +311,9 @@ namespace WMR100WxStation
                     }
                 }
 
-                // Deletion needs both the add and the test to exit with 0. Without mDeleteFile,
-                // mOperationSuccessful stays false.
+                // Deletion needs both the add and the test to exit with 0. mOperationSuccessful
+                // records the 7z result.
+                mOperationSuccessful = success;
                 if ((success) && (mDeleteFile))
                 {
                     foreach (string filePath in mFilePaths)
