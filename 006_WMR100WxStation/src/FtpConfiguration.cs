@@ -123,8 +123,8 @@ namespace WMR100WxStation
 			// Fix the wunderground item...
 			if (oWuSite.UserId != null) {
 				// The webcam site is added only when an item named a user id, and after the
-				// configured sites, so a configured site with the same URL makes Add throw here.
-				this.mSiteInfo.Add(oWuSite.Url, oWuSite);
+				// configured sites, so it replaces a configured site with the same URL.
+				this.mSiteInfo[oWuSite.Url] = oWuSite;
 			}
 
 			// Success determination.
