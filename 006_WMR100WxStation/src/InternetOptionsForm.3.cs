@@ -626,7 +626,7 @@ namespace WMR100WxStation
 			// file paths and are ignored.
 			int buttonColumnIndex = dgv.Columns.Count < 4 ? 1 : 2;
 			int dataColumnIndex = e.ColumnIndex;
-			if (dataColumnIndex >= buttonColumnIndex)
+			if (dataColumnIndex < 0 || e.RowIndex < 0 || dataColumnIndex >= buttonColumnIndex)
 				return;
 			string title;
 			// Only the four-column grid has a column before buttonColumnIndex - 1, so column 0
@@ -737,7 +737,7 @@ namespace WMR100WxStation
 					// menu.
 					if (mFtpSites.Rows[row].RowState != DataRowState.Deleted)
 					{
-						string name = (string)mFtpSites.Rows[row].ItemArray[0];
+						string name = mFtpSites.Rows[row].ItemArray[0] as string;
 						if (name != null && name.Length > 0)
 						{
 							menu.Items.Add(name);
