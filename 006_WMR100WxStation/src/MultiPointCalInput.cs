@@ -190,6 +190,7 @@ namespace WMR100WxStation
 			if (tempCount > mNumSensors) tempCount = mNumSensors;
 			int rhCount = RHOffsets.Count;
 			if (rhCount > RHRefValues.Count) rhCount = RHRefValues.Count;
+			if (rhCount > mNumSensors) rhCount = mNumSensors;
 
 			// Set temperature corrections
 			int i;
@@ -200,7 +201,7 @@ namespace WMR100WxStation
 				{
 					// A single point at 25 with the simple offset, e.g. offset 0.5 gives
 					// "25,0.500".
-					string newEntry = string.Format("25,{0:F3}", offset);
+					string newEntry = string.Format(CultureInfo.InvariantCulture, "25,{0:F3}", offset);
 					WsdlServerSettings.Default.MultiPointTempCal[i] = newEntry;
 				}
 			}
@@ -215,7 +216,7 @@ namespace WMR100WxStation
 					// Four value/correction pairs: (0, offset), (80-offset, offset),
 					// (maxValue-offset, offset+2), (100, 0). For offset 3 and maxValue 97:
 					// "0,3.000,77.000,3.000,94.000,5.000,100,0".
-					newEntry = string.Format(newEntry, offset, 80-offset, maxValue-offset, offset+2);
+					newEntry = string.Format(CultureInfo.InvariantCulture, newEntry, offset, 80-offset, maxValue-offset, offset+2);
 					WsdlServerSettings.Default.MultiPointRhCal[i] = newEntry;
 				}
 			}
@@ -600,11 +601,19 @@ namespace WMR100WxStation
 		/// <param name="FilePath">Path of the file</param>
 		public void LoadTableFromFile(string FilePath)
 		{
+			DataTable oldTable = mTable;
+			CsvFileHandler oldHandler = mCsvHandler;
 			mCsvHandler = new CsvFileHandler(FilePath);
 			// Imported files are split on the current culture's list separator, unlike the
 			// settings strings.
 			mCsvHandler.Delimiter = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 			LoadTable();
+			if (mTable == null)
+			{
+				mTable = oldTable;
+				mCsvHandler = oldHandler;
+				throw new FormatException("The file does not contain a valid calibration table.");
+			}
 		}
 
 		/// <summary>
@@ -774,9 +783,13 @@ namespace WMR100WxStation
 			}
 
 			// Remove the selected rows
-			foreach (DictionaryEntry de in rowSet)
+			// Highest index first so earlier removals do not shift the rows still to go
+			ArrayList rowList = new ArrayList(rowSet.Keys);
+			rowList.Sort();
+			rowList.Reverse();
+			foreach (object key in rowList)
 			{
-				int rowNumber = (int)de.Key;
+				int rowNumber = (int)key;
 
 				// If the user clicked on a cell then clicked on the delete button,
 				//  there would be only one row selected, and it would be an empty
@@ -1000,7 +1013,7 @@ namespace WMR100WxStation
 				MessageBoxButtons.OK, ok ? MessageBoxIcon.Asterisk : MessageBoxIcon.Error);
 
 			// Let us to be edited
-			mDirty = true;
+			if (ok) mDirty = true;
 		}
 
 		private void btnExport_Click(object sender, EventArgs e)
