@@ -57,6 +57,11 @@ namespace WMR100WxStation
             s.SendTo(sendBuffer, this.mServerEndPoint);
             EndPoint ep = mServerEndPoint;
             byte[] mNetValue = new byte[4];
+            if (!s.Poll((int)(mOneSecond / 10), SelectMode.SelectRead))
+            {
+                s.Close();
+                return false;
+            }
             int len = s.ReceiveFrom(mNetValue, ref ep);
             if (len != 4)
             {
@@ -100,7 +105,7 @@ namespace WMR100WxStation
                 return false;
             }
             // Positive when the PC clock is ahead of the server.
-            this.mTimeError = DateTime.Now - netNow;
+            this.mTimeError = DateTime.UtcNow - netNow;
             this.mLastGoodCheck = DateTime.Now;
             this.mTimeErrorValid = true;
             return this.mTimeErrorValid;
