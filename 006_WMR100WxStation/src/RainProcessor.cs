@@ -226,10 +226,9 @@ namespace WMR100WxStation
             while (When >= mWaterYearStart)
             {
                 mResetTime = When;
-                // Later starts use hour 0 and display-unit time, not the daily reset hour and
-                // settings zone used for the first one.
-                mLclWaterYearStart = new DateTime(mLclWaterYearStart.Year + 1, mAnnualResetMonth, mAnnualResetDay, 0, 0, 0);
-                this.mWaterYearStart = WxDateUnit.Convert(mLclWaterYearStart, mDisplayUnits.UseLocalTime, mDisplayUnits.UtcOffset,
+                // Later starts use the same daily reset hour and settings zone as the first one.
+                mLclWaterYearStart = new DateTime(mLclWaterYearStart.Year + 1, mAnnualResetMonth, mAnnualResetDay, mDailyResetHour, 0, 0);
+                this.mWaterYearStart = WxDateUnit.Convert(mLclWaterYearStart, mResetHourIsLocalTime, mResetHourUtcOffset,
                     this.mDataUnits.UseLocalTime, this.mDataUnits.UtcOffset);
             }
 
