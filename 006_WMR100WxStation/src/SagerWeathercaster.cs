@@ -31,7 +31,7 @@ namespace WMR100WxStation
             
             double temp = (degrees+22.5) % 360.0;
 
-            int i = (int)Math.Floor(temp/8.0);
+            int i = (int)Math.Floor(temp/45.0);
 
             return (SagerWindDirection)i;
         }
