@@ -176,7 +176,7 @@ namespace WMR100WxStation
             // The result is indexed by channel. Slot 0 is a placeholder, and channels with no
             // sensor get "". If two sensors share a channel, the later one in RF table order wins.
             s2.Add("");
-            for (byte c = 1; c <= maxChannel; c++)
+            for (int c = 1; c <= maxChannel; c++)
             {
                 string s = "";
                 for (int i = 0; i < channelList.Count; i++)
@@ -360,16 +360,16 @@ namespace WMR100WxStation
                     SensorChannelInfo info;
                     info.SerialNumber = serialNum;
                     info.Model = ReplaceCsvDelims(tokens[1]);
-                    // first, try a local conversion, then invariant
+                    // first, try an invariant conversion, then local
                     bool b = DateTime.TryParse(tokens[2],
-                        out info.BatteryChange);
-                    // The user's culture is tried first. The invariant culture is the fallback
-                    // because Save writes dates in invariant form.
+                        CultureInfo.InvariantCulture,
+                        DateTimeStyles.None, out info.BatteryChange);
+                    // The invariant culture is tried first because Save writes dates in invariant
+                    // form. The user's culture is the fallback.
                     if (!b)
                     {
                         b = DateTime.TryParse(tokens[2],
-                            CultureInfo.InvariantCulture,
-                            DateTimeStyles.None, out info.BatteryChange);
+                            out info.BatteryChange);
                     }
                     if (!b)
                     {
