@@ -160,9 +160,9 @@ namespace WMR100WxStation
                     info.RfId = Int32.Parse(tokens[0], NumberStyles.HexNumber);
                     // An unknown type letter stops the load with Success false. Rows loaded
                     // earlier stay in the table.
-                    Success = ParseSensorTypes(tokens[1].Split(mSubDelims), ref info);
-                    if (!Success)
+                    if (!ParseSensorTypes(tokens[1].Split(mSubDelims), ref info))
                     {
+                        Success = false;
                         Msg += "Invalid sensor type(s) found\n";
                         Msg += line + "\n";
                         break;
