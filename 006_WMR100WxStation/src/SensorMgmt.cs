@@ -375,7 +375,10 @@ namespace WMR100WxStation
                     // the saved settings.
                     invalidValues = true;
                     mSensorHndlr.CsvContents = WsdlServerSettings.Default.SensorChannelTable;
-                    mSensorTable = mSensorHndlr.CSVToTable(sensorTypes, out invalidValues);
+                    bool reloadInvalid;
+                    mSensorTable = mSensorHndlr.CSVToTable(sensorTypes, out reloadInvalid);
+                    if (mSensorTable.Columns.Count != sensorTypes.Length)
+                        return false;
                     }
 
             // Force header center aligned to make the documentation appear straight.
