@@ -301,9 +301,9 @@ public void calcLunarEphemeris(double T, out double lunarDec, out double lunarRA
 	double Xeq = 0.9174820620691818 * y - 0.3977771559319137 * z;
 	double Yeq = 0.3977771559319137 * y + 0.9174820620691818 * z;   
 	double v = Math.Sqrt(1 - Yeq * Yeq);  
-	// This half-angle form keeps RA in -90..90 degrees and needs the 0..360 wrap below.
+	// This half-angle form, doubled, gives RA in -180..180 degrees and needs the 0..360 wrap below.
 	lunarDec = (180 / Math.PI) * Math.Atan(Yeq / v);
-	lunarRA  = (180 / Math.PI) * Math.Atan(Xeq / (x + v));
+	lunarRA  = (360 / Math.PI) * Math.Atan(Xeq / (x + v));
 	if (lunarRA < 0) lunarRA += 360.0;
 }
 
