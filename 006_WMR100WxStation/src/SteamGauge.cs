@@ -388,7 +388,7 @@ namespace WMR100WxStation
             mState.ActivePointerGroup = -1;
             PointerGroup = PtrGrp;
 
-            mState.ActiveTickGroup[0] = -1;
+            mState.ActiveTickGroup[AxGrp] = -1;
             TickGroup = TckGrp;
 
             Refresh();
@@ -924,6 +924,7 @@ namespace WMR100WxStation
                     mState.ActiveTickGroup[mState.ActiveAxisGroup] = value;
                     CheckTickMenu();
                     // force tick formatting information to update
+                    mScaled = false;
                     PrepareCachedImages();
                 }
             }
