@@ -232,6 +232,8 @@ namespace WMR100WxStation {
             // Only Hours and Minutes are shown, so any whole days in the span are dropped from the
             // text.
             TimeSpan ts = data.NextSunset - data.NextSunrise;
+            if (ts.Ticks < 0)
+                ts = ts.Add(TimeSpan.FromDays(1));
             mRowData[3, 0] = String.Format("{0} {1}, {2} {3}", ts.Hours, mHours, ts.Minutes, mMinutes);
             mRowData[5, 0] = data.LunarPhase.ToString();
             // Seconds are folded into the minutes before rounding, e.g. 12 min 45 s is shown as
