@@ -436,12 +436,12 @@ namespace WMR100WxStation
                             // can't do both.
                             if ((0 != dw) && (Math.Abs(dw) < Math.Abs(dh)))
                             {
-                                test.Width += dw;
+                                test.Width = Size.Width + dw;
                                 test.Height = (int) Math.Round(test.Width/ni);
                             }
                             else
                             {
-                                test.Height += dh;
+                                test.Height = Size.Height + dh;
                                 test.Width = (int) Math.Round(test.Height*ni);
                             }
                             MouseAdjusted = true;
