@@ -29,10 +29,9 @@ namespace WMR100WxStationUserControls {
             this.InitializeComponent();
             this.Value = 0.0;
             this.Format = AngleFormat.DDdddd;
-            //  Create a string of numeric characters expected in the user's expected culture.
-            NumberFormatInfo nfi = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
+            //  Create a string of the numeric characters that parsing accepts.
             mValidNumericChars = "";
-            string[] s = nfi.NativeDigits;
+            string[] s = NumberFormatInfo.InvariantInfo.NativeDigits;
             foreach (string digit in s) { mValidNumericChars += digit; }
         }
         private string PositiveLabel { get { return rbPositive.Text; } set { rbPositive.Text = value; } }
@@ -231,6 +230,9 @@ namespace WMR100WxStationUserControls {
             if (this.mGuiUpdating) return;
             double num;
             if (this.ParseAngle(this.tbAngle.Text, this.mFormat, out num)) {
+                if (this.rbNegative.Checked && num > 0.0) {
+                    num = -num;
+                }
                 this.mGuiUpdating = true;
                 double d = Math.Abs(num);
                 this.tbAngle.Text = this.AngleToString(d, this.mFormat);
