@@ -88,7 +88,7 @@ namespace WMR100WxStationUserControls
             // Scales the secondary precision to the multiplier's order of magnitude: main 1 place,
             // multiplier 0.1 gives Floor(-1) = -1, so 2 places; multiplier 2.54 gives Floor(0.40)
             // = 0, so 1 place. The multiplier must be positive for Log10 to give a finite value.
-            nudSecondaryUnit.DecimalPlaces = (nudMainUnit.DecimalPlaces - (int)Math.Floor(Math.Log10((double)mUnitMultiplier)));
+            nudSecondaryUnit.DecimalPlaces = Math.Max(0, nudMainUnit.DecimalPlaces - (int)Math.Floor(Math.Log10((double)mUnitMultiplier)));
         }
 
         public decimal SecondaryUnitMultiplier
@@ -98,8 +98,11 @@ namespace WMR100WxStationUserControls
             {
                 mUnitMultiplier = value;
                 // Reassigning the limits recomputes the secondary limits with the new multiplier.
+                mUpdating = true;
                 Minimum = nudMainUnit.Minimum;
                 Maximum = nudMainUnit.Maximum;
+                nudSecondaryUnit.Value = ConvertMainToSecondary(nudMainUnit.Value);
+                mUpdating = false;
                 UpdateDecimalPlaces();
             }
         }
@@ -110,8 +113,11 @@ namespace WMR100WxStationUserControls
             set
             {
                 mUnitOffset = value;
+                mUpdating = true;
                 Minimum = nudMainUnit.Minimum;
                 Maximum = nudMainUnit.Maximum;
+                nudSecondaryUnit.Value = ConvertMainToSecondary(nudMainUnit.Value);
+                mUpdating = false;
             }
         }
 
