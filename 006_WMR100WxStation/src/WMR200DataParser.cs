@@ -318,9 +318,9 @@ namespace WMR100WxStation
                 while (log.GustDirection > 360d)
                     log.GustDirection -= 360d;
 
-                // The average direction is the gust direction plus the offset a second time, so it
-                // differs from the gust direction by the offset.
-                log.AverageDirection = log.GustDirection + mWindDirectionOffset;
+                // The average direction is taken from the gust direction, which already includes
+                // the offset.
+                log.AverageDirection = log.GustDirection;
                 while (log.AverageDirection <= 0d)
                     log.AverageDirection += 360d;
                 while (log.AverageDirection > 360d)
@@ -534,13 +534,13 @@ namespace WMR100WxStation
 
                 string DirectionString = windDirToStr(FullDirectionCode);
 
-                // Gust is byte 11 as the high 8 bits and the top nibble of byte 10 as the low 4;
-                // average is the low nibble of byte 10 as the high bits and byte 9 as the low
+                // Average is byte 11 as the high 8 bits and the top nibble of byte 10 as the low 4;
+                // gust is the low nibble of byte 10 as the high bits and byte 9 as the low
                 // byte, both in 0.1 m/s.
-                float GustSpeed = 0.1f * ((usbRecord[11] << 4) + (usbRecord[10] >> 4));
-                float AverageSpeed = 0.1f * (((usbRecord[10] & 0xF) << 8) + usbRecord[9]);
+                float GustSpeed = 0.1f * (((usbRecord[10] & 0xF) << 8) + usbRecord[9]);
+                float AverageSpeed = 0.1f * ((usbRecord[11] << 4) + (usbRecord[10] >> 4));
 
-                WxData.UpdateWind(AnemometerTransmitterOk, AverageSpeed, GustSpeed, Direction);
+                WxData.UpdateWind(AnemometerTransmitterOk, GustSpeed, AverageSpeed, Direction);
                 WxData.UpdateStation(true, true, true, RecordTimeUtc);
 
                 LogMsg += string.Format(CultureInfo.InvariantCulture,

@@ -80,5 +80,27 @@ namespace WxLogger.Tests
 			Assert.Equal(new DateTime(2024, 6, 15, 14, 30, 0).ToUniversalTime(), m.RawData.StationClock);
 			Assert.True(m.StationValid);
 		}
+
+		// a history record with a wind vane offset: the average direction is the gust direction, offset once
+		[Fact]
+		public void Wmr200HistoryRecordTakesTheWindOffsetOnce()
+		{
+			WMR100DataManager m = Manager();
+			WsdlServerSettings.Default.WindDirectionOffset = 45;
+			WMR200DataParser p = new WMR200DataParser();
+			WsdlServerSettings.Default.WindDirectionOffset = 0;
+			int[] b = new int[47];
+			b[0] = 0xD2; b[1] = 49; b[2] = 30; b[3] = 14; b[4] = 15; b[5] = 6; b[6] = 24;
+			b[20] = 4;		// E
+			b[32] = 1;		// one channel beside the indoor one
+			b[40] = 1;
+			WmrDataBlockType t;
+			int sensor;
+			string msg;
+			Assert.True(p.ParseRecord(Frame(b), out t, out sensor, ref m, out msg), msg);
+			WxStationRecord r = (WxStationRecord)p.History[0];
+			Assert.Equal(135, r.GustDirection, 0.001);
+			Assert.Equal(135, r.AverageDirection, 0.001);
+		}
 	}
 }
