@@ -120,9 +120,9 @@ namespace WMR100WxStation
         // gust period
         //
         currentGust = x[i];
-        // The loop stops before reaching begin, so at most 11 samples enter the maximum and
-        // x[begin] itself is left out.
-        for (j = i - 1; j > begin; j--)
+        // The loop walks down to begin, so at most 12 samples enter the maximum and
+        // x[begin] itself is included.
+        for (j = i - 1; j >= begin; j--)
         {
           currentGust = Math.Max(currentGust, x[j]);
         }
@@ -133,7 +133,7 @@ namespace WMR100WxStation
 
       // Copy the filtered results in gust so that in a (slower) second filter we
       // can simulate an asymmetric attack/decay behavior
-      Array.Copy(result, x, count);
+      x = (double[])result.Clone();
 
       double gustFilter = x[0];
       result[0] = x[0];
