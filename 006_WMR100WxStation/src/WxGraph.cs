@@ -597,7 +597,7 @@ namespace WMR100WxStation
         public int[] TempSensorList
         {
             // Copies in both directions, so the caller cannot change the list behind the graph.
-            get { return (int[])this.mSensorGraphList.Clone(); }
+            get { return (this.mSensorGraphList == null) ? null : (int[])this.mSensorGraphList.Clone(); }
             set
             {
                 // null is stored as is and, unlike other values, requests no refresh. The
@@ -2313,7 +2313,7 @@ namespace WMR100WxStation
             // Move into Fahrenheit and mb to make the hedonometer happy.
             // Sure wish WSDL would do frost point for us...
 
-            if (this.mDrawFpNotDp)
+            if (!this.mDrawFpNotDp)
             {
                 return;
             }
@@ -2340,6 +2340,7 @@ namespace WMR100WxStation
             }
 
             fDp = Moisture.DewPoint(t, rec.Temperatures[sensor].RH, true, mbar);
+            rec.Temperatures[sensor].DewPoint = WxTemperatureUnit.Convert(fDp, TemperatureUnit.degF, units);
         }
 
         /// <summary>
