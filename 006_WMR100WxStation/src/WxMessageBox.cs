@@ -17,9 +17,8 @@ namespace WMR100WxStation
 		{
 			// CurrentCulture, not CurrentUICulture, decides direction.
 			TextInfo textInfo = CultureInfo.CurrentCulture.TextInfo;
-			// DefaultDesktopOnly is always set, so the box shows on the active desktop even for
-			// left-to-right cultures; only the RTL flags depend on culture.
-			MessageBoxOptions options = MessageBoxOptions.DefaultDesktopOnly;
+			// No options are set for left-to-right cultures; only the RTL flags depend on culture.
+			MessageBoxOptions options = 0;
 			if (textInfo.IsRightToLeft)
 			{
 				// Both flags are needed: RightAlign only aligns text, RtlReading sets reading
