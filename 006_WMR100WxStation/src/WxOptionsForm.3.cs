@@ -197,11 +197,11 @@ public partial class WxOptionsForm : Form
         // The server settings are re-serialised after SaveSettings, so the snapshot reflects the
         // values just stored.
         string newServerOptionsXml = WsdlXml.SerializeSettingsObject(WsdlServerSettings.Default);
-        // sconfigChanged is true when the two XML texts compare equal, ignoring case. The listener
+        // sconfigChanged is true when the two XML texts differ, ignoring case. The listener
         // receives this value in the sconfigChanged position.
         bool sconfigChanged = String.Compare(mServerOptionsXml, 
                                              newServerOptionsXml, 
-                                             StringComparison.InvariantCultureIgnoreCase) == 0;
+                                             StringComparison.InvariantCultureIgnoreCase) != 0;
         NewOptionsEventArgs newArgs = new NewOptionsEventArgs(displayUnitsChanged,
                                                               logUnitsChanged,
                                                               dirChanged,
@@ -286,7 +286,7 @@ public partial class WxOptionsForm : Form
     /// </summary>
     private string GetCurrentLine(string s, int pos, out int start, out int end)
     {
-        start = pos;
+        start = (pos >= s.Length && pos > 0) ? s.Length - 1 : pos;
         while (start > 0 && s[start] != '\n') start--;
         // Steps past the newline that was found, so start points at the first character of the
         // line.
@@ -735,6 +735,8 @@ public partial class WxOptionsForm : Form
         if ((int)nudUploadRhSensor.Value >= mNumSensors) nudUploadRhSensor.Value = mNumSensors - 1;
         nudUploadRhSensor.Maximum = mNumSensors - 1;
         mGuiUpdating = false;
+        mUploadTempSensor = (int)nudUploadTempSensor.Value;
+        mUploadRhSensor = (int)nudUploadRhSensor.Value;
         ValidateSensorNames();
         InitSensorNameTable();
     }
