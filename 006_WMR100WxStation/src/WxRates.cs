@@ -49,7 +49,7 @@ namespace WMR100WxStation
             double[] baro = new double[nLogRecords];
             double[] rain = new double[nLogRecords];
             // Only seeds the carry-forward below; a first record with no reading for this sensor
-            // keeps whatever the previous sensor left in slot 0.
+            // sets slot 0 to NaN for each sensor, so the fit skips it.
             temp[0] = td[0] = 0;
 
             // Calculate the trends for each station
@@ -75,6 +75,10 @@ namespace WMR100WxStation
                     {
                         temp[i] = temp[i - 1];
                         td[i] = td[i - 1];
+                    }
+                    else
+                    {
+                        temp[i] = td[i] = double.NaN;
                     }
                     // Barometer and rain belong to the whole station, so they are filled and
                     // fitted only on the first pass.
