@@ -1408,10 +1408,10 @@ namespace WMR100WxStation {
                 }
             }
             if(mFtpGraphics == null) return;
-            // Loops over the local row and column counts, so this relies on the FTP grid being at
-            // least as large as the local grid.
-            for(int i = 0;i < mGraphRows;i++) {
-                for(int j = 0;j < mGraphCols;j++) {
+            // Loops over the FTP grid's own row and column counts, which may differ from the
+            // local grid.
+            for(int i = 0;i < mFtpGraphics.GetLength(0);i++) {
+                for(int j = 0;j < mFtpGraphics.GetLength(1);j++) {
                     mFtpGraphics[i,j].Graph.SetUnits(mWxDataUnits,mWxDisplayUnits);
                     mFtpGraphics[i,j].Graph.DrawFrostPointNotDewPoint = mDisplayFrostPoint;
                 }
