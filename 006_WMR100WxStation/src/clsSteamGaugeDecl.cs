@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Serialization;
 using System.IO;
 
@@ -106,8 +107,10 @@ namespace WMR100WxStation
 			// Flush so the writer's buffered text reaches the stream before rewinding.
 			sw.Flush();
 			sm.Seek(0, SeekOrigin.Begin);
-			DeSerialize(sm);
+			bool Loaded = DeSerialize(sm);
 			sm.Close();
+			if (!Loaded)
+				throw new InvalidOperationException("The XML could not be read as a SteamGaugeState.");
 		}
 		public bool Save(string Path,bool Overwrite)
 		{
