@@ -32,7 +32,7 @@ namespace WMR100WxStation
 			if (mWxUgndTester == null)
 			{
 				mWxUgndTester = new WxUgnd(ref mDialup);
-				mWxUgndTester.UploadResponseEvent += chkcb;
+				mWxUgndTester.UploadResponseEvent += ShowUploadTestResult;
 			}
 			else
 			{
@@ -404,7 +404,7 @@ namespace WMR100WxStation
 			if (mFtpTester == null)
 			{
 				mFtpTester = new FtpUploader(ref mAlmanac, ref mDialup);
-				mFtpTester.UploadResponseEvent += chkcb;
+				mFtpTester.UploadResponseEvent += ShowUploadTestResult;
 			}
 
 			// Gather the parts we need and go

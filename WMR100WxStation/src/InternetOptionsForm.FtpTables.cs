@@ -655,7 +655,7 @@ namespace WMR100WxStation
 			this.Close();
 		}
 
-		private void chkcb(object sender, WxUgndEventArgs e)
+		private void ShowUploadTestResult(object sender, WxUgndEventArgs e)
 		{
 			string msg = "Weather data upload test " + (e.Okay ? "PASSED :-)" : "FAILED :-(") + "   ...";
 			if (!e.Okay)
@@ -704,7 +704,7 @@ namespace WMR100WxStation
 			if (mWxUgndTester == null)
 			{
 				mWxUgndTester = new WxUgnd(ref mDialup);
-				mWxUgndTester.UploadResponseEvent += new WxUgndDelegate(chkcb); 
+				mWxUgndTester.UploadResponseEvent += new WxUgndDelegate(ShowUploadTestResult); 
 			}
 			else
 			{
@@ -742,7 +742,7 @@ namespace WMR100WxStation
 			if (mCwopTester == null)
 			{
 				mCwopTester = new global::WMR100WxStation.Cwop(ref mDialup);
-				mCwopTester.UploadResponseEvent += new WxUgndDelegate(chkcb); 
+				mCwopTester.UploadResponseEvent += new WxUgndDelegate(ShowUploadTestResult); 
 			}
 			else
 			{

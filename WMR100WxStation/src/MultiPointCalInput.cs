@@ -586,8 +586,8 @@ namespace WMR100WxStation
 		{
 			// An empty entry is replaced by a single 0,0 row, which LoadTable removes again so the
 			// grid opens empty.
-			bool jsut0 = (CsvTableData.Length == 0);
-			string data = (jsut0) ? "0,0" : CsvTableData;
+			bool placeholderOnly = (CsvTableData.Length == 0);
+			string data = (placeholderOnly) ? "0,0" : CsvTableData;
 
 			// Create CSV handler and convert the table data to a DataTable object
 			mCsvHandler = new CsvFileHandler();
@@ -682,10 +682,10 @@ namespace WMR100WxStation
 			}
 
 			// Delete the '0,0' entry that is automatically in an empty table
-			bool jsut0 = (mCsvHandler.CsvContents.Count == 1  &&  mCsvHandler.CsvContents[0].CompareTo("0,0") == 0);
+			bool placeholderOnly = (mCsvHandler.CsvContents.Count == 1  &&  mCsvHandler.CsvContents[0].CompareTo("0,0") == 0);
 			// Any table whose only row is exactly "0,0" is treated as empty, whether it came from
 			// the placeholder or was stored that way.
-			if (jsut0) mTable.Rows.RemoveAt(0);
+			if (placeholderOnly) mTable.Rows.RemoveAt(0);
 
 			// If we're dealing with temperatures, convert from Celsius to desired units
 			if (mCalType == MultiPointCalType.Temperature  &&  mTempUnits == TemperatureUnit.degF)

@@ -421,7 +421,7 @@ namespace WMR100WxStation
 			// COLORS...
 			// Temperatures and Such
 			UpdateColors();
-			UpdateColors2();
+			UpdateSingleColors();
 			cbDynamicGraphColors.Checked = mDynamicGraphColors;
 			SafelySetNudValue(ref nudGraphGap, ref mGraphGapLimitMinutes);
 
@@ -716,7 +716,7 @@ namespace WMR100WxStation
 			UpdateColor(ref mRhColors, ref tbRhColors);
 		}
 
-		private void UpdateColors2()
+		private void UpdateSingleColors()
 		{
 			tbForeColor.Text = mForeColor;
 			tbBackColor.Text = mBackColor;

@@ -519,7 +519,7 @@ public partial class WxOptionsForm : Form
         mUvColor = "DeepSkyBlue";
         mGraphBkgndColor = @"#7F101010";
         mGraphGridColor = @"#7F101010";
-        UpdateColors2();
+        UpdateSingleColors();
     }
 
     private void btnDspEng_Click(object sender, EventArgs e)
@@ -643,7 +643,7 @@ public partial class WxOptionsForm : Form
         mShareUsb = cbShareUsb.Checked;
     }
 
-    private void chkcb(object sender, WxUgndEventArgs e)
+    private void ShowUploadTestResult(object sender, WxUgndEventArgs e)
     {
         string result = "Weather data upload test " + (e.Okay ? "PASSED :-)" : "FAILED :-(") + "   ...";
         if (!e.Okay)
