@@ -51,20 +51,12 @@ namespace WMR100WxStation
         {
             // Cache the parameters.
             mPolynomial = Polynomial;
-            mInitialValue = InitialValue;
 
             // Generate the lookup table.
             GenerateTable(Polynomial);
 
             // Cook the initial value now so we won't have to repeatedly do it later.
-            int rem = mInitialValue;
-            // Cooking runs the initial value through two table steps as if two zero bytes were fed
-            // in, so Checksum can start from the cooked value and look up the table with the
-            // message byte directly.
-            rem = (rem << 8) ^ mTable[(rem >> 8) & 0xFF];
-            rem = (rem << 8) ^ mTable[(rem >> 8) & 0xFF];
-            // The shifts work on a 32-bit int, so only the low 16 bits are kept.
-            mCookedInitialValue = (ushort)(rem & 0xFFFF);
+            SetInitialValue(InitialValue);
         }
 
         private void InitializeWithCookedInitialValue(UInt16 Polynomial, UInt16 CookedInitialValue)
@@ -278,8 +270,12 @@ namespace WMR100WxStation
         {
             mInitialValue = (ushort)InitialValue;
             int rem = mInitialValue;
+            // Cooking runs the initial value through two table steps as if two zero bytes were fed
+            // in, so Checksum can start from the cooked value and look up the table with the
+            // message byte directly.
             rem = (rem << 8) ^ mTable[(rem >> 8) & 0xFF];
             rem = (rem << 8) ^ mTable[(rem >> 8) & 0xFF];
+            // The shifts work on a 32-bit int, so only the low 16 bits are kept.
             mCookedInitialValue = (ushort)(rem & 0xFFFF);
         }
 
