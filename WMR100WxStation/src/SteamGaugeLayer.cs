@@ -224,8 +224,9 @@ namespace WMR100WxStation
 
         /// <summary>
         /// Turns a point by a quarter turn about Center and swaps the center's coordinates, since
-        /// the canvas's width and height trade places. Example with Rotate90 and Center (10,20): P
-        /// (15,20) gives offset (5,0), new offset (0,-5), new center (20,10), result (20,5).
+        /// the canvas's width and height trade places. Rotate90 turns clockwise on screen (y down),
+        /// as RotateFlip turns the bitmap. Example with Rotate90 and Center (10,20): P (15,20) gives
+        /// offset (5,0), new offset (0,5), new center (20,10), result (20,15).
         /// </summary>
         private PointF RotateFlipPoint (PointF P, PointF Center, RotateFlipType WhichWay)
         {
@@ -241,16 +242,16 @@ namespace WMR100WxStation
             switch (WhichWay)
             {
                 case RotateFlipType.Rotate90FlipNone:
-                    NewY = -X;
-                    NewX = Y;
+                    NewY = X;
+                    NewX = -Y;
                     CenterX = Center.Y;
                     CenterY = Center.X;
                     break;
                 case RotateFlipType.RotateNoneFlipNone:
                     break;
                 case RotateFlipType.Rotate270FlipNone:
-                    NewY = X;
-                    NewX = -Y;
+                    NewY = -X;
+                    NewX = Y;
                     CenterX = Center.Y;
                     CenterY = Center.X;
                     break;
@@ -302,8 +303,9 @@ namespace WMR100WxStation
                         SliderMin = RotateFlipPoint (SliderMin, mOrientationCenter, HowTo);
                         SliderMax = RotateFlipPoint (SliderMax, mOrientationCenter, HowTo);
                         // Center is turned last so earlier calls still use the unchanged
-                        // mOrientationCenter; the center itself is never moved.
+                        // mOrientationCenter, which then swaps with the frame like the points.
                         Center = RotateFlipPoint (Center, mOrientationCenter, HowTo);
+                        mOrientationCenter = new PointF (mOrientationCenter.Y, mOrientationCenter.X);
                         // A quarter turn swaps the width and height of the occupied rectangle.
                         Extent = new SizeF (Extent.Height, Extent.Width);
                         break;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using WMR100WxStation;
@@ -49,6 +50,20 @@ namespace WxLogger.Tests
 			valid.Temperatures = new bool[] { true, true };
 			w.UpdateData(Record(1030), valid, Record(-10), Record(1040));
 			Assert.False(w.UpdateAnimation());
+		}
+
+		[Fact]
+		public void QuarterTurnMovesThePivotClockwiseAndBack()
+		{
+			// Needle 30 px right of the center (100,50): a clockwise quarter turn puts it below
+			// the center, whose coordinates swap with the frame; the turn back restores both.
+			SteamGaugeLayer l = new SteamGaugeLayer();
+			l.Load("1,needle.png,R,100,50,130,50,-135,135", new PointF(100, 50));
+			l.SetOrientation(OrientationKind.RotCW90);
+			Assert.Equal(new PointF(50, 130), l.Pivot);
+			l.SetOrientation(OrientationKind.Rot0);
+			Assert.Equal(new PointF(130, 50), l.Pivot);
+			Assert.Equal(new PointF(100, 50), l.Center);
 		}
 
 		[Fact]
