@@ -27,9 +27,9 @@ namespace WMR100WxStation
         public string MetarString(SpeedUnit DisplayUnits)
         {
             string str = WxSpeedUnit.ToString(DisplayUnits);
-            // Below this speed a variable wind is reported as "VRB": 6 in most units, 3 for kph.
+            // Below this speed a variable wind is reported as "VRB": 6 in most units, 3 for m/s.
             int num = 6;
-            if (DisplayUnits == SpeedUnit.km_per_hr)
+            if (DisplayUnits == SpeedUnit.m_per_sec)
             {
                 num = 3;
             }

@@ -41,6 +41,19 @@ namespace WxLogger.Tests
 		}
 
 		[Fact]
+		public void VariableWindIsVrbOnlyBelowSixKnots()
+		{
+			Metar m = new Metar(SpeedUnit.m_per_sec);
+			m.AddCurrentWind(4, 4, 60);
+			m.AddCurrentWind(4, 4, 140);
+			// 4 m/s (8 kt) keeps its direction and range; 2.5 m/s (5 kt) is VRB
+			Assert.Equal("10004" + WxSpeedUnit.ToString(SpeedUnit.m_per_sec) + " 060V140", m.Report.MetarString(SpeedUnit.m_per_sec));
+			WindReport r = m.Report;
+			r.Speed = 2.5;
+			Assert.StartsWith("VRB02", r.MetarString(SpeedUnit.m_per_sec));
+		}
+
+		[Fact]
 		public void DewPointAndRh()
 		{
 			// 20 C at 50 % has a dew point of 9.27 C (48.68 F)
