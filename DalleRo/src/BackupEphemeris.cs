@@ -316,9 +316,9 @@ namespace DalleRo
             double T2 = Math.Sqrt(1.0 - T1 * T1);
 
             lunarDec = (180.0 / Math.PI) * Math.Atan(T1 / T2);
-            // Half-angle form: atan(W/(X+cos dec)) equals RA/2, so the value here is half the
-            // right ascension in degrees. It is not doubled before the wrap below.
-            lunarRA = (180.0 / Math.PI) * Math.Atan(W / (X + T2));
+            // Half-angle form: atan(W/(X+cos dec)) equals RA/2, so it is doubled (360/pi) to give
+            // the right ascension in degrees.
+            lunarRA = (360.0 / Math.PI) * Math.Atan(W / (X + T2));
             if (lunarRA < 0) lunarRA += 360;
         }
 
