@@ -540,6 +540,10 @@ namespace WMR100WxStation {
 					sr.Close();
 					sr = null;
 					if (!LogUnitsMismatch(out msg)) return msg;
+					// The units now follow the file: open it again and read on past its header.
+					sr = new StreamReader(LogFilePath);
+					ReadHeader(sr, out CultureSpecified, out mLogFileCulture, out mLogUnits, out ContainsInitialRainTotals,
+							out mInitialRain, out mInitialTipRain, out mLogIncludesTips, out msg);
 				}
 
 				bool Started = false;
@@ -739,7 +743,8 @@ namespace WMR100WxStation {
 				}
 
 			} catch(Exception e) {
-				e.ToString();
+				if (sr != null) sr.Close();
+				return "Error while reading log file ("+LogFilePath+"):\r\n"+e.Message;
 			}
 			// Records before the first row with readable station rain get the rain values of their
 			// successor. The loop runs downward, so each record copies from a neighbour that has
@@ -903,12 +908,12 @@ namespace WMR100WxStation {
 						continue;
 					}
 
-					bool CultureSpecified, ContainsInitialRainTotals;
+					bool CultureSpecified, ContainsInitialRainTotals, InputIncludesTips;
 					string msg;
 					double iRain, iTipRain;
 					HeaderOK = ReadHeader(sr, out CultureSpecified, out Culture, out LogUnits,
 							out ContainsInitialRainTotals, out iRain, out iTipRain,
-							out mLogIncludesTips, out msg);
+							out InputIncludesTips, out msg);
 					
 					if (msg != null && msg.Length > 0) log += string.Format("{0}\r\n", msg);
 					
@@ -930,7 +935,7 @@ namespace WMR100WxStation {
 					bool Started = false;
 					BackupGap = new TimeSpan(0);
 					DateTime PrevWhen = new DateTime(0);
-					int MinCount = (mLogIncludesTips ? 15 : 14);
+					int MinCount = (InputIncludesTips ? 15 : 14);
 
 					string Line;
 					string[] vals;
@@ -1868,7 +1873,7 @@ namespace WMR100WxStation {
 			int i;
 			WxLog Arch = new WxLog(WxDataConstants.DataUnits, WxDataConstants.DataUnits, false);
 			FileCompressor z = new FileCompressor();
-			for (i=0; i<BackupSet.Length; i++) {
+			for (i=0; BackupSet != null && i<BackupSet.Length; i++) {
 				DateTime Cutoff;
 				// Each backup contributes only records after the newest record already collected,
 				// so overlapping backups do not duplicate rows.
@@ -2798,8 +2803,8 @@ namespace WMR100WxStation {
 
 		private double compassDiff(double a, double b) {
 			double diff = a-b;
-			if (diff < -180) diff += 180;
-			else if (diff > 180) diff -= 180;
+			if (diff < -180) diff += 360;
+			else if (diff > 180) diff -= 360;
 			return diff;
 		}
 
@@ -3140,7 +3145,8 @@ namespace WMR100WxStation {
 			TimeSpan min = new TimeSpan(0,1,0);
 			TimeSpan sec = new TimeSpan(0,0,1);
 			// The series is resampled at one value per minute. Each slot takes the current
-			// record's QNH, or the last valid value, and moves to the next record once the slot
+			// record's pressure of the kind asked for (SLP: the station's sea-level reading, as the
+			// graph draws it), or the last valid value, and moves to the next record once the slot
 			// time passes it.
 			double[] P = new double[numdays * 60 * 24];
 			double last = 0;
@@ -3149,14 +3155,17 @@ namespace WMR100WxStation {
 			for(int i=0; i<P.Length; i++) {
 				when = Start + new TimeSpan(0, i, 0);	// i minutes to add
 				WxLogRecord foo = this[pos];
+				double v = foo.QnhBarometer;
 				if (Kind == BarometerPressureType.QNH) {
-					Atmosphere.QNH(foo.StationBarometer, StationAltitudeFeet);
+					v = Atmosphere.QNH(foo.StationBarometer, StationAltitudeFeet);
+				} else if (Kind == BarometerPressureType.QFE) {
+					v = foo.StationBarometer;
 				}
-				if (double.IsNaN(foo.QnhBarometer)) {
+				if (double.IsNaN(v)) {
 					P[i] = last;
 				} else {
-					P[i] = foo.QnhBarometer;
-					last = foo.QnhBarometer;
+					P[i] = v;
+					last = v;
 				}
 				if ((when+sec) > foo.When) pos += 1;
 				if (pos >= Size) pos = Size-1;

@@ -11,8 +11,9 @@ namespace WxLogger.Tests
 		public void LogWrittenToCsvAndLoadedBack()
 		{
 			WsdlServerSettings s = WsdlServerSettings.Default;
-			string oldPath = s.LogFilePath, oldBackup = s.LogFileBackupPath;
+			string oldPath = s.LogFilePath, oldBackup = s.LogFileBackupPath, oldUnits = s.LogFileUnitsString;
 			s.LogFilePath = s.LogFileBackupPath = Path.Combine(Path.GetTempPath(), "wxlog-" + Guid.NewGuid().ToString("N")) + "\\";
+			s.LogFileUnitsString = "0,degF,degF_per_hr,inHg,knot,ins,in_per_hr,";
 			try
 			{
 				bool created;
@@ -52,11 +53,19 @@ namespace WxLogger.Tests
 				Assert.Equal(21.5, b.Temperatures[1].Temperature, 0.05);
 				Assert.Equal(45, b.Temperatures[1].RH, 0.5);
 				Assert.Equal(1.35, b.StationRain, 0.01);
+
+				// Log units changed in the options: the file's units stay, and all its rows load
+				s.LogFileUnitsString = "0,degF,degF_per_hr,mb,knot,ins,in_per_hr,";
+				WxLog other = new WxLog(WxDataConstants.DataUnits, WxDataConstants.DataUnits, false);
+				Assert.Null(other.Load(new DateTime(0), out created, out sensors));
+				Assert.Equal(2, other.Size);
+				Assert.Equal("0,degF,degF_per_hr,inHg,knot,ins,in_per_hr,", s.LogFileUnitsString);
 			}
 			finally
 			{
 				s.LogFilePath = oldPath;
 				s.LogFileBackupPath = oldBackup;
+				s.LogFileUnitsString = oldUnits;
 				s.Save();
 			}
 		}
